@@ -1,0 +1,408 @@
+using System;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using System.Linq;
+using Acr.UserDialogs;
+using Newtonsoft.Json.Linq;
+using ALSAVEX.Helpers;
+using ALSAVEX.Interfaces;
+using ALSAVEX.ModelPlaceIdSearch;
+
+namespace ALSAVEX
+{
+    public class MesHotelsPage : ContentPage
+    {
+        ListView refreshList;
+        Label label_recherche;
+        Entry entry_recherche;
+        private Button button_next;
+        SearchBar searchBar1;
+        Image image_temp;
+        Label label;
+        Grid grid;
+        List<TextSearchClass.Result> textsearch_2;
+        public static string token;
+
+        public MesHotelsPage(string icon__, List<TextSearchClass.Result> textsearch__, string next_token, string page_name, bool carroussel, string name_ville__)
+        {
+
+            textsearch_2 = textsearch__;
+
+            token = next_token;
+            Title = page_name + " : " + name_ville__;
+
+            searchBar1 = new SearchBar
+            {
+                FontFamily = "avenir-roman",
+                PlaceholderColor = Color.Red,
+                Placeholder = page_name,
+                TextColor = Color.Red
+            };
+            Device.OnPlatform(
+            Android: () => { searchBar1.HorizontalTextAlignment = TextAlignment.Center; },
+            iOS: () => { },
+            WinPhone: () => { });
+            searchBar1.TextChanged += async (sender, e) => {
+                GASConnect.Track_App_Event(GAEventCategory.ClickSearch, "search_hotel");
+                   try
+                   {
+                       Searching(e.NewTextValue);
+                   }
+                   catch(Exception ex)
+                   {
+                       await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                       GASConnect.Track_App_Exception(ex.Message, true);
+                   }
+            
+            };
+            image_temp = new Image { Source = icon__, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.CenterAndExpand, IsVisible = false };
+            label = new Label { Text = AppRessources.Available, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.CenterAndExpand, FontAttributes = FontAttributes.Bold, FontSize = 20, TextColor = Color.White, IsVisible = false };
+            label_recherche = new Label
+            {
+                Text = "🔍",
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.Center,
+                FontFamily = "avenir-roman",
+                FontSize = 16,
+                TextColor = Color.FromHex("#9d9d9f"),
+            };
+
+            entry_recherche = new Entry
+            {
+                HorizontalTextAlignment = TextAlignment.Center,
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                FontFamily = "avenir-roman",
+                TextColor = Color.Red,
+                FontSize = 14,
+                PlaceholderColor = Color.Red,
+                Placeholder = page_name
+            };
+            entry_recherche.TextChanged += async (sender, e) =>
+            {
+                try
+                {
+                    Searching(e.NewTextValue);
+                }
+                catch (Exception ex)
+                {
+                    await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+
+                    GASConnect.Track_App_Exception(ex.Message, true);
+                }
+
+            };
+
+
+            var rdMainRow = new RowDefinition { Height = GridLength.Auto };
+            var cdMainColumn = new ColumnDefinition { Width = GridLength.Auto };
+            grid = new Grid
+            {
+
+                HorizontalOptions = LayoutOptions.Fill,
+                Padding = new Thickness(16, 6, 16, 6),
+            };
+
+            grid.RowDefinitions.Add(rdMainRow);
+            grid.ColumnDefinitions.Add(cdMainColumn);
+
+
+            grid.Children.Add(label_recherche, 0, 0);
+            grid.Children.Add(entry_recherche, 1, 0);
+
+
+            button_next = new Button
+            {
+                Text = AppRessources.Next_Page,
+                VerticalOptions = LayoutOptions.EndAndExpand,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                FontAttributes = FontAttributes.Bold,
+                IsVisible = false,
+                BackgroundColor = Color.FromHex("fdce00"),
+                TextColor = Color.FromHex("006f4f")
+            };
+
+
+
+            refreshList = new ListView(ListViewCachingStrategy.RecycleElement)
+            {
+                ItemTemplate = new DataTemplate(typeof(ViewCellHotels2)),
+                SeparatorVisibility = SeparatorVisibility.Default,
+                SeparatorColor = Color.FromHex("#DDDDDD"),
+                BackgroundColor = Color.White,
+                IsPullToRefreshEnabled = false,
+                HasUnevenRows = true,
+            };
+            try
+            {
+
+                IsBusy = true;
+                refreshList.IsRefreshing = true;
+               
+
+                if (textsearch__.Count > 0)
+                {
+                    refreshList.ItemsSource = textsearch__;
+                   
+
+                }
+                else
+                {
+                    refreshList.IsVisible = false;
+                    grid.IsVisible = false;
+                    label.IsVisible = true;
+                    image_temp.IsVisible = true;
+                    button_next.IsVisible = false;
+
+                }
+                IsBusy = false;
+                refreshList.IsRefreshing = false;
+
+                if (!String.IsNullOrEmpty(next_token))
+                {
+                    button_next.IsVisible = true;
+                    token = next_token;
+
+                }
+                else 
+                {
+                    button_next.IsVisible = false;
+
+                }
+          
+
+            }
+            catch (Exception ex)
+            {
+                DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                GASConnect.Track_App_Exception(ex.Message, true);
+            }
+
+            refreshList.ItemSelected += async (sender, e) =>
+            {
+                if (e.SelectedItem == null)
+                    return;
+                try
+                {
+                    var item = e.SelectedItem as TextSearchClass.Result;
+                   
+
+                    UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+                    var getFile = new GetFileOnServer();
+                    JObject forecast = await getFile.PlaceIdRequestSearch(item.place_id);
+
+                    if (carroussel == true)
+                    {
+                        await Navigation.PushAsync(new CarousselPage(forecast));
+                    }
+                    else if (carroussel == false)
+                    {
+                        await Navigation.PushAsync(new CarousselPageClone(forecast));
+
+                    }
+                    UserDialogs.Instance.HideLoading();
+                  
+                }
+                catch (Exception ex)
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+
+                    GASConnect.Track_App_Exception(ex.Message, true);
+                }
+
+
+
+                var listView = (ListView)sender;
+                listView.SelectedItem = null;
+            };
+            button_next.Clicked += (object sender, EventArgs e) =>
+            {
+                Device.BeginInvokeOnMainThread(async () =>
+                {
+                    try
+                    {
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+
+                        var getFile = new GetFileOnServer();
+                        TextSearchClass.TextSearch forecast = await getFile.TextSearchRequestNextPage(token);
+
+
+                        List<TextSearchClass.Result> textsearch_ = new List<TextSearchClass.Result>();
+
+                        string distance_ = "";
+                        string duration_ = "";
+                        if (forecast.status == "OK")
+                        {
+
+
+                            foreach (TextSearchClass.Result maison in forecast.results)
+                            {
+                                double lat_res2 = maison.geometry.location.lat;
+                                double long_res2 = maison.geometry.location.lng;
+
+
+                                List<DistanceMatrix.Result> posts2 = await getFile.GetDistance(lat_res2, long_res2);
+
+
+                                foreach (DistanceMatrix.Result item in posts2)
+                                {
+                                    distance_ = item.distance;
+                                    duration_ = item.duration;
+                                }
+
+                                textsearch_.Add(new TextSearchClass.Result
+                                {
+                                    next_page_token = maison.next_page_token,
+                                    distance = distance_,
+                                    duration = duration_,
+                                    formatted_address = maison.formatted_address,
+                                    icon = maison.icon,
+                                    name = maison.name,
+                                    place_id = maison.place_id,
+                                    rating = maison.rating
+
+                                });
+
+                            }
+                        }
+                        textsearch_2 = textsearch_;
+                        refreshList.IsRefreshing = true;
+                        refreshList.ItemsSource = textsearch_;
+                        refreshList.IsRefreshing = false;
+                        if (!String.IsNullOrEmpty(forecast.next_page_token))
+                        {
+                            button_next.IsVisible = true;
+                            token = forecast.next_page_token;
+                        }
+                        else
+                        {
+                            token = String.Empty;
+                            button_next.IsVisible = false;
+                        }
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    catch (Exception ex)
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+
+                        GASConnect.Track_App_Exception(ex.Message, true);
+                    }
+
+
+                });
+
+
+
+
+
+
+            };
+
+            var contentPage1 = new StackLayout();
+            contentPage1.Children.Add(searchBar1);
+            contentPage1.Children.Add(refreshList);
+            contentPage1.Children.Add(button_next);
+            Content = contentPage1;
+            BackgroundColor = Color.Transparent;
+           
+        }
+
+        public void Searching(string expression)
+        {
+            try
+            {
+                refreshList.IsRefreshing = true;
+
+
+                if (string.IsNullOrWhiteSpace(expression))
+                {
+                    refreshList.ItemsSource = textsearch_2;
+                    refreshList.IsVisible = true;
+                    label.IsVisible = false;
+                    if (!String.IsNullOrEmpty(token))
+                    {
+                        button_next.IsVisible = true;
+
+                    }
+                    else
+                    {
+                        button_next.IsVisible = false;
+
+                    }
+                    image_temp.IsVisible = false;
+                }
+                else
+                {
+                    var copy = new List<TextSearchClass.Result>();
+                    foreach (var item in textsearch_2)
+                        copy.Add(item);
+                    var results = copy.FindAll(x => x.name.Contains(expression));
+                    if (results.Count > 0)
+                    {
+                        refreshList.ItemsSource = results;
+                        refreshList.IsVisible = true;
+                        label.IsVisible = false;
+                        image_temp.IsVisible = false;
+
+                    }
+                    else
+                    {
+                        refreshList.IsVisible = false;
+                        label.IsVisible = true;
+                        image_temp.IsVisible = true;
+                        button_next.IsVisible = false;
+
+
+                    }
+
+
+                }
+                refreshList.IsRefreshing = false;
+
+            }
+            catch (Exception ex)
+            {
+                GASConnect.Track_App_Exception(ex.Message, false);
+            }
+
+        }
+
+        public void filter(string nbre_etoil)
+        {
+
+            var copy = new List<TextSearchClass.Result>();
+            foreach (var item in textsearch_2)
+                copy.Add(item);
+            var results = copy.FindAll(x => x.rating.Contains(nbre_etoil));
+            refreshList.ItemsSource = results;
+
+
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            string name = "";
+            string distance = "";
+            string duration = "";
+            foreach (TextSearchClass.Result maison in textsearch_2)
+            {
+                name = maison.name;
+                distance = maison.distance;
+                duration = maison.duration;
+
+            }
+
+
+            if (String.IsNullOrEmpty(Settings.GeneralSettings3))
+            {
+                DisplayAlert(AppRessources.Trajet, distance + " " + AppRessources.Trajet2 + " : " + name + "\n" + duration + " " + AppRessources.Trajet3, AppRessources.ConnectionAlertOkText);
+                Settings.GeneralSettings3 = "OK";
+            }
+        }
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace ALSAVEX
+{
+    public class Iconn
+    {
+        public string iconn { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace ALSAVEX.Pages
+{
+    public partial class FirstPage : ContentPage
+    {
+        public FirstPage()
+        {
+        }
+    }
+
+}

@@ -1,0 +1,29 @@
+using ALSAVEX.Interfaces;
+using ALSAVEX.Utilities;
+using Acr.UserDialogs;
+using System.Collections.Generic;
+using Xamarin.Forms;
+using static ALSAVEX.TextSearchClass;
+
+namespace ALSAVEX
+{
+    public class DiplomatiePage : TabbedPage
+    {
+
+
+        public DiplomatiePage(string icon_embassy, string icon_minsiteres,  List<Result> textsearch_embassy, List<Result> textsearch_minsiteres, string token_embassy, string token_ministere)
+        {
+            Title = AppRessources.Diplomatie;
+
+            Children.Add(new EmbassyPage(icon_embassy, textsearch_embassy, token_embassy, false));
+            Children.Add(new MinisteresPage(icon_minsiteres, textsearch_minsiteres, token_ministere, false));
+
+        }
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            GASConnect.Track_App_Page("Ambassades / Ministères");
+        }
+    }
+
+}

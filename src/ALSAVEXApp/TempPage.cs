@@ -1,0 +1,882 @@
+using Acr.UserDialogs;
+using ALSAVEX.Database;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using ALSAVEX.Interfaces;
+using HtmlAgilityPack;
+using System.Globalization;
+using ALSAVEX.Helpers;
+
+namespace ALSAVEX.Pages
+{
+    public class TempPage : ContentPage
+    {
+
+        public TempPage()
+        {
+            Title = AppRessources.MainPageTitle;
+            NavigationPage.SetBackButtonTitle(this, "Menu");
+            #region MenuItem + Toolbar
+            if (Device.OS == TargetPlatform.iOS)
+            {
+                #region IOS ToolbarItems
+                ToolbarItems.Add(new ToolbarItem(AppRessources.Contacts_menu, Device.OnPlatform<string>("user_male_circle_filled", "user_male_circle_filled", ""),
+                async () =>
+                {
+                    GASConnect.Track_App_Page("credits");
+                    await this.Navigation.PushAsync(new ContactUSPage());
+                }, ToolbarItemOrder.Primary, 1));
+                ToolbarItems.Add(new ToolbarItem(AppRessources.Share, Device.OnPlatform<string>("ic_share_16pt", "ic_share_white_24dp", ""),
+                async () =>
+                {
+                    GASConnect.Track_App_Page("shareapp");
+                    await Share.RequestAsync(new ShareTextRequest()
+                    {
+                        Text = "Aéroport de Norval : Suivi des vols de l'aéroport de Norval (Horaire des vols : DESTINATION - PROVENANCE - COMPAGNIES\n\n Android : https://play.google.com/store/apps/details?id=com.alsavex.droid",
+                        Title = "Aéroport de Norval"
+                    });
+                }, ToolbarItemOrder.Primary, 1));
+                #endregion
+            }
+            else if (Device.OS == TargetPlatform.Android)
+            {
+                #region Android ToolbarItems
+                ToolbarItems.Add(new ToolbarItem(AppRessources.Contacts_menu, Device.OnPlatform<string>("user_male_circle_filled", "user_male_circle_filled", ""),
+                async () =>
+                {
+                    GASConnect.Track_App_Page("credits");
+                    await this.Navigation.PushAsync(new ContactUSPage());
+                }, ToolbarItemOrder.Primary, 1));
+                ToolbarItems.Add(new ToolbarItem(AppRessources.Share, Device.OnPlatform<string>("ic_share_16pt", "ic_share_white_24dp", ""),
+               async () =>
+               {
+                   GASConnect.Track_App_Page("shareapp");
+                   await Share.RequestAsync(new ShareTextRequest()
+                   {
+                       Text = "Aéroport de Norval : Suivi des vols de l'aéroport de Norval (Horaire des vols : DESTINATION - PROVENANCE - COMPAGNIES\n\n Android : https://play.google.com/store/apps/details?id=com.alsavex.droid",
+                       Title = "Aéroport de Norval"
+                   });
+               }, ToolbarItemOrder.Secondary, 1));
+
+                ToolbarItems.Add(new ToolbarItem(AppRessources.enquete_integre, "",
+                async () =>
+                {
+                    GASConnect.Track_App_Page("enquete");
+                    await Launcher.TryOpenAsync(new Uri("https://docs.google.com/forms/d/e/YOUR_FORM_ID/viewform?c=0&w=1"));
+                }, ToolbarItemOrder.Secondary, 1));
+
+                #endregion
+            }
+            #endregion
+
+            #region Main menu grid
+            Grid grid = new Grid
+            {
+                HorizontalOptions = LayoutOptions.Fill,
+                Padding = new Thickness(3, 4, 3, 4)
+            };
+
+            #region rows configuration
+            RowDefinition row00 = new RowDefinition
+            {
+                Height = GridLength.Auto
+            };
+            ColumnDefinition column0 = new ColumnDefinition
+            {
+                Width = new GridLength(1, GridUnitType.Star)
+            };
+            grid.RowDefinitions.Add(row00);
+
+            grid.ColumnDefinitions.Add(column0);
+            #endregion
+
+            #region other elements on timetable
+
+            //First grid timetable 
+            var boxviewfirst = new BoxView
+            {
+                Color = Color.Black.MultiplyAlpha(0.7),
+            };
+            Label horaire = new Label
+            {
+                Text = AppRessources.Flight_schedule,
+                FontSize = 15,
+                FontFamily = "avenir-roman",
+                TextColor = Color.White,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+            };
+            var imagehoraire = new Image
+            {
+                Source = "horaires.png",
+                Aspect = Aspect.AspectFill,
+            };
+
+            AbsoluteLayout.SetLayoutFlags(boxviewfirst, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(boxviewfirst, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(imagehoraire, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(imagehoraire, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(horaire, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(horaire, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+            #endregion
+
+            #region first cell
+
+
+            var abslayout = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            ;
+
+            #region On timetable click
+            var timetablecell = new TapGestureRecognizer();
+            timetablecell.Tapped += async (sender, e) =>
+            {
+
+                UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+                try
+                {
+                    IsBusy = true;
+                    var ToDodatabase = new ToDoDatabase();
+                    var Countvols = ToDodatabase.CountItem("Vols");
+                    //if is empty db
+                    if (Countvols <= 0)
+                    {
+                        if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+                        {
+                            //load data
+                            UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+                            try
+                            {
+                                IsBusy = true;
+                                await et();
+                                IsBusy = false;
+                                await this.Navigation.PushAsync(new MainPage());
+                            }
+                            catch (Exception ex)
+                            {
+                                UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                                GASConnect.Track_App_Exception(ex.Message, true);
+                            }
+
+                            UserDialogs.Instance.HideLoading();
+                        }
+                        else
+                        {
+                            Connectivity.ConnectivityChanged += async (sender2, args) =>
+                            {
+                                UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+                                try
+                                {
+                                    IsBusy = true;
+                                    await et();
+                                    IsBusy = false;
+                                    await this.Navigation.PushAsync(new MainPage());
+                                }
+                                catch (Exception ex)
+                                {
+                                    UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                                    GASConnect.Track_App_Exception(ex.Message, true);
+                                }
+                                UserDialogs.Instance.HideLoading();
+
+                            };
+                            UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                        }
+                    }
+                    //if have data in db
+                    else
+                    {
+
+                        if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+                        {
+
+                            ToDodatabase.DeleteVol2();
+
+                            UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+                            try
+                            {
+                                IsBusy = true;
+                                await et();
+                                IsBusy = false;
+                                await this.Navigation.PushAsync(new MainPage());
+                            }
+                            catch (Exception ex)
+                            {
+                                UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                                GASConnect.Track_App_Exception(ex.Message, true);
+                            }
+
+                            UserDialogs.Instance.HideLoading();
+                        }
+                        else
+                        {
+                            var culinfo = new CultureInfo(CultureInfo.CurrentCulture.ToString());
+                            var getdayname = culinfo.DateTimeFormat.GetDayName(ToDodatabase.GetDateSave().DayOfWeek);
+                            if (ToDodatabase.GetDateSave().DayOfWeek != DateTime.Now.DayOfWeek)
+                            {
+                                await this.DisplayAlert("", AppRessources.data_load + getdayname + AppRessources.data_load2 + "\n" + AppRessources.data_load3, AppRessources.ConnectionAlertOkText);
+                            }
+
+                            await this.Navigation.PushAsync(new MainPage());
+                        }
+                    }
+
+                    IsBusy = false;
+                    UserDialogs.Instance.HideLoading();
+                }
+                catch (Exception ex)
+                {
+                    GASConnect.Track_App_Exception(ex.Message, false);
+                }
+
+                UserDialogs.Instance.HideLoading();
+            };
+            #endregion
+            abslayout.GestureRecognizers.Add(timetablecell);
+            abslayout.Children.Add(imagehoraire);
+            abslayout.Children.Add(boxviewfirst);
+            abslayout.Children.Add(horaire);
+            #endregion
+
+
+            var abslayout2 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            ;
+
+            #region second cell
+            var boxviewsecond = new BoxView
+            {
+                Color = Color.Black.MultiplyAlpha(0.7),
+            };
+            Label hotels = new Label
+            {
+                Text = AppRessources.Hotels,
+                FontSize = 15,
+                FontFamily = "avenir-roman",
+                TextColor = Color.White,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+            };
+
+            var selected1 = new Image
+            {
+                Source = "hotels.png",
+                Aspect = Aspect.AspectFill,
+            };
+
+            AbsoluteLayout.SetLayoutFlags(boxviewsecond, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(boxviewsecond, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(selected1, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(selected1, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(hotels, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(hotels, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+            #endregion
+            #region on hotels click
+            var selected1cell = new TapGestureRecognizer();
+            selected1cell.Tapped += async (sender, e) =>
+            {
+                
+                await this.Navigation.PushAsync(new HotelsPage(hotels.Text, 0, "bed.png"));
+            };
+            #endregion
+            abslayout2.GestureRecognizers.Add(selected1cell);
+            abslayout2.Children.Add(selected1);
+            abslayout2.Children.Add(boxviewsecond);
+            abslayout2.Children.Add(hotels);
+
+            var abslayout3 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            ;
+
+            #region third cell
+            var boxviewthird = new BoxView
+            {
+                Color = Color.Black.MultiplyAlpha(0.7),
+            };
+            Label restaurants = new Label
+            {
+                Text = AppRessources.Restaurants,
+                FontSize = 15,
+                FontFamily = "avenir-roman",
+                TextColor = Color.White,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+            };
+            var selected3 = new Image
+            {
+                Source = "restaurants.png",
+                Aspect = Aspect.AspectFill,
+            };
+
+            AbsoluteLayout.SetLayoutFlags(boxviewthird, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(boxviewthird, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(selected3, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(selected3, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(restaurants, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(restaurants, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+           
+
+
+            abslayout3.Children.Add(selected3);
+            abslayout3.Children.Add(boxviewthird);
+            abslayout3.Children.Add(restaurants);
+
+            var selected3cell = new TapGestureRecognizer();
+            selected3cell.Tapped += async (sender, e) =>
+            {
+
+               
+                await this.Navigation.PushAsync(new HotelsPage(restaurants.Text, 1, "bar.png"));
+            };
+            abslayout3.GestureRecognizers.Add(selected3cell);
+            #endregion
+
+            #region fourth cell
+            var abslayout4 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            ;
+
+            var boxviewfourth = new BoxView
+            {
+                Color = Color.Black.MultiplyAlpha(0.7),
+            };
+            Label weather = new Label
+            {
+                Text = AppRessources.Meteo,
+                FontSize = 15,
+                FontFamily = "avenir-roman",
+                TextColor = Color.White,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+            };
+            var selected4 = new Image
+            {
+                Source = "weather.png",
+                Aspect = Aspect.AspectFill,
+            };
+
+            AbsoluteLayout.SetLayoutFlags(boxviewfourth, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(boxviewfourth, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(selected4, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(selected4, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(weather, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(weather, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+
+            abslayout4.Children.Add(selected4);
+            abslayout4.Children.Add(boxviewfourth);
+            abslayout4.Children.Add(weather);
+
+            #region On weather click
+            var selected4cell = new TapGestureRecognizer();
+            selected4cell.Tapped += (sender, e) =>
+            {
+                var cfg = new ActionSheetConfig()
+                   .SetTitle(AppRessources.Choose_city)
+                   .SetUseBottomSheet(Device.OnPlatform<bool>(false, true, false));
+
+                cfg.Add("Aného", async () =>
+                {
+                    try
+                    {
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+                        var ab = new GetFileOnServer();
+                        var alertList2 = await ab.GetWeather("Aného");
+
+
+                        await this.Navigation.PushAsync(new WeatherPage("Aného", alertList2, weather.Text));
+
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    catch (Exception ex)
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await this.DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        GASConnect.Track_App_Exception(ex.Message, true);
+                    }
+                });
+
+                cfg.Add("Atakpamé", async () =>
+                {
+                    try
+                    {
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+
+                        var ab = new GetFileOnServer();
+                        var alertList2 = await ab.GetWeather("Atakpamé");
+
+                        await this.Navigation.PushAsync(new WeatherPage("Atakpamé", alertList2, weather.Text));
+
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    catch (Exception ex)
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await this.DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        GASConnect.Track_App_Exception(ex.Message, true);
+                    }
+                });
+
+                cfg.Add("Kara", async () =>
+                {
+                    try
+                    {
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+                        var ab = new GetFileOnServer();
+                        var alertList2 = await ab.GetWeather("Kara");
+
+                        await this.Navigation.PushAsync(new WeatherPage("Kara", alertList2, weather.Text));
+
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    catch (Exception ex)
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await this.DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        GASConnect.Track_App_Exception(ex.Message, true);
+                    }
+                });
+
+                cfg.Add("Kpalimé", async () =>
+                {
+                    try
+                    {
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+                        var ab = new GetFileOnServer();
+                        var alertList2 = await ab.GetWeather("Kpalimé");
+
+                        await this.Navigation.PushAsync(new WeatherPage("Kpalimé", alertList2, weather.Text));
+
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    catch (Exception ex)
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await this.DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        GASConnect.Track_App_Exception(ex.Message, true);
+                    }
+                });
+
+                cfg.Add("Lomé", async () =>
+                {
+                    try
+                    {
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+                        var ab = new GetFileOnServer();
+                        var alertList2 = await ab.GetWeather("Lomé");
+
+                        await this.Navigation.PushAsync(new WeatherPage("Lomé", alertList2, weather.Text));
+
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    catch (Exception ex)
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await this.DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        GASConnect.Track_App_Exception(ex.Message, true);
+                    }
+                });
+
+                cfg.Add("Sokodé", async () =>
+                {
+                    try
+                    {
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+                        var ab = new GetFileOnServer();
+                        var alertList2 = await ab.GetWeather("Sokodé");
+
+                        await this.Navigation.PushAsync(new WeatherPage("Sokodé", alertList2, weather.Text));
+
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    catch (Exception ex)
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        await this.DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        GASConnect.Track_App_Exception(ex.Message, true);
+                    }
+                });
+
+                Device.OnPlatform(() =>
+               {
+                   cfg.SetCancel(AppRessources.Cancel);
+               },
+                    () =>
+                    {
+                        cfg.SetDestructive(AppRessources.Cancel);
+
+                    },
+                    () =>
+                    {
+                        //unused
+                    });
+
+                UserDialogs.Instance.ActionSheet(cfg);
+            };
+            #endregion
+            abslayout4.GestureRecognizers.Add(selected4cell);
+            #endregion
+
+            #region fivth cell
+            var abslayout5 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            ;
+
+            var boxviewfivth = new BoxView
+            {
+                Color = Color.Black.MultiplyAlpha(0.7),
+            };
+            Label partners = new Label
+            {
+                Text = AppRessources.Compagnies_aeriennes,
+                FontSize = 15,
+                FontFamily = "avenir-roman",
+                TextColor = Color.White,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+            };
+            var selected5 = new Image
+            {
+                Source = "company_aerienne.png",
+                Aspect = Aspect.AspectFill,
+            };
+            AbsoluteLayout.SetLayoutFlags(boxviewfivth, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(boxviewfivth, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(selected5, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(selected5, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(partners, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(partners, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+           
+            abslayout5.Children.Add(selected5);
+            abslayout5.Children.Add(boxviewfivth);
+            abslayout5.Children.Add(partners);
+
+
+            #region On Companies click
+            var selected5cell = new TapGestureRecognizer();
+            selected5cell.Tapped += async (sender, e) =>
+            {
+                UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+                try
+                {
+                    var database = new ToDoDatabase();
+                    var Countmodels = database.CountItem("Ville");
+                    if (Countmodels <= 0)
+                    {
+                        string urlville = "https://firebasestorage.googleapis.com/v0/b/YOUR_PROJECT_ID.appspot.com/o/villes.json?alt=media&token=YOUR_STORAGE_TOKEN";
+                        var data = new GetFileOnServer();
+                        await data.GetfileVille(urlville);
+                    }
+                    var CountComp = database.CountItem("Compagnies");
+                    if (CountComp > 0)
+                    {
+                        await this.Navigation.PushAsync(new CompagniesPage());
+                    }
+                    else
+                    {
+                        var data = new GetFileOnServer();
+                        await data.GetCompagniesAeriennes();
+                        await this.Navigation.PushAsync(new CompagniesPage());
+                    };
+                    UserDialogs.Instance.HideLoading();
+                }
+                catch (Exception ex)
+                {
+                    GASConnect.Track_App_Exception(ex.Message, true);
+                    UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                    UserDialogs.Instance.HideLoading();
+                }
+            };
+            abslayout5.GestureRecognizers.Add(selected5cell);
+            #endregion
+            #endregion
+
+
+            #region sixth cell
+            var abslayout6 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+           ;
+
+            var boxviewsixth = new BoxView
+            {
+                Color = Color.Black.MultiplyAlpha(0.7),
+            };
+            Label news = new Label
+            {
+                Text = AppRessources.News,
+                FontSize = 15,
+                FontFamily = "avenir-roman",
+                TextColor = Color.White,
+                VerticalTextAlignment = TextAlignment.Center,
+                HorizontalTextAlignment = TextAlignment.Center,
+            };
+            var selected6 = new Image
+            {
+                Source = "news_events.png",
+                Aspect = Aspect.AspectFill,
+            };
+            AbsoluteLayout.SetLayoutFlags(boxviewsixth, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(boxviewsixth, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(selected6, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(selected6, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(news, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(news, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+          
+            abslayout6.Children.Add(selected6);
+            abslayout6.Children.Add(boxviewsixth);
+            abslayout6.Children.Add(news);
+
+            #region On news click
+            var selected6cell = new TapGestureRecognizer();
+            selected6cell.Tapped += async (sender, e) =>
+            {
+                UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+               
+                    await this.Navigation.PushAsync(new SecondPage(false));
+
+                UserDialogs.Instance.HideLoading();
+
+            };
+            abslayout6.GestureRecognizers.Add(selected6cell);
+            #endregion
+            #endregion
+
+            grid.Children.Add(abslayout, 0, 0);
+            grid.Children.Add(abslayout5, 1, 0);
+            grid.Children.Add(abslayout2, 1, 1);
+            grid.Children.Add(abslayout3, 0, 1);
+            grid.Children.Add(abslayout4, 0, 2);
+            grid.Children.Add(abslayout6, 1, 2);
+            #endregion
+
+            var scrolllayout = new ScrollView();
+            var mainlayout = new StackLayout()
+            {
+                BackgroundColor = Color.White,
+                Children = { grid }
+            };
+            scrolllayout.Content = mainlayout;
+            Content = scrolllayout;
+
+        }
+
+        public async Task et()
+        {
+            GetFileOnServer ay = new GetFileOnServer();
+            string urlville = "https://firebasestorage.googleapis.com/v0/b/YOUR_PROJECT_ID.appspot.com/o/villes.json?alt=media&token=YOUR_STORAGE_TOKEN";
+            UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+            ToDoDatabase database = new ToDoDatabase();
+            var Countmodels = database.CountItem("Ville");
+            if (Countmodels <= 0)
+            {
+                await ay.GetfileVille(urlville);
+            }
+            await ay.GetHoraires();
+
+
+            UserDialogs.Instance.HideLoading();
+        }
+
+        public async Task et2()
+        {
+            GetFileOnServer ay = new GetFileOnServer();
+            string get = "https://flightinfo.example/wp-json/wp/v2/posts?categories=38";
+            UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+
+            await ay.GetActualites(get);
+
+            UserDialogs.Instance.HideLoading();
+        }
+
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+
+            MessagingCenter.Subscribe<TempPage>(this, "test", async (sender) =>
+            {
+                try
+                {
+                    await Navigation.PopToRootAsync();
+                    await Navigation.PushAsync(new SecondPage(false));
+                }
+                catch (Exception ex)
+                {
+                    GASConnect.Track_App_Exception(ex.ToString(), true);
+                }
+            });
+            if (Settings.OneSignalSettings == "1")
+            {
+                await Navigation.PopToRootAsync();
+                await Navigation.PushAsync(new SecondPage(false));
+            }
+        }
+
+        #region old
+        private async void ContactsMenuItemCommand()
+        {
+            GASConnect.Track_App_Page("credits");
+            await this.Navigation.PushAsync(new ContactUSPage());
+        }
+
+        private async void ContactsToolbarItemCommand()
+        {
+            GASConnect.Track_App_Page("credits");
+            await this.Navigation.PushAsync(new ContactUSPage());
+        }
+
+        private async void TwitterToolbarItemCommand()
+        {
+            GASConnect.Track_App_Page("twitter iata");
+            await this.Navigation.PushAsync(new TweetsPage(false));
+        }
+
+        private async void TimeTableCellCommand(object sender, EventArgs e)
+        {
+
+            UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+            try
+            {
+                IsBusy = true;
+                var ToDodatabase = new ToDoDatabase();
+                var Countvols = ToDodatabase.CountItem("Vols");
+                //if is empty db
+                if (Countvols <= 0)
+                {
+                    if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+                    {
+                        //load data
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+                        try
+                        {
+                            IsBusy = true;
+                            await et();
+                            IsBusy = false;
+                            await this.Navigation.PushAsync(new MainPage());
+                        }
+                        catch (Exception ex)
+                        {
+                            UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                            GASConnect.Track_App_Exception(ex.Message, true);
+                        }
+
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    else
+                    {
+                        Connectivity.ConnectivityChanged += async (sender2, args) =>
+                        {
+                            UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+                            try
+                            {
+                                IsBusy = true;
+                                await et();
+                                IsBusy = false;
+                                await this.Navigation.PushAsync(new MainPage());
+                            }
+                            catch (Exception ex)
+                            {
+                                UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                                GASConnect.Track_App_Exception(ex.Message, true);
+                            }
+                            UserDialogs.Instance.HideLoading();
+
+                        };
+                        UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                    }
+                }
+                //if have data in db
+                else
+                {
+
+                    if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+                    {
+
+                        ToDodatabase.DeleteVol2();
+
+                        UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+                        try
+                        {
+                            IsBusy = true;
+                            await et();
+                            IsBusy = false;
+                            await this.Navigation.PushAsync(new MainPage());
+                        }
+                        catch (Exception ex)
+                        {
+                            UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                            GASConnect.Track_App_Exception(ex.Message, true);
+                        }
+
+                        UserDialogs.Instance.HideLoading();
+                    }
+                    else
+                    {
+                        var culinfo = new CultureInfo(CultureInfo.CurrentCulture.ToString());
+                        var getdayname = culinfo.DateTimeFormat.GetDayName(ToDodatabase.GetDateSave().DayOfWeek);
+                        if (ToDodatabase.GetDateSave().DayOfWeek != DateTime.Now.DayOfWeek)
+                        {
+                            await this.DisplayAlert("", AppRessources.data_load + getdayname + AppRessources.data_load2 + "\n" + AppRessources.data_load3, AppRessources.ConnectionAlertOkText);
+                        }
+
+                        await this.Navigation.PushAsync(new MainPage());
+                    }
+                }
+
+                IsBusy = false;
+                UserDialogs.Instance.HideLoading();
+            }
+            catch (Exception ex)
+            {
+                GASConnect.Track_App_Exception(ex.Message, false);
+            }
+
+            UserDialogs.Instance.HideLoading();
+        }
+
+        private async void selected5cellclick(object sender, EventArgs e)
+        {
+            UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+            try
+            {
+                var database = new ToDoDatabase();
+                var Countmodels = database.CountItem("Ville");
+                if (Countmodels <= 0)
+                {
+                    string urlville = "https://firebasestorage.googleapis.com/v0/b/YOUR_PROJECT_ID.appspot.com/o/villes.json?alt=media&token=YOUR_STORAGE_TOKEN";
+                    var data = new GetFileOnServer();
+                    await data.GetfileVille(urlville);
+                }
+                var CountComp = database.CountItem("Compagnies");
+                if (CountComp > 0)
+                {
+                    await this.Navigation.PushAsync(new CompagniesPage());
+                }
+                else
+                {
+                    var data = new GetFileOnServer();
+                    await data.GetCompagniesAeriennes();
+                    await this.Navigation.PushAsync(new CompagniesPage());
+                };
+                UserDialogs.Instance.HideLoading();
+            }
+            catch (Exception ex)
+            {
+                GASConnect.Track_App_Exception(ex.Message, true);
+                UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
+                UserDialogs.Instance.HideLoading();
+            }
+        }
+
+        private async void selected6cellclick(object sender, EventArgs e)
+        {
+            UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
+
+            await this.Navigation.PushAsync(new SecondPage(false));
+
+            UserDialogs.Instance.HideLoading();
+        }
+        #endregion
+    }
+}

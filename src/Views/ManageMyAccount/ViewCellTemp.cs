@@ -1,0 +1,60 @@
+using Xamarin.Forms;
+
+namespace ALSAVEX
+{
+    public class ViewCellTemp : Xamarin.Forms.ContentPage
+    {
+        Xamarin.Forms.Grid grid1;
+        Xamarin.Forms.Grid grid2;
+        Xamarin.Forms.Image image1;
+        Xamarin.Forms.Image image2;
+        Xamarin.Forms.Label label1;
+        Xamarin.Forms.Label label2;
+        Xamarin.Forms.Grid grid3;
+        public ViewCellTemp()
+        {
+            label1 = new Xamarin.Forms.Label { Text = "un test" };
+            label2 = new Xamarin.Forms.Label { Text = "deux test" };
+            image1 = new Xamarin.Forms.Image { Source = "ic_launcher" };
+            image2 = new Xamarin.Forms.Image { Source = "ic_launcher" };
+
+            this.grid1 = new Xamarin.Forms.Grid
+            {
+                Padding = new Thickness(8.0, 0, 8.0, 10.0),
+                RowSpacing = 0,
+
+            };
+            this.grid2 = new Xamarin.Forms.Grid
+            {
+                Padding = new Thickness(1),
+                BackgroundColor = Color.FromHex("e1e1e3"),
+                RowSpacing = 0,
+            };
+            var rowdef2 = new Xamarin.Forms.RowDefinition() { Height = Xamarin.Forms.GridLength.Auto };
+            var coldef2 = new Xamarin.Forms.ColumnDefinition() { Width = new Xamarin.Forms.GridLength(1, Xamarin.Forms.GridUnitType.Star) };
+
+            this.grid2.RowDefinitions.Add(rowdef2);
+            this.grid2.ColumnDefinitions.Add(coldef2);
+
+            this.grid3 = new Xamarin.Forms.Grid
+            {
+                Padding = new Thickness(1),
+                BackgroundColor = Color.FromHex("e1e1e3"),
+                RowSpacing = 0,
+            };
+            var rowdef3 = new Xamarin.Forms.RowDefinition() { Height = Xamarin.Forms.GridLength.Auto };
+
+            this.grid3.RowDefinitions.Add(rowdef3);
+
+
+            grid2.Children.Add(image1, 0, 0);
+            grid2.Children.Add(image2, 1, 0);
+            grid1.Children.Add(this.grid2);
+            grid2.Children.Add(this.grid3);
+            grid3.Children.Add(label1, 0, 1);
+            grid3.Children.Add(label2, 0, 1);
+
+            Content = new StackLayout { Children = { this.grid1 } };
+        }
+    }
+}
