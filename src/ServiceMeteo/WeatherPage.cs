@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using System.Linq;
 using HtmlAgilityPack;
 using Acr.UserDialogs;
-using ALSAVEX.AppSettings;
 
 namespace ALSAVEX
 {

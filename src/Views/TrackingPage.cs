@@ -1,8 +1,5 @@
-using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Contracts;
-using Rg.Plugins.Popup.Animations;
 using Realms;
 using Plugin.GoogleAnalytics;
 using Xamarin.Forms;

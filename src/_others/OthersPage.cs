@@ -1,12 +1,12 @@
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using Acr.UserDialogs;
 using ALSAVEX.Interfaces;
 using ALSAVEX.Weather;
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 using ALSAVEX.Utils;
-using ALSAVEX.Others;
 using System.Net.Http;
 using ALSAVEX.Pages;
 
@@ -26,6 +26,11 @@ namespace ALSAVEX
         ImageCell image_actu;
         ImageCell image_tourisme;
         ImageCell image_service_plus;
+        ImageCell image_message;
+        ImageCell image_espace_pub;
+        ImageCell image_services;
+        ImageCell image_tweets;
+        ImageCell image_diplomatie;
 
         public OthersPage()
         {
@@ -361,8 +366,78 @@ UserDialogs.Instance.ActionSheet(cfg);
                 await Launcher.TryOpenAsync("https://terminal-horizon.example/tourisme/");
             };
 
+            this.image_message = new ImageCell
+            {
+                Text = AppRessources.leave_message,
+                ImageSource = (ImageSource)Device.OnPlatform("message", "message", "Assets/message.png"),
+                Height = 2,
+                TextColor = Color.FromHex("2F2F2F")
+            };
 
+            this.image_message.Tapped += async (sender, e) => {
+                await Navigation.PushAsync(new LeaveMessagePage());
+            };
 
+            this.image_espace_pub = new ImageCell
+            {
+                Text = AppRessources.espace_pub,
+                ImageSource = (ImageSource)Device.OnPlatform("espace_pub", "espace_pub", "Assets/espace_pub.png"),
+                Height = 2,
+                TextColor = Color.FromHex("2F2F2F")
+            };
+
+            this.image_espace_pub.Tapped += async (sender, e) => {
+                await Navigation.PushAsync(new EspacePubPage());
+            };
+
+            this.image_services = new ImageCell
+            {
+                Text = AppRessources.Passenger_services,
+                ImageSource = (ImageSource)Device.OnPlatform("services_plus.png", "services_plus.png", "Assets/services_plus.png"),
+                Height = 2,
+                TextColor = Color.FromHex("2F2F2F")
+            };
+
+            this.image_services.Tapped += async (sender, e) => {
+                await Navigation.PushAsync(new DetailPageServicePlus("", false, AppRessources.Passenger_services));
+            };
+
+            this.image_tweets = new ImageCell
+            {
+                Text = "IATA Twitter",
+                ImageSource = (ImageSource)Device.OnPlatform("iata.png", "iata.png", "Assets/iata.png"),
+                Height = 2,
+                TextColor = Color.FromHex("2F2F2F")
+            };
+
+            this.image_tweets.Tapped += async (sender, e) => {
+                await Navigation.PushAsync(new TweetsPage(false));
+            };
+
+            this.image_diplomatie = new ImageCell
+            {
+                Text = AppRessources.Diplomatie,
+                ImageSource = (ImageSource)Device.OnPlatform("Embassy.png", "Embassy.png", "Assets/Embassy.png"),
+                Height = 2,
+                TextColor = Color.FromHex("2F2F2F")
+            };
+
+            this.image_diplomatie.Tapped += async (sender, e) => {
+                try
+                {
+                    UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
+                    var embassies = await SearchAroundAirport("embassy");
+                    var ministeres = await SearchAroundAirport("local_government_office");
+                    await Navigation.PushAsync(new DiplomatiePage("Embassy.png", "Department.png", embassies.results, ministeres.results, embassies.next_page_token, ministeres.next_page_token));
+                    UserDialogs.Instance.HideLoading();
+                }
+                catch (Exception ex)
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                    GASConnect.Track_App_Exception(ex.Message, true);
+                }
+            };
 
             this.tableview_others = new ColoredTableView
             {
@@ -372,7 +447,12 @@ UserDialogs.Instance.ActionSheet(cfg);
                         image_weather,
                         image_nous_joindre,
                         image_actu,
-                        image_service_plus
+                        image_service_plus,
+                        image_message,
+                        image_espace_pub,
+                        image_services,
+                        image_tweets,
+                        image_diplomatie
                     },
 
                     new TableSection(AppRessources.web_site) {
@@ -391,6 +471,25 @@ UserDialogs.Instance.ActionSheet(cfg);
             StackLayout stackViews = new StackLayout();
             stackViews.Children.Add(tableview_others);
             Content = stackViews;
+        }
+
+        /// <summary>
+        /// Places of the type around the airport, with their distance and driving time from it.
+        /// </summary>
+        private async Task<TextSearchClass.TextSearch> SearchAroundAirport(string type)
+        {
+            var getFile = new GetFileOnServer();
+            var airport = new List<PlaceIdClass.Location> { new PlaceIdClass.Location { lat = GetFileOnServer.airport_lat, lng = GetFileOnServer.airport_lng } };
+            var search = await getFile.TextSearchRequest(airport, type);
+            foreach (var place in search.results)
+            {
+                foreach (var distance in await getFile.GetDistance(place.geometry.location.lat, place.geometry.location.lng))
+                {
+                    place.distance = distance.distance;
+                    place.duration = distance.duration;
+                }
+            }
+            return search;
         }
 
         protected override void OnAppearing()

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace ALSAVEX
 {

@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace ALSAVEX.Pages
 {
-    public class CreditsPage : ContentPage
+    public class ContactUSPage : ContentPage
     {
         AwesomeHyperLinkLabel titre_description;
         AwesomeHyperLinkLabel contenu_description;
@@ -12,7 +12,7 @@ namespace ALSAVEX.Pages
         AwesomeHyperLinkLabel titre_annulation;
         AwesomeHyperLinkLabel contenu_annulation;
 
-        public CreditsPage()
+        public ContactUSPage()
         {
             Title = AppRessources.Contacts_menu;
 

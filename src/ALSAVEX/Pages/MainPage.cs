@@ -1,8 +1,5 @@
-using ALSAVEX.Assets;
 using ALSAVEX.Interfaces;
 using Xamarin.Forms;
-using ALSAVEX.Services;
-using ALSAVEX.Models;
 using ALSAVEX.Helpers;
 
 namespace ALSAVEX.Pages

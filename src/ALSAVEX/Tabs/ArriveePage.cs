@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using ALSAVEX.Database;
 using Newtonsoft.Json;
 using System.Net.Http;
-using ALSAVEX.Models;
 using ALSAVEX.Interfaces;
 using Realms;
 

@@ -6,7 +6,6 @@ using Acr.UserDialogs;
 using Newtonsoft.Json.Linq;
 using ALSAVEX.Helpers;
 using ALSAVEX.Interfaces;
-using ALSAVEX.ModelPlaceIdSearch;
 
 namespace ALSAVEX
 {

@@ -70,6 +70,7 @@ namespace ALSAVEX
                     IsBusy = true;
                     activity_.IsVisible = true;
                     activity_.IsRunning = true;
+                    refreshList.ItemsSource = await new GetFileOnServer().GetTweets();
                     IsBusy = false;
                     activity_.IsVisible = false;
                     activity_.IsRunning = false;

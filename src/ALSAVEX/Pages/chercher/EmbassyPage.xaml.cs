@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using ALSAVEX.Interfaces;
 using ALSAVEX.Helpers;

@@ -1,11 +1,9 @@
 using System;
 
 using Xamarin.Forms;
-using Rg.Plugins.Popup.Services;
 using ALSAVEX.Database;
 using ALSAVEX.Interfaces;
 using Acr.UserDialogs;
-using ALSAVEX.Utilities;
 
 namespace ALSAVEX
 {

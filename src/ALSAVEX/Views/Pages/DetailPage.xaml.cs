@@ -1,6 +1,5 @@
 using ALSAVEX.Database;
 using ALSAVEX.Interfaces;
-using ALSAVEX.Utilities;
 using Acr.UserDialogs;
 using System;
 using System.Net;

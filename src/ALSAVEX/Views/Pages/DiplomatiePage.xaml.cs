@@ -1,5 +1,4 @@
 using ALSAVEX.Interfaces;
-using ALSAVEX.Utilities;
 using Acr.UserDialogs;
 using System.Collections.Generic;
 using Xamarin.Forms;

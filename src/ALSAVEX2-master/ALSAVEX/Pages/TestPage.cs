@@ -1,4 +1,3 @@
-using ALSAVEX.Services;
 using Xamarin.Forms;
 
 namespace ALSAVEX.Pages

@@ -3,7 +3,6 @@ using Plugin.GoogleAnalytics.Abstractions;
 using Xamarin.Forms;
 using ALSAVEX.Database;
 using ALSAVEX.Interfaces;
-using ALSAVEX.Resources;
 using Xamarin.Essentials;
 
 namespace ALSAVEX

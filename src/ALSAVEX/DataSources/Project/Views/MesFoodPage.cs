@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Contracts;
-using Rg.Plugins.Popup.Animations;
 using Realms;
 using System.Linq;
 using Plugin.GoogleAnalytics;

@@ -1,6 +1,5 @@
 using System;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 using HtmlAgilityPack;
 using Acr.UserDialogs;
 using System.Globalization;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using ALSAVEX.Utils;
-using ALSAVEX.Model;
 
 namespace ALSAVEX
 {

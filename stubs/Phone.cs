@@ -1,0 +1,126 @@
+// The phone that the stand-ins report to: its main loop (SynchronizationContext, timers), what it
+// shows over the page (alert, loading message, action sheet, popups), its network switch, and what
+// it would open, share, send or track. The host (stubs/Host) and the tests read and drive it.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Acr.UserDialogs;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace Stubs
+{
+    public static class Phone
+    {
+        public static readonly MainLoop Loop = new MainLoop();
+
+        /// <summary>What the phone opened, shared, sent or tracked, in order.</summary>
+        public static readonly List<string> Log = new List<string>();
+        public static event Action<string> Said;
+
+        public static string AlertText { get; private set; }
+        public static string Loading { get; internal set; }
+        public static ActionSheetConfig Sheet { get; set; }
+        public static readonly List<Page> Popups = new List<Page>();
+
+        /// <summary>Where the phone keeps the app's files: ALSAVEX_DATA, else the user's local data folder.</summary>
+        public static string DataFolder
+        {
+            get
+            {
+                var folder = Environment.GetEnvironmentVariable("ALSAVEX_DATA");
+                if (string.IsNullOrEmpty(folder)) folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ALSAVEX");
+                Directory.CreateDirectory(folder);
+                return folder;
+            }
+        }
+
+        public static void Say(string line)
+        {
+            lock (Log) Log.Add(line);
+            Said?.Invoke(line);
+        }
+
+        internal static void ShowAlert(string title, string message, string ok)
+        {
+            AlertText = string.Join(" / ", new[] { title, message }.Where(s => !string.IsNullOrEmpty(s))) + " [" + ok + "]";
+        }
+
+        /// <summary>The user closes the alert.</summary>
+        public static void DismissAlert() { AlertText = null; }
+
+        /// <summary>The user switches the network on or off; the app hears ConnectivityChanged.</summary>
+        public static void SetNetwork(bool on)
+        {
+            Connectivity.Set(on ? NetworkAccess.Internet : NetworkAccess.None);
+        }
+    }
+
+    /// <summary>The phone's main thread: posted work, awaited continuations and timers run here.</summary>
+    public class MainLoop : SynchronizationContext
+    {
+        readonly ConcurrentQueue<(SendOrPostCallback Callback, object State)> queue = new ConcurrentQueue<(SendOrPostCallback, object)>();
+        readonly List<(DateTime Due, TimeSpan Interval, Func<bool> Callback)> timers = new List<(DateTime, TimeSpan, Func<bool>)>();
+        int running;
+
+        /// <summary>What crashed on the main thread (an unhandled exception in the app).</summary>
+        public readonly List<Exception> Crashes = new List<Exception>();
+
+        public void Install() { SetSynchronizationContext(this); }
+
+        public override void Post(SendOrPostCallback d, object state) { queue.Enqueue((d, state)); }
+        public override void Send(SendOrPostCallback d, object state) { d(state); }
+        public override void OperationStarted() { Interlocked.Increment(ref running); }
+        public override void OperationCompleted() { Interlocked.Decrement(ref running); }
+
+        internal void AddTimer(TimeSpan interval, Func<bool> callback)
+        {
+            lock (timers) timers.Add((DateTime.UtcNow + interval, interval, callback));
+        }
+
+        /// <summary>Runs posted work and due timers until nothing is pending and nothing new comes
+        /// for <paramref name="quietMs"/>, or <paramref name="maxMs"/> has passed.</summary>
+        public void RunUntilIdle(int quietMs = 300, int maxMs = 20000)
+        {
+            Install();
+            var total = Stopwatch.StartNew();
+            var quiet = Stopwatch.StartNew();
+            while (total.ElapsedMilliseconds < maxMs)
+            {
+                bool worked = false;
+                while (queue.TryDequeue(out var work))
+                {
+                    worked = true;
+                    Run(() => work.Callback(work.State));
+                }
+                worked |= RunDueTimers();
+                if (worked || Volatile.Read(ref running) > 0) quiet.Restart();
+                else if (quiet.ElapsedMilliseconds >= quietMs) return;
+                Thread.Sleep(5);
+            }
+        }
+
+        bool RunDueTimers()
+        {
+            List<(DateTime Due, TimeSpan Interval, Func<bool> Callback)> due;
+            lock (timers)
+            {
+                due = timers.Where(t => t.Due <= DateTime.UtcNow).ToList();
+                timers.RemoveAll(t => t.Due <= DateTime.UtcNow);
+            }
+            foreach (var timer in due)
+                Run(() => { if (timer.Callback()) AddTimer(timer.Interval, timer.Callback); });
+            return due.Count > 0;
+        }
+
+        void Run(Action action)
+        {
+            try { action(); }
+            catch (Exception ex) { Crashes.Add(ex); Phone.Say("crash: " + ex.GetBaseException().Message); }
+        }
+    }
+}
