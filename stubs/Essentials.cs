@@ -21,7 +21,6 @@ namespace Xamarin.Essentials
 
         internal static void Set(NetworkAccess access)
         {
-            if (access == NetworkAccess) return;
             NetworkAccess = access;
             ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs { NetworkAccess = access });
         }

@@ -53,9 +53,16 @@ namespace Stubs
         /// <summary>The user closes the alert.</summary>
         public static void DismissAlert() { AlertText = null; }
 
-        /// <summary>The user switches the network on or off; the app hears ConnectivityChanged.</summary>
+        static string server;
+
+        /// <summary>The user switches the network on or off; the app hears ConnectivityChanged. While
+        /// it is off, the app's requests (ALSAVEX_SERVER) go to a closed local port and fail, as
+        /// they would on a phone with no network.</summary>
         public static void SetNetwork(bool on)
         {
+            if (on == (Connectivity.NetworkAccess == NetworkAccess.Internet)) return;
+            if (!on) server = Environment.GetEnvironmentVariable("ALSAVEX_SERVER");
+            Environment.SetEnvironmentVariable("ALSAVEX_SERVER", on ? server : "http://127.0.0.1:9");
             Connectivity.Set(on ? NetworkAccess.Internet : NetworkAccess.None);
         }
     }

@@ -613,7 +613,7 @@ namespace ALSAVEX
                 refreshList.IsVisible = true;
                 activity_.IsVisible = false;
                 activity_.IsRunning = false;
-                RefreshItemsArrivee();
+                if (type_ == 2) { RefreshItemsDepart(); } else { RefreshItemsArrivee(); }
 
             }catch(Exception ex)
             {

@@ -40,6 +40,12 @@ namespace Stubs.Host
             var shown = Shown().ToList();
             var top = shown.Last();
             Line("== " + top.Title + " ==");
+            foreach (var popup in Phone.Popups)
+            {
+                Line("-- popup --");
+                Show(popup);
+            }
+            if (Phone.Popups.Count > 0) return output.ToString();
             foreach (var tabs in shown.OfType<TabbedPage>())
                 Line("tabs: " + string.Join("  ", tabs.Children.Select(p => Touch((p == tabs.CurrentPage ? "*" : "") + p.Title, (tabs, p)))));
             var tools = shown.SelectMany(p => p.ToolbarItems).ToList();
@@ -47,11 +53,6 @@ namespace Stubs.Host
                 Line("toolbar: " + string.Join("  ", tools.Select(t => Touch(string.IsNullOrEmpty(t.Text) ? "(" + t.Icon + ")" : t.Text, t))));
             if (top.IsBusy) Line("(busy)");
             Show(top);
-            foreach (var popup in Phone.Popups)
-            {
-                Line("-- popup --");
-                Show(popup);
-            }
             if (Phone.Loading != null) Line("LOADING: " + Phone.Loading);
             if (Phone.AlertText != null) Line("ALERT: " + Phone.AlertText);
             if (Phone.Sheet != null)

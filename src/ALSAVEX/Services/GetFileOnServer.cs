@@ -178,7 +178,7 @@ namespace ALSAVEX
 
         public async Task<TextSearchClass.TextSearch> TextSearchRequest(List<PlaceIdClass.Location> locations, string type)
         {
-            var answer = await GetGoogle("place/nearbysearch/json?radius=5000&location=" + LatLng(locations[0].lat, locations[0].lng) + "&type=" + Uri.EscapeDataString(type));
+            var answer = await GetGoogle("place/nearbysearch/json?radius=10000&location=" + LatLng(locations[0].lat, locations[0].lng) + "&type=" + Uri.EscapeDataString(type));
             return answer.ToObject<TextSearchClass.TextSearch>();
         }
 
