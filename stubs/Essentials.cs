@@ -19,6 +19,8 @@ namespace Xamarin.Essentials
         public static NetworkAccess NetworkAccess { get; private set; } = NetworkAccess.Internet;
         public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
 
+        internal static void Reset() { ConnectivityChanged = null; }
+
         internal static void Set(NetworkAccess access)
         {
             NetworkAccess = access;

@@ -22,7 +22,8 @@ namespace Stubs
         public static readonly List<string> Log = new List<string>();
         public static event Action<string> Said;
 
-        public static string AlertText { get; private set; }
+        /// <summary>The alerts open over the page, oldest first.</summary>
+        public static readonly List<string> Alerts = new List<string>();
         public static string Loading { get; internal set; }
         public static ActionSheetConfig Sheet { get; set; }
         public static readonly List<Page> Popups = new List<Page>();
@@ -47,11 +48,24 @@ namespace Stubs
 
         internal static void ShowAlert(string title, string message, string ok)
         {
-            AlertText = string.Join(" / ", new[] { title, message }.Where(s => !string.IsNullOrEmpty(s))) + " [" + ok + "]";
+            lock (Alerts) Alerts.Add(string.Join(" / ", new[] { title, message }.Where(s => !string.IsNullOrEmpty(s))) + " [" + ok + "]");
         }
 
-        /// <summary>The user closes the alert.</summary>
-        public static void DismissAlert() { AlertText = null; }
+        /// <summary>The phone boots: network on, nothing shown over the page, nothing pending.</summary>
+        public static void Reset()
+        {
+            SetNetwork(true);
+            Connectivity.Reset();
+            Loop.Reset();
+            DismissAlerts();
+            Loading = null;
+            Sheet = null;
+            Popups.Clear();
+            lock (Log) Log.Clear();
+        }
+
+        /// <summary>The user closes the alerts.</summary>
+        public static void DismissAlerts() { lock (Alerts) Alerts.Clear(); }
 
         static string server;
 
@@ -78,6 +92,14 @@ namespace Stubs
         public readonly List<Exception> Crashes = new List<Exception>();
 
         public void Install() { SetSynchronizationContext(this); }
+
+        internal void Reset()
+        {
+            queue.Clear();
+            lock (timers) timers.Clear();
+            running = 0;
+            Crashes.Clear();
+        }
 
         public override void Post(SendOrPostCallback d, object state) { queue.Enqueue((d, state)); }
         public override void Send(SendOrPostCallback d, object state) { d(state); }

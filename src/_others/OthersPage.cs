@@ -448,6 +448,7 @@ UserDialogs.Instance.ActionSheet(cfg);
                         image_nous_joindre,
                         image_actu,
                         image_service_plus,
+                        image_tourisme,
                         image_message,
                         image_espace_pub,
                         image_services,

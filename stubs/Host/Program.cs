@@ -13,7 +13,7 @@ namespace Stubs.Host
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             Phone.Said += line => Console.WriteLine("  >> " + line);
-            var screen = Screen.Start(new App());
+            var screen = Screen.Start(() => new App());
             Console.WriteLine(screen.Render());
             string command;
             while ((command = Console.ReadLine()) != null && command.Trim() != "quit")

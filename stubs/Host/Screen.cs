@@ -17,10 +17,12 @@ namespace Stubs.Host
 
         Screen(Application app) { this.app = app; }
 
-        /// <summary>Starts the app as the phone does: OnStart, the first page appears, the main loop runs.</summary>
-        public static Screen Start(Application app)
+        /// <summary>Starts the app as the phone does: the phone boots, the app is made, OnStart, the first page appears, the main loop runs.</summary>
+        public static Screen Start(Func<Application> createApp)
         {
+            Phone.Reset();
             Phone.Loop.Install();
+            var app = createApp();
             app.SendStart();
             Phone.Loop.RunUntilIdle();
             return new Screen(app);
@@ -54,7 +56,7 @@ namespace Stubs.Host
             if (top.IsBusy) Line("(busy)");
             Show(top);
             if (Phone.Loading != null) Line("LOADING: " + Phone.Loading);
-            if (Phone.AlertText != null) Line("ALERT: " + Phone.AlertText);
+            foreach (var alert in Phone.Alerts) Line("ALERT: " + alert);
             if (Phone.Sheet != null)
             {
                 Line("ACTION SHEET: " + Phone.Sheet.Title);
@@ -149,7 +151,8 @@ namespace Stubs.Host
         {
             var words = command.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return null;
-            Phone.DismissAlert();
+            Phone.Loop.Install();
+            Phone.DismissAlerts();
             var sheet = Phone.Sheet;
             Phone.Sheet = null;
             var error = Run(words, sheet);
