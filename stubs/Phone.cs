@@ -87,6 +87,19 @@ namespace Stubs
         readonly ConcurrentQueue<(SendOrPostCallback Callback, object State)> queue = new ConcurrentQueue<(SendOrPostCallback, object)>();
         readonly List<(DateTime Due, TimeSpan Interval, Func<bool> Callback)> timers = new List<(DateTime, TimeSpan, Func<bool>)>();
         int running;
+        int requests;
+
+        public MainLoop()
+        {
+            // The phone's web requests in flight: work that will come back to the main thread.
+            ActivitySource.AddActivityListener(new ActivityListener
+            {
+                ShouldListenTo = source => source.Name == "System.Net.Http",
+                Sample = (ref ActivityCreationOptions<ActivityContext> options) => ActivitySamplingResult.AllData,
+                ActivityStarted = activity => Interlocked.Increment(ref requests),
+                ActivityStopped = activity => Interlocked.Decrement(ref requests)
+            });
+        }
 
         /// <summary>What crashed on the main thread (an unhandled exception in the app).</summary>
         public readonly List<Exception> Crashes = new List<Exception>();
@@ -127,7 +140,7 @@ namespace Stubs
                     Run(() => work.Callback(work.State));
                 }
                 worked |= RunDueTimers();
-                if (worked || Volatile.Read(ref running) > 0) quiet.Restart();
+                if (worked || Volatile.Read(ref running) > 0 || Volatile.Read(ref requests) > 0) quiet.Restart();
                 else if (quiet.ElapsedMilliseconds >= quietMs) return;
                 Thread.Sleep(5);
             }
