@@ -9,10 +9,7 @@ namespace Xamarin.Essentials
 {
     public enum NetworkAccess { Unknown, None, Local, ConstrainedInternet, Internet }
 
-    public class ConnectivityChangedEventArgs : EventArgs
-    {
-        public NetworkAccess NetworkAccess { get; internal set; }
-    }
+    public class ConnectivityChangedEventArgs : EventArgs { }
 
     public static class Connectivity
     {
@@ -24,7 +21,7 @@ namespace Xamarin.Essentials
         internal static void Set(NetworkAccess access)
         {
             NetworkAccess = access;
-            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs { NetworkAccess = access });
+            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs());
         }
     }
 

@@ -3,45 +3,32 @@
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;
-using Plugin.Settings.Abstractions;
 using Stubs;
-
-namespace Plugin.Settings.Abstractions
-{
-    public interface ISettings
-    {
-        string GetValueOrDefault(string key, string defaultValue);
-        bool AddOrUpdateValue(string key, string value);
-    }
-}
 
 namespace Plugin.Settings
 {
-    public static class CrossSettings
+    public class CrossSettings
     {
-        public static ISettings Current { get; } = new FileSettings();
+        public static CrossSettings Current { get; } = new CrossSettings();
 
-        class FileSettings : ISettings
+        static string FilePath { get { return Path.Combine(Phone.DataFolder, "settings.json"); } }
+
+        static Dictionary<string, string> Read()
         {
-            static string FilePath { get { return Path.Combine(Phone.DataFolder, "settings.json"); } }
+            return File.Exists(FilePath) ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
+        }
 
-            Dictionary<string, string> Read()
-            {
-                return File.Exists(FilePath) ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
-            }
+        public string GetValueOrDefault(string key, string defaultValue)
+        {
+            return Read().TryGetValue(key, out var value) ? value : defaultValue;
+        }
 
-            public string GetValueOrDefault(string key, string defaultValue)
-            {
-                return Read().TryGetValue(key, out var value) ? value : defaultValue;
-            }
-
-            public bool AddOrUpdateValue(string key, string value)
-            {
-                var values = Read();
-                values[key] = value;
-                File.WriteAllText(FilePath, JsonConvert.SerializeObject(values));
-                return true;
-            }
+        public bool AddOrUpdateValue(string key, string value)
+        {
+            var values = Read();
+            values[key] = value;
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(values));
+            return true;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Acr.UserDialogs
         public ActionSheetConfig SetTitle(string title) { Title = title; return this; }
         public ActionSheetConfig SetUseBottomSheet(bool useBottomSheet) { return this; }
 
-        public ActionSheetConfig Add(string text, Action action = null, string icon = null)
+        public ActionSheetConfig Add(string text, Action action = null)
         {
             Options.Add(new ActionSheetOption { Text = text, Action = action });
             return this;
@@ -41,17 +41,9 @@ namespace Acr.UserDialogs
         }
     }
 
-    public interface IUserDialogs
+    public class UserDialogs
     {
-        IDisposable Alert(string message, string title = null, string okText = null);
-        void ShowLoading(string title = null);
-        void HideLoading();
-        IDisposable ActionSheet(ActionSheetConfig config);
-    }
-
-    public class UserDialogs : IUserDialogs
-    {
-        public static IUserDialogs Instance { get; } = new UserDialogs();
+        public static UserDialogs Instance { get; } = new UserDialogs();
 
         public IDisposable Alert(string message, string title = null, string okText = null)
         {

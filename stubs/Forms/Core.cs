@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -19,13 +18,12 @@ namespace Xamarin.Forms
 
     public class BindableProperty
     {
-        public string PropertyName { get; private set; }
         public Type ReturnType { get; private set; }
         public object DefaultValue { get; private set; }
 
         public static BindableProperty Create(string propertyName, Type returnType, Type declaringType, object defaultValue = null, BindingMode defaultBindingMode = BindingMode.OneWay)
         {
-            return new BindableProperty { PropertyName = propertyName, ReturnType = returnType, DefaultValue = defaultValue };
+            return new BindableProperty { ReturnType = returnType, DefaultValue = defaultValue };
         }
     }
 
@@ -46,7 +44,7 @@ namespace Xamarin.Forms
         public IValueConverter Converter { get; set; }
         public object ConverterParameter { get; set; }
 
-        public Binding(string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null, object converterParameter = null, string stringFormat = null, object source = null)
+        public Binding(string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null, object converterParameter = null, string stringFormat = null)
         {
             Path = path;
             Converter = converter;
@@ -69,14 +67,12 @@ namespace Xamarin.Forms
         }
     }
 
-    public class BindableObject : INotifyPropertyChanged
+    public class BindableObject
     {
         readonly Dictionary<BindableProperty, object> values = new Dictionary<BindableProperty, object>();
         readonly Dictionary<BindableProperty, Binding> bindings = new Dictionary<BindableProperty, Binding>();
         object bindingContext;
         bool contextIsOwn;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public object GetValue(BindableProperty property)
         {
@@ -86,7 +82,6 @@ namespace Xamarin.Forms
         public void SetValue(BindableProperty property, object value)
         {
             values[property] = Coerce(value, property.ReturnType);
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(property.PropertyName));
         }
 
         static object Coerce(object value, Type type)
@@ -123,13 +118,18 @@ namespace Xamarin.Forms
 
         /// <summary>The children the binding context flows to, and that the host walks.</summary>
         public virtual IEnumerable<BindableObject> LogicalChildren { get { return Enumerable.Empty<BindableObject>(); } }
+
+        protected static IEnumerable<BindableObject> Only(BindableObject child)
+        {
+            return child == null ? Enumerable.Empty<BindableObject>() : new[] { child };
+        }
     }
 
     public static class BindableObjectExtensions
     {
-        public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null, string stringFormat = null)
+        public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null)
         {
-            self.SetBinding(targetProperty, new Binding(path, mode, converter, null, stringFormat));
+            self.SetBinding(targetProperty, new Binding(path, mode, converter));
         }
     }
 
@@ -137,8 +137,7 @@ namespace Xamarin.Forms
 
     public class RoutingEffect : Effect
     {
-        public string ResolveId { get; private set; }
-        protected RoutingEffect(string effectId) { ResolveId = effectId; }
+        protected RoutingEffect(string effectId) { }
     }
 
     public class Element : BindableObject
@@ -172,16 +171,15 @@ namespace Xamarin.Forms
     {
         public const string iOS = "iOS";
         public const string Android = "Android";
-        public const string UWP = "UWP";
 
         public static string RuntimePlatform { get { return Android; } }
         public static TargetPlatform OS { get { return TargetPlatform.Android; } }
 
         public static T OnPlatform<T>(T iOS, T Android, T WinPhone) { return Android; }
 
-        public static void OnPlatform(Action iOS = null, Action Android = null, Action WinPhone = null, Action Default = null)
+        public static void OnPlatform(Action iOS = null, Action Android = null, Action WinPhone = null)
         {
-            (Android ?? Default)?.Invoke();
+            Android?.Invoke();
         }
 
         public static double GetNamedSize(NamedSize size, Element targetElement)
@@ -198,12 +196,8 @@ namespace Xamarin.Forms
 
     public static class MessagingCenter
     {
-        static readonly List<(object Subscriber, string Message, Type SenderType, Action<object> Callback)> subscriptions = new List<(object, string, Type, Action<object>)>();
-
-        public static void Subscribe<TSender>(object subscriber, string message, Action<TSender> callback, TSender source = null) where TSender : class
-        {
-            subscriptions.Add((subscriber, message, typeof(TSender), sender => callback((TSender)sender)));
-        }
+        /// <summary>Nothing in the app sends a message, so a subscription never hears one.</summary>
+        public static void Subscribe<TSender>(object subscriber, string message, Action<TSender> callback, TSender source = null) where TSender : class { }
     }
 
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
@@ -302,9 +296,8 @@ namespace Xamarin.Forms
 
     public class TextChangedEventArgs : EventArgs
     {
-        public string OldTextValue { get; private set; }
         public string NewTextValue { get; private set; }
-        public TextChangedEventArgs(string oldTextValue, string newTextValue) { OldTextValue = oldTextValue; NewTextValue = newTextValue; }
+        public TextChangedEventArgs(string newTextValue) { NewTextValue = newTextValue; }
     }
 
     public class SelectedItemChangedEventArgs : EventArgs

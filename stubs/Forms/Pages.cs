@@ -82,7 +82,7 @@ namespace Xamarin.Forms
     {
         View content;
         public View Content { get { return content; } set { content = value; Adopt(value); } }
-        public override IEnumerable<BindableObject> LogicalChildren { get { return content == null ? Enumerable.Empty<BindableObject>() : new[] { content }; } }
+        public override IEnumerable<BindableObject> LogicalChildren { get { return Only(content); } }
     }
 
     public class TabbedPage : Page
@@ -120,7 +120,6 @@ namespace Xamarin.Forms
         public NavigationPage(Page root) { Add(root); }
 
         public Page CurrentPage { get { return stack.Last(); } }
-        public IReadOnlyList<Page> Stack { get { return stack; } }
         public override IEnumerable<BindableObject> LogicalChildren { get { return stack; } }
 
         public static void SetBackButtonTitle(BindableObject page, string title) { }

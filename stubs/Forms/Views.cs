@@ -67,7 +67,6 @@ namespace Xamarin.Forms
 
         public ImageSource Source { get { return (ImageSource)GetValue(SourceProperty); } set { SetValue(SourceProperty, value); } }
         public Aspect Aspect { get; set; }
-        public bool IsOpaque { get; set; }
     }
 
     public class BoxView : View
@@ -101,9 +100,9 @@ namespace Xamarin.Forms
             get { return text; }
             set
             {
-                var old = text;
+                var changed = text != value;
                 text = value;
-                if (old != value) TextChanged?.Invoke(this, new TextChangedEventArgs(old, value));
+                if (changed) TextChanged?.Invoke(this, new TextChangedEventArgs(value));
             }
         }
         public string Placeholder { get; set; }
@@ -183,7 +182,7 @@ namespace Xamarin.Forms
     {
         View content;
         public View Content { get { return content; } set { content = value; Adopt(value); } }
-        public override IEnumerable<BindableObject> LogicalChildren { get { return content == null ? Enumerable.Empty<BindableObject>() : new[] { content }; } }
+        public override IEnumerable<BindableObject> LogicalChildren { get { return Only(content); } }
     }
 
     public class Frame : ContentView
@@ -283,7 +282,7 @@ namespace Xamarin.Forms
     {
         View view;
         public View View { get { return view; } set { view = value; Adopt(value); } }
-        public override IEnumerable<BindableObject> LogicalChildren { get { return view == null ? Enumerable.Empty<BindableObject>() : new[] { view }; } }
+        public override IEnumerable<BindableObject> LogicalChildren { get { return Only(view); } }
     }
 
     public class TextCell : Cell
