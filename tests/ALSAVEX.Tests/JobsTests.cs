@@ -183,6 +183,12 @@ namespace ALSAVEX.Tests
             phone.Tap("Choisissez la journée");
             phone.Do("pick 1");
             Assert.Equal((24 - today.Hour / 3 * 3) / 3, phone.Rows.Length);
+
+            phone.Tap("Autre");
+            phone.Tap("Météo");
+            phone.Do("pick 3");
+            Assert.Contains("== Météo ==", phone.Text);
+            Assert.Contains("\nKara\n", phone.Text);
         }
 
         [Fact]
