@@ -128,7 +128,6 @@ namespace Stubs
         /// for <paramref name="quietMs"/>, or <paramref name="maxMs"/> has passed.</summary>
         public void RunUntilIdle(int quietMs = 300, int maxMs = 20000)
         {
-            Install();
             var total = Stopwatch.StartNew();
             var quiet = Stopwatch.StartNew();
             while (total.ElapsedMilliseconds < maxMs)

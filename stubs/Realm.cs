@@ -29,7 +29,7 @@ namespace Realms
 
     public class Transaction : IDisposable
     {
-        public void Commit() { Realm.Save(); }
+        public void Commit() { Realm.SaveChanges(); }
         public void Dispose() { }
     }
 
@@ -37,6 +37,7 @@ namespace Realms
     {
         static readonly JsonSerializerSettings json = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Objects };
         static List<RealmObject> store;
+        static bool changed;
 
         static string FilePath { get { return Path.Combine(Phone.DataFolder, "default.realm.json"); } }
 
@@ -50,9 +51,16 @@ namespace Realms
             }
         }
 
-        internal static void Save()
+        static void Save()
         {
             lock (Store) File.WriteAllText(FilePath, JsonConvert.SerializeObject(Store, json));
+            changed = false;
+        }
+
+        /// <summary>Saves the store if objects were added or removed since it was last saved.</summary>
+        internal static void SaveChanges()
+        {
+            if (changed) Save();
         }
 
         public static Realm GetInstance() { return new Realm(); }
@@ -70,11 +78,12 @@ namespace Realms
         public T Add<T>(T obj, bool update = false) where T : RealmObject
         {
             lock (Store) Store.Add(obj);
+            changed = true;
             return obj;
         }
 
-        public void Remove(RealmObject obj) { lock (Store) Store.Remove(obj); }
-        public void RemoveAll<T>() where T : RealmObject { lock (Store) Store.RemoveAll(o => o is T); }
+        public void Remove(RealmObject obj) { lock (Store) changed |= Store.Remove(obj); }
+        public void RemoveAll<T>() where T : RealmObject { lock (Store) changed |= Store.RemoveAll(o => o is T) > 0; }
 
         public Transaction BeginWrite() { return new Transaction(); }
 

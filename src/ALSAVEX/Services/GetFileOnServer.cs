@@ -85,7 +85,7 @@ namespace ALSAVEX
             }
         }
 
-        async Task<List<Compagnies>> Compagnies()
+        async Task<List<Compagnies>> CompagniesOnServer()
         {
             return JsonConvert.DeserializeObject<Compagnies.RootObject>(await Get(url_compagnies)).compagnie;
         }
@@ -93,7 +93,7 @@ namespace ALSAVEX
         public async Task GetCompagniesAeriennes()
         {
             var database = new ToDoDatabase();
-            foreach (var c in await Compagnies())
+            foreach (var c in await CompagniesOnServer())
             {
                 database.SaveCompagnies(c.name_company, c.logo_company, c.url_company);
             }
@@ -101,7 +101,7 @@ namespace ALSAVEX
 
         public async Task<int> CountCompagniesAeriennes()
         {
-            return (await Compagnies()).Count;
+            return (await CompagniesOnServer()).Count;
         }
 
         public async Task GetHorairesByCompagnies(string url_company)
