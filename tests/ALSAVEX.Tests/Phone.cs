@@ -19,8 +19,6 @@ namespace ALSAVEX.Tests
     /// </summary>
     public class Phone
     {
-        static readonly string server;
-
         static Phone()
         {
             Environment.SetEnvironmentVariable("ALSAVEX_DATA", Directory.CreateTempSubdirectory("alsavex").FullName);
@@ -28,7 +26,7 @@ namespace ALSAVEX.Tests
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            server = "http://127.0.0.1:" + port;
+            var server = "http://127.0.0.1:" + port;
             StubServer.Build(new[] { "--urls", server }).StartAsync().Wait();
             Environment.SetEnvironmentVariable("ALSAVEX_SERVER", server);
         }
@@ -79,7 +77,5 @@ namespace ALSAVEX.Tests
         }
 
         public bool Said(string line) { lock (Stubs.Phone.Log) return Stubs.Phone.Log.Any(l => l.Contains(line)); }
-
-        public static string Server { get { return server; } }
     }
 }
