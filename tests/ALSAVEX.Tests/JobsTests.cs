@@ -229,6 +229,14 @@ namespace ALSAVEX.Tests
             Assert.Contains("pick 3: Salon VIP", phone.Text);
             phone.Do("pick 3");
             Assert.True(phone.Said("open: https://terminal-horizon.example/professionnels/salons-vip/"));
+            phone.Tap("Service +");
+            phone.Do("pick 1");
+            phone.Do("pick 2");
+            Assert.True(phone.Said("open: https://terminal-horizon.example/professionnels/boutiques/"));
+            phone.Tap("Service +");
+            phone.Do("pick 4");
+            phone.Do("pick 3");
+            Assert.True(phone.Said("open: https://terminal-horizon.example/professionnels/chariots/"));
         }
 
         [Fact]
@@ -356,6 +364,9 @@ namespace ALSAVEX.Tests
             phone.Tap("Programme des vols");
             Assert.Contains("ALERT: Erreur / Vérifiez votre connexion internet et réessayez [Ok]", phone.Text);
             Assert.Empty(phone.Rows);
+            phone.Do("network on");
+            Assert.Equal(7, phone.Rows.Length);
+            phone.Do("network off");
             phone.Do("network on");
             Assert.Equal(7, phone.Rows.Length);
 
