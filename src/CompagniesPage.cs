@@ -221,6 +221,10 @@ namespace ALSAVEX
                             this.IsBusy = false;
                         }
                     }
+                    else
+                    {
+                        this.IsBusy = false;
+                    }
                 }
                 else
                 {

@@ -13,6 +13,7 @@ namespace ALSAVEX.Pages
 {
     public class TempPage : ContentPage
     {
+        EventHandler<ConnectivityChangedEventArgs> connection_;
 
         public TempPage()
         {
@@ -163,8 +164,11 @@ namespace ALSAVEX.Pages
                         }
                         else
                         {
-                            Connectivity.ConnectivityChanged += async (sender2, args) =>
+                            Connectivity.ConnectivityChanged -= connection_;
+                            connection_ = async (sender2, args) =>
                             {
+                                if (Connectivity.NetworkAccess != NetworkAccess.Internet) { return; }
+                                Connectivity.ConnectivityChanged -= connection_;
                                 UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
                                 try
                                 {
@@ -181,6 +185,7 @@ namespace ALSAVEX.Pages
                                 UserDialogs.Instance.HideLoading();
 
                             };
+                            Connectivity.ConnectivityChanged += connection_;
                             UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
                         }
                     }
@@ -190,8 +195,6 @@ namespace ALSAVEX.Pages
 
                         if (Connectivity.NetworkAccess == NetworkAccess.Internet)
                         {
-
-                            ToDodatabase.DeleteVol2();
 
                             UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
                             try
@@ -213,7 +216,7 @@ namespace ALSAVEX.Pages
                         {
                             var culinfo = new CultureInfo(CultureInfo.CurrentCulture.ToString());
                             var getdayname = culinfo.DateTimeFormat.GetDayName(ToDodatabase.GetDateSave().DayOfWeek);
-                            if (ToDodatabase.GetDateSave().DayOfWeek != DateTime.Now.DayOfWeek)
+                            if (ToDodatabase.GetDateSave().Date != DateTime.Now.Date)
                             {
                                 await this.DisplayAlert("", AppRessources.data_load + getdayname + AppRessources.data_load2 + "\n" + AppRessources.data_load3, AppRessources.ConnectionAlertOkText);
                             }
@@ -765,8 +768,11 @@ namespace ALSAVEX.Pages
                     }
                     else
                     {
-                        Connectivity.ConnectivityChanged += async (sender2, args) =>
+                        Connectivity.ConnectivityChanged -= connection_;
+                        connection_ = async (sender2, args) =>
                         {
+                            if (Connectivity.NetworkAccess != NetworkAccess.Internet) { return; }
+                            Connectivity.ConnectivityChanged -= connection_;
                             UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
                             try
                             {
@@ -783,6 +789,7 @@ namespace ALSAVEX.Pages
                             UserDialogs.Instance.HideLoading();
 
                         };
+                        Connectivity.ConnectivityChanged += connection_;
                         UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
                     }
                 }
@@ -792,8 +799,6 @@ namespace ALSAVEX.Pages
 
                     if (Connectivity.NetworkAccess == NetworkAccess.Internet)
                     {
-
-                        ToDodatabase.DeleteVol2();
 
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
                         try
@@ -815,7 +820,7 @@ namespace ALSAVEX.Pages
                     {
                         var culinfo = new CultureInfo(CultureInfo.CurrentCulture.ToString());
                         var getdayname = culinfo.DateTimeFormat.GetDayName(ToDodatabase.GetDateSave().DayOfWeek);
-                        if (ToDodatabase.GetDateSave().DayOfWeek != DateTime.Now.DayOfWeek)
+                        if (ToDodatabase.GetDateSave().Date != DateTime.Now.Date)
                         {
                             await this.DisplayAlert("", AppRessources.data_load + getdayname + AppRessources.data_load2 + "\n" + AppRessources.data_load3, AppRessources.ConnectionAlertOkText);
                         }

@@ -34,6 +34,8 @@ namespace ALSAVEX
         ListView refreshList;
         ToDoDatabase database;
         ActivityIndicator activity_;
+        int timer_;
+        EventHandler<ConnectivityChangedEventArgs> connection_;
         public NewHorairesPage()
         {
             database = new ToDoDatabase();
@@ -110,9 +112,9 @@ namespace ALSAVEX
             {
                 var file_name = (FileImageSource)icon_hotel.Source;
 
-                if (file_name.File == "launch_2") { icon_hotel.Source = "launch_3"; }
-                else if (file_name.File == "launch_3") { icon_hotel.Source = "launch_4"; }
-                else if (file_name.File == "launch_4") { icon_hotel.Source = "launch_2"; }
+                if (file_name.File == "launch_2") { icon_hotel.Source = "launch_4"; }
+                else if (file_name.File == "launch_3") { icon_hotel.Source = "launch_2"; }
+                else if (file_name.File == "launch_4") { icon_hotel.Source = "launch_3"; }
             };
             image2.GestureRecognizers.Add(previous_img);
 
@@ -256,7 +258,7 @@ namespace ALSAVEX
 
             refreshList.Refreshing += (object sender, EventArgs e) =>
             {
-                RefreshItemsArrivee();
+                if (type_ == 2) { RefreshItemsDepart(); } else { RefreshItemsArrivee(); }
             };
 
             refreshList.ItemSelected += async (sender, e) =>{
@@ -462,11 +464,13 @@ namespace ALSAVEX
             GASConnect.Track_App_Page("Horaires des vols");
             base.OnAppearing();
 
+            var timer = ++timer_;
             Device.BeginInvokeOnMainThread(
              () => {
 
                  Device.StartTimer(TimeSpan.FromSeconds(8.0), () =>
                  {
+                     if (timer != timer_) { return false; }
                      var file_name = (FileImageSource)icon_hotel.Source;
 
                      if (file_name.File == FileName("launch_2")) { icon_hotel.Source = FileName("launch_3");
@@ -515,8 +519,11 @@ namespace ALSAVEX
                 {
                     if (Connectivity.NetworkAccess != NetworkAccess.Internet)
                     {
-                        Connectivity.ConnectivityChanged += async (sender, args) =>
+                        Connectivity.ConnectivityChanged -= connection_;
+                        connection_ = async (sender, args) =>
                         {
+                            if (Connectivity.NetworkAccess != NetworkAccess.Internet) { return; }
+                            Connectivity.ConnectivityChanged -= connection_;
                             //All my code download data
                             try
                             {
@@ -541,6 +548,7 @@ namespace ALSAVEX
                             
                             //Code ends here
                         };
+                        Connectivity.ConnectivityChanged += connection_;
                         UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
                     } //No Internet
                     else
@@ -566,9 +574,6 @@ namespace ALSAVEX
 
                     if (timeDiff > 10)
                     {
-                        //All the table is deleted
-                        database.DeleteVol2();
-
                         //All my code download data
                         IsBusy = true;
                         await DownloadFlightSchedule();
@@ -592,7 +597,7 @@ namespace ALSAVEX
                     var day = culture.DateTimeFormat.GetDayName(database.GetDateSave().DayOfWeek);
 
                     //We check if last save day is more than today
-                    if ((database.GetDateSave().DayOfWeek) != DateTime.Now.DayOfWeek)
+                    if ((database.GetDateSave().Date) != DateTime.Now.Date)
                     {
                         await DisplayAlert("", AppRessources.data_load + day + AppRessources.data_load2+"\n"+AppRessources.data_load3, AppRessources.ConnectionAlertOkText);
 
@@ -617,6 +622,11 @@ namespace ALSAVEX
 
             }catch(Exception ex)
             {
+                IsBusy = false;
+                refreshList.IsVisible = true;
+                activity_.IsVisible = false;
+                activity_.IsRunning = false;
+                UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
                 GASConnect.Track_App_Exception(ex.Message, false);
             }
 
@@ -655,6 +665,12 @@ namespace ALSAVEX
 
         }
 
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            timer_++;
+        }
+
         private async void onSearchBtnClicked()
         {
             try
@@ -674,9 +690,9 @@ namespace ALSAVEX
         {
             var file_name = (FileImageSource)icon_hotel.Source;
 
-            if (file_name.File == "launch_2") { icon_hotel.Source = "launch_3"; }
-            else if (file_name.File == "launch_3") { icon_hotel.Source = "launch_4"; }
-            else if (file_name.File == "launch_4") { icon_hotel.Source = "launch_2"; }
+            if (file_name.File == "launch_2") { icon_hotel.Source = "launch_4"; }
+            else if (file_name.File == "launch_3") { icon_hotel.Source = "launch_2"; }
+            else if (file_name.File == "launch_4") { icon_hotel.Source = "launch_3"; }
         }
 
         void next_img_Tapped(object sender, EventArgs e)

@@ -21,6 +21,13 @@ namespace ALSAVEX.Tests
             Assert.Contains("KP 055 | DKR/ABJ Dakar-Abidjan | 13:20", phone.Text);
             Assert.Matches(@"\n\d+([.,]\d)?°C\n", phone.Text);
             Assert.True(phone.Said("analytics view: Horaires des vols"));
+
+            phone.Tap("Menu");
+            phone.Tap("Programme des vols");
+            phone.Tap("Menu");
+            phone.Tap("Programme des vols");
+            System.Threading.Thread.Sleep(8200);
+            Assert.Contains("\n(launch_3)\n", phone.Do("show"));
         }
 
         [Fact]
@@ -30,6 +37,8 @@ namespace ALSAVEX.Tests
             phone.Tap("Programme des vols");
             phone.Tap("Départs");
             Assert.Equal(6, phone.Rows.Length);
+            Assert.Contains("AF 793 | CDG Paris | 23:35", phone.Rows.Last());
+            phone.Do("refresh " + phone.Number("(pull to refresh)"));
             Assert.Contains("AF 793 | CDG Paris | 23:35", phone.Rows.Last());
             phone.Tap("Arrivées");
             Assert.Equal(7, phone.Rows.Length);
@@ -63,6 +72,12 @@ namespace ALSAVEX.Tests
             phone.Tap("search3.png");
             phone.Type("search:", "Paris");
             Assert.Equal("AF 793", Assert.Single(phone.Rows).Split(" | ")[0]);
+
+            phone.Do("back");
+            phone.Tap("Arrivées");
+            new ToDoDatabase().SaveItemVol2(null, null, "ZZ 100", "Lundi", "Zed Air", "ZZZ", null, "23:00", "_", "_", null, "1");
+            phone.Tap("search3.png");
+            Assert.StartsWith("ZZ 100", phone.Rows.Last());
         }
 
         [Fact]
@@ -364,9 +379,12 @@ namespace ALSAVEX.Tests
             phone.Tap("Programme des vols");
             Assert.Contains("ALERT: Erreur / Vérifiez votre connexion internet et réessayez [Ok]", phone.Text);
             Assert.Empty(phone.Rows);
+            phone.Tap("Menu");
+            phone.Tap("Programme des vols");
             phone.Do("network on");
             Assert.Equal(7, phone.Rows.Length);
             phone.Do("network off");
+            Assert.DoesNotContain("ALERT:", phone.Text);
             phone.Do("network on");
             Assert.Equal(7, phone.Rows.Length);
 
@@ -374,9 +392,12 @@ namespace ALSAVEX.Tests
             phone.Do("network off");
             phone.Tap("horaires.png");
             Assert.Contains("ALERT: Erreur / Vérifiez votre connexion internet et réessayez [Ok]", phone.Text);
+            phone.Tap("horaires.png");
             phone.Do("network on");
             Assert.Contains("*Arrivées  [6] Départs", phone.Text);
             Assert.Equal(7, phone.Rows.Length);
+            phone.Do("back");
+            Assert.StartsWith("== Menu ==", phone.Text);
         }
 
         [Fact]

@@ -51,6 +51,16 @@ namespace ALSAVEX.Tests
             phone.Tap("Menu");
             phone.Tap("Programme des vols");
             Assert.Equal(7, phone.Rows.Length);
+
+            JobsTests.Age(TimeSpan.FromMinutes(11));
+            var server = Environment.GetEnvironmentVariable("ALSAVEX_SERVER");
+            Environment.SetEnvironmentVariable("ALSAVEX_SERVER", "http://127.0.0.1:9");
+            phone.Tap("Menu");
+            phone.Tap("Programme des vols");
+            Environment.SetEnvironmentVariable("ALSAVEX_SERVER", server);
+            Assert.Contains("ALERT: Erreur / Vérifiez votre connexion internet et réessayez [Ok]", phone.Text);
+            Assert.DoesNotContain("(activity...)", phone.Text);
+            Assert.Equal(7, phone.Rows.Length);
         }
 
         [Fact]

@@ -95,7 +95,7 @@ namespace ALSAVEX
                 }
                 else
                 {
-                    var myImageLocation = $"Assets/{value.ToString()}";
+                    var myImageLocation = $"Assets/{value}";
                     return myImageLocation;
                 }
 

@@ -74,6 +74,7 @@ namespace ALSAVEX
 			}
 			catch (Exception e)
 			{
+				refreshList.IsRefreshing = false;
 				GASConnect.Track_App_Exception(e.Message, false);
 			}
 		}

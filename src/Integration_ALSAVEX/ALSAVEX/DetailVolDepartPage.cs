@@ -397,6 +397,8 @@ namespace ALSAVEX
                 if (myDates_compare.Count > 0) {
                     var temp = myDates_compare.ToArray();
                     meteo_image.Source = temp[0].icon;
+                    meteo_image.IsVisible = true;
+                    image_temp.IsVisible = false;
 
                     temperature.Text = temp[0].temp.ToString() + "°C";
                     if (temp[0].temp >= 30)

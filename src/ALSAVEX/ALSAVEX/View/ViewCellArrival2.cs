@@ -152,7 +152,7 @@ namespace ALSAVEX
             {
                 ToDoDatabase tado = new ToDoDatabase();
                 byte[] img = value as byte[];
-                string Code_ville = value.ToString();
+                string Code_ville = value?.ToString() ?? "";
                 string[] words = Code_ville.Split(' ');
                 String ville = tado.GetVilleName(words[0]);
                 if (String.IsNullOrEmpty(ville))

@@ -349,6 +349,8 @@ namespace ALSAVEX
                 {
                     var _weather = weathers_today.ToArray();
                     meteo_image.Source = _weather[0].icon;
+                    meteo_image.IsVisible = true;
+                    image_temp.IsVisible = false;
                     temperature.Text = _weather[0].temp.ToString() + "°C";
                     if(_weather[0].temp >= 30){
                         temperature.TextColor = Color.Red.MultiplyAlpha(0.8);

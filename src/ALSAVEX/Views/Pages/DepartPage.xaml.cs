@@ -144,6 +144,7 @@ namespace ALSAVEX
             }
             catch (Exception ex)
             {
+                refreshList.IsRefreshing = false;
                 GASConnect.Track_App_Exception(ex.Message, false);
 
             }
@@ -159,6 +160,7 @@ namespace ALSAVEX
                 refreshList.IsRefreshing = false;
             } catch (Exception ex)
             {
+                refreshList.IsRefreshing = false;
                 GASConnect.Track_App_Exception(ex.Message, false);
 
             }

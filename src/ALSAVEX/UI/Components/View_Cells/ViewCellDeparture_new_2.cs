@@ -179,7 +179,7 @@ namespace ALSAVEX
             {
                 ToDoDatabase data = new ToDoDatabase();
 
-                string[] mots = value.ToString().Split(' ');
+                string[] mots = (value?.ToString() ?? "").Split(' ');
                 var nameville = data.GetVilleName(mots[0]);
                 if (string.IsNullOrEmpty(nameville))
                     return mots[0];
@@ -198,7 +198,7 @@ namespace ALSAVEX
             {
                 if (Device.OS != TargetPlatform.iOS && Device.OS != TargetPlatform.Android)
                 {
-                    String fileName = "Assets/" + value.ToString();
+                    String fileName = "Assets/" + value;
                     return fileName;
                 }
                 return value;

@@ -159,7 +159,7 @@ FontFamily="avenir-roman"
             {
                 if (Device.OS != TargetPlatform.iOS && Device.OS != TargetPlatform.Android)
                 {
-                    String fileName = "Assets/" + value.ToString();
+                    String fileName = "Assets/" + value;
                     return fileName;
                 }
                 return value;

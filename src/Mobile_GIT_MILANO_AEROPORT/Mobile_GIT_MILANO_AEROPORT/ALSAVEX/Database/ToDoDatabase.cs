@@ -150,6 +150,10 @@ namespace ALSAVEX.Database
                 {
                     return volsItemsByCity.ToList().Distinct();
                 }
+                else if (volsItemsByCompany.ToList().Count != 0)
+                {
+                    return volsItemsByCompany.ToList().Union(volsItemsByCity.ToList());
+                }
             }
             else
             {
@@ -223,6 +227,10 @@ namespace ALSAVEX.Database
                 else if (volsItemsByCompany.ToList().Count == 0 && volsItemsByCity.ToList().Count != 0)
                 {
                     return volsItemsByCity.ToList();
+                }
+                else if (volsItemsByCompany.ToList().Count != 0)
+                {
+                    return volsItemsByCompany.ToList().Union(volsItemsByCity.ToList());
                 }
             }
             else
