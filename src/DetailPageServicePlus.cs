@@ -68,9 +68,10 @@ namespace ALSAVEX
                    web_Select_ = true;
 
                }
-               catch(Exception)
+               catch(Exception ex)
                {
-
+                   await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                   Interfaces.GASConnect.Track_App_Exception(ex.Message, true);
                }
 
               var myList = (ListView)sender;

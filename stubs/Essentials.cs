@@ -57,6 +57,7 @@ namespace Xamarin.Essentials
     {
         public static Task ComposeAsync(EmailMessage message)
         {
+            if (!Phone.HasMailClient) throw new NotSupportedException("no mail client");
             Phone.Say("e-mail to " + string.Join(", ", message.To) + ": " + message.Subject + " | " + message.Body);
             return Task.CompletedTask;
         }

@@ -28,6 +28,9 @@ namespace Stubs
         public static ActionSheetConfig Sheet { get; set; }
         public static readonly List<Page> Popups = new List<Page>();
 
+        /// <summary>Whether the phone has a mail client to compose an e-mail (a test may take it away).</summary>
+        public static bool HasMailClient { get; set; } = true;
+
         /// <summary>Where the phone keeps the app's files: ALSAVEX_DATA, else the user's local data folder.</summary>
         public static string DataFolder
         {
@@ -61,6 +64,7 @@ namespace Stubs
             Loading = null;
             Sheet = null;
             Popups.Clear();
+            HasMailClient = true;
             lock (Log) Log.Clear();
         }
 

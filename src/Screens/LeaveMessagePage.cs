@@ -74,9 +74,17 @@ namespace ALSAVEX
                         Body = entry_nom.Text + " \n " + entry_message.Text,
                         To = to,
                     };
-                    await Email.ComposeAsync(message);
+                    try
+                    {
+                        await Email.ComposeAsync(message);
+                    }
+                    catch (Exception ex)
+                    {
+                        await DisplayAlert("", AppRessources.Error_processing, "OK");
+                        Interfaces.GASConnect.Track_App_Exception(ex.Message, true);
+                    }
 
-                    save.IsEnabled = false;
+                    save.IsEnabled = true;
 
                 }
             };

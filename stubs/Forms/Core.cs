@@ -321,11 +321,11 @@ namespace Xamarin.Forms
 
     public class DataTemplate
     {
-        readonly Func<object> create;
+        public Func<object> LoadTemplate { get; set; }
         protected DataTemplate() { }
-        public DataTemplate(Type type) { create = () => Activator.CreateInstance(type); }
-        public DataTemplate(Func<object> loadTemplate) { create = loadTemplate; }
-        public object CreateContent() { return create?.Invoke(); }
+        public DataTemplate(Type type) { LoadTemplate = () => Activator.CreateInstance(type); }
+        public DataTemplate(Func<object> loadTemplate) { LoadTemplate = loadTemplate; }
+        public object CreateContent() { return LoadTemplate?.Invoke(); }
     }
 
     public static class ViewExtensions

@@ -316,6 +316,14 @@ namespace ALSAVEX.Tests
             phone.Type("(Nom et / ou prénoms)", "Ama Koffi");
             phone.Tap("[Envoyer]");
             Assert.True(phone.Said("e-mail to webmaster@airport-info.example: Suggestions via Applications Mobiles | Ama Koffi \n Merci"));
+            phone.Tap("[Envoyer]");
+            Assert.Equal(2, Stubs.Phone.Log.Count(l => l.StartsWith("e-mail")));
+            Stubs.Phone.HasMailClient = false;
+            phone.Tap("[Envoyer]");
+            Assert.Contains("ALERT: Erreur de traitement [OK]", phone.Text);
+            Stubs.Phone.HasMailClient = true;
+            phone.Tap("[Envoyer]");
+            Assert.Equal(3, Stubs.Phone.Log.Count(l => l.StartsWith("e-mail")));
         }
 
         [Fact]

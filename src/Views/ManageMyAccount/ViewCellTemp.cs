@@ -52,7 +52,7 @@ namespace ALSAVEX
             grid1.Children.Add(this.grid2);
             grid2.Children.Add(this.grid3);
             grid3.Children.Add(label1, 0, 1);
-            grid3.Children.Add(label2, 0, 1);
+            grid3.Children.Add(label2, 0, 2);
 
             Content = new StackLayout { Children = { this.grid1 } };
         }

@@ -6,6 +6,7 @@ namespace ALSAVEX {
 		Image icon_hotel;
 		StackLayout stack;
 		public ViewCellCarousel () {
+			LoadTemplate = () => {
 			stack = new StackLayout {
 				BackgroundColor=Color.FromHex("#80000000"),
 				Padding=new Thickness(12, 12, 12, 12)
@@ -37,6 +38,8 @@ namespace ALSAVEX {
 			gr.Children.Add (icon_hotel);
 			adresse_hotel.SetValue (Grid.RowProperty, 1);
 			gr.Children.Add (adresse_hotel);
+			return gr;
+			};
 		}
 	}
 }
