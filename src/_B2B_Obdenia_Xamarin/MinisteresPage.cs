@@ -193,6 +193,8 @@ namespace ALSAVEX
                             string duration_ = "";
                             foreach (var nouvelle_valeur in textsearch_request.results)
                             {
+                                distance_ = "";
+                                duration_ = "";
                                 var lat_personne_address = await request1.GetDistance(nouvelle_valeur.geometry.location.lat, nouvelle_valeur.geometry.location.lng);
                                 foreach (var nouvelle_valeur3 in lat_personne_address)
                                 {
@@ -215,6 +217,10 @@ namespace ALSAVEX
                                 });
                             }
 
+                        }
+                        else
+                        {
+                            throw new Exception(textsearch_request.status);
                         }
                         textsearch_2 = textsearch_request_2;
                         refreshList.IsRefreshing = true;
@@ -243,6 +249,8 @@ namespace ALSAVEX
             StackLayout stackLayout;
             stackLayout = new StackLayout();
             stackLayout.Children.Add(searchBar1);
+            stackLayout.Children.Add(label);
+            stackLayout.Children.Add(image_temp);
 
             stackLayout.Children.Add(refreshList);
             stackLayout.Children.Add(button_next);
@@ -277,7 +285,7 @@ namespace ALSAVEX
 
                         other.Add(item);
                     }
-                    var res = other.FindAll(bk => bk.name.Contains(expression));
+                    var res = other.FindAll(bk => bk.name.ToLower().Contains(expression.ToLower()));
                     if (res.Count > 0)
                     {
                         refreshList.ItemsSource = res;

@@ -146,6 +146,11 @@ namespace ALSAVEX.Tests
             var phone = new Phone();
             phone.Tap("hotels.png");
             Assert.Contains("ALERT: Choisissez les villes qui vous intersèsse", phone.Text);
+            phone.Do("network off");
+            phone.Type("search:", "lo");
+            Assert.Contains("ALERT: Erreur de traitement [Ok]", phone.Text);
+            Assert.DoesNotContain("(busy)", phone.Text);
+            phone.Do("network on");
             phone.Type("search:", "lom");
             Assert.Equal("Lomé, Togo", Assert.Single(phone.Rows));
             phone.Tap("Lomé, Togo");
@@ -377,6 +382,9 @@ namespace ALSAVEX.Tests
             phone.Do("back");
             phone.Tap("Ministère");
             Assert.Equal(3, phone.Rows.Length);
+            phone.Type("search:", "Tokyo");
+            Assert.Empty(phone.Rows);
+            Assert.Contains("\nDisponible\n", phone.Text);
         }
 
         [Fact]

@@ -105,6 +105,7 @@ namespace ALSAVEX.Tests
             phone.Tap("Lomé, Togo");
             phone.Type("search:", "Sheraton");
             Assert.Empty(phone.Rows);
+            Assert.Contains("\nDisponible\n", phone.Text);
             Assert.DoesNotContain("[Charger la suite]", phone.Text);
             phone.Do("type " + phone.Number("search:"));
             Assert.Equal(5, phone.Rows.Length);

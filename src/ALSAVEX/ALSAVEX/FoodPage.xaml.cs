@@ -77,43 +77,54 @@ namespace ALSAVEX
             refreshList.ItemSelected += async (sender, e) =>
             {
                 if (e.SelectedItem == null) return;
-                SearchClass.Prediction data = e.SelectedItem as SearchClass.Prediction;
-                UserDialogs.Instance.ShowLoading("Chargement des données ...");
-
-                GetFileOnServer tache = new GetFileOnServer();
-                List<PlaceIdClass.Location> x = await tache.PlaceIdRequest(data.place_id);
-                var latlng = x;
-                TextSearchClass.TextSearch y = await tache.TextSearchRequest(latlng, "bar|food|cafe|restaurant");
-
-
-                var textsearch_ = new List<TextSearchClass.Result>();
-                if (y.status == "OK")
+                try
                 {
-                    var distance_ = "";
-                    var duration_ = "";
-                    foreach (TextSearchClass.Result item in y.results)
-                    {
-                        foreach (DistanceMatrix.Result item_bis in await tache.GetDistance(item.geometry.location.lat, item.geometry.location.lng))
-                        {
-                            distance_ = item_bis.distance;
-                            duration_ = item_bis.duration;
-                        }
+                    SearchClass.Prediction data = e.SelectedItem as SearchClass.Prediction;
+                    UserDialogs.Instance.ShowLoading("Chargement des données ...");
 
-                        textsearch_.Add(new TextSearchClass.Result()
+                    GetFileOnServer tache = new GetFileOnServer();
+                    List<PlaceIdClass.Location> x = await tache.PlaceIdRequest(data.place_id);
+                    var latlng = x;
+                    TextSearchClass.TextSearch y = await tache.TextSearchRequest(latlng, "bar|food|cafe|restaurant");
+
+
+                    var textsearch_ = new List<TextSearchClass.Result>();
+                    if (y.status == "OK")
+                    {
+                        var distance_ = "";
+                        var duration_ = "";
+                        foreach (TextSearchClass.Result item in y.results)
                         {
-                            next_page_token = item.next_page_token,
-                            distance = distance_,
-                            duration = duration_,
-                            formatted_address = item.formatted_address,
-                            icon = item.icon,
-                            name = item.name,
-                            place_id = item.place_id,
-                            rating = item.rating
-                        });
+                            distance_ = "";
+                            duration_ = "";
+                            foreach (DistanceMatrix.Result item_bis in await tache.GetDistance(item.geometry.location.lat, item.geometry.location.lng))
+                            {
+                                distance_ = item_bis.distance;
+                                duration_ = item_bis.duration;
+                            }
+
+                            textsearch_.Add(new TextSearchClass.Result()
+                            {
+                                next_page_token = item.next_page_token,
+                                distance = distance_,
+                                duration = duration_,
+                                formatted_address = item.formatted_address,
+                                icon = item.icon,
+                                name = item.name,
+                                place_id = item.place_id,
+                                rating = item.rating
+                            });
+                        }
                     }
+                    await Navigation.PushAsync(new MesFoodPage(textsearch_, y.next_page_token, page_name));
+                    UserDialogs.Instance.HideLoading();
                 }
-                await Navigation.PushAsync(new MesFoodPage(textsearch_, y.next_page_token, page_name));
-                UserDialogs.Instance.HideLoading();
+                catch (Exception ex)
+                {
+                    UserDialogs.Instance.HideLoading();
+                    await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                    Interfaces.GASConnect.Track_App_Exception(ex.Message, true);
+                }
 
                 var our_ = (ListView)sender;
                 our_.SelectedItem = null;
@@ -134,15 +145,28 @@ namespace ALSAVEX
                 IsBusy = true;
 
                 await Task.Delay(25).ContinueWith(async _ => {
-                    GetFileOnServer tache = new GetFileOnServer();
-                    List<SearchClass.Prediction> result = new List<SearchClass.Prediction>();
-                    List<SearchClass.Prediction> result_bis = await tache.AutoComplete(e.NewTextValue);
-                    result = result_bis;
-                    Device.BeginInvokeOnMainThread(() => {
-                        refreshList.ItemsSource = result;
-                        refreshList.IsRefreshing = false;
-                        IsBusy = false;
-                    });
+                    try
+                    {
+                        GetFileOnServer tache = new GetFileOnServer();
+                        List<SearchClass.Prediction> result = new List<SearchClass.Prediction>();
+                        List<SearchClass.Prediction> result_bis = await tache.AutoComplete(e.NewTextValue);
+                        result = result_bis;
+                        Device.BeginInvokeOnMainThread(() => {
+                            if (e.NewTextValue != entry_recherche.Text) { return; }
+                            refreshList.ItemsSource = result;
+                            refreshList.IsRefreshing = false;
+                            IsBusy = false;
+                        });
+                    }
+                    catch (Exception ex)
+                    {
+                        Device.BeginInvokeOnMainThread(async () => {
+                            refreshList.IsRefreshing = false;
+                            IsBusy = false;
+                            await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        });
+                        Interfaces.GASConnect.Track_App_Exception(ex.Message, true);
+                    }
                     return true;
                 });
 

@@ -63,6 +63,7 @@ namespace ALSAVEX
 
                         Device.BeginInvokeOnMainThread(() =>
                         {
+                            if (e.NewTextValue != searchBar1.Text) { return; }
                             refreshList.ItemsSource = result;
                             refreshList.IsRefreshing = false;
                             this.IsBusy = false;
@@ -70,7 +71,12 @@ namespace ALSAVEX
                     }
                     catch (Exception ex)
                     {/*on gère les erreurs*/
-                        await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        Device.BeginInvokeOnMainThread(async () =>
+                        {
+                            refreshList.IsRefreshing = false;
+                            this.IsBusy = false;
+                            await DisplayAlert("", AppRessources.Error_processing, AppRessources.ConnectionAlertOkText);
+                        });
                         ALSAVEX.Interfaces.GASConnect.Track_App_Exception(ex.Message, true);
                     }
                     return true;
@@ -172,6 +178,8 @@ namespace ALSAVEX
 
                         foreach (var place in result.results)
                         {
+                            distance_ = "";
+                            duration_ = "";
                             // recherche de la distance
                             var temp_option = await maRequette.GetDistance(place.geometry.location.lat, place.geometry.location.lng);
                             foreach (var plac in temp_option)

@@ -20,7 +20,7 @@ namespace ALSAVEX
         Label label;
         Grid grid;
         List<TextSearchClass.Result> textsearch_2;
-        public static string token;
+        string token;
 
         public MesHotelsPage(string icon__, List<TextSearchClass.Result> textsearch__, string next_token, string page_name, bool carroussel, string name_ville__)
         {
@@ -238,6 +238,8 @@ namespace ALSAVEX
 
                             foreach (TextSearchClass.Result maison in forecast.results)
                             {
+                                distance_ = "";
+                                duration_ = "";
                                 double lat_res2 = maison.geometry.location.lat;
                                 double long_res2 = maison.geometry.location.lng;
 
@@ -302,6 +304,8 @@ namespace ALSAVEX
 
             var contentPage1 = new StackLayout();
             contentPage1.Children.Add(searchBar1);
+            contentPage1.Children.Add(label);
+            contentPage1.Children.Add(image_temp);
             contentPage1.Children.Add(refreshList);
             contentPage1.Children.Add(button_next);
             Content = contentPage1;
@@ -338,7 +342,7 @@ namespace ALSAVEX
                     var copy = new List<TextSearchClass.Result>();
                     foreach (var item in textsearch_2)
                         copy.Add(item);
-                    var results = copy.FindAll(x => x.name.Contains(expression));
+                    var results = copy.FindAll(x => x.name.ToLower().Contains(expression.ToLower()));
                     if (results.Count > 0)
                     {
                         refreshList.ItemsSource = results;

@@ -206,6 +206,8 @@ namespace ALSAVEX
                             string duration_ = "";
                             foreach (var i in textsearch.results)
                             {
+                                distance_ = "";
+                                duration_ = "";
                                 List<ALSAVEX.DistanceMatrix.Result> distance = await getfile.GetDistance(i.geometry.location.lat, i.geometry.location.lng);
                                 foreach (var t in distance)
                                 {
@@ -251,6 +253,8 @@ namespace ALSAVEX
 
             var stack = new StackLayout();
             stack.Children.Add(searchBar1);
+            stack.Children.Add(label);
+            stack.Children.Add(image_temp);
             stack.Children.Add(refreshList);
             stack.Children.Add(button_next);
             Content = stack;
@@ -286,7 +290,7 @@ namespace ALSAVEX
                     {
                         embassy_data__.Add(t);
                     }
-                    List<ALSAVEX.TextSearchClass.Result> textsearch_data = embassy_data__.FindAll(j => j.name.Contains(expression));
+                    List<ALSAVEX.TextSearchClass.Result> textsearch_data = embassy_data__.FindAll(j => j.name.ToLower().Contains(expression.ToLower()));
                     if (textsearch_data.Count>0)
                     {
                         refreshList.ItemsSource = textsearch_data;
@@ -333,7 +337,7 @@ namespace ALSAVEX
                 distance = r.distance;
                 duration = r.duration;
             }
-            if (string.IsNullOrEmpty(Settings.GeneralSettings3))
+            if (string.IsNullOrEmpty(Settings.GeneralSettings3) && textsearch_2.Count > 0)
             {
                 DisplayAlert(AppRessources.Trajet, distance + " " + AppRessources.Trajet2 + " : " + name + "\n" + duration + " " + AppRessources.Trajet3, AppRessources.ConnectionAlertOkText);
                 Settings.GeneralSettings3 = "OK";

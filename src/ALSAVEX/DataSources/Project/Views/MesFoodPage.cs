@@ -22,7 +22,7 @@ namespace ALSAVEX
         Button button_next;
 
         List<TextSearchClass.Result> textsearch_2;
-        public static string token;
+        string token;
 
         public MesFoodPage(List<TextSearchClass.Result> textsearch__, string next_token, string page_name)
         {
@@ -108,6 +108,8 @@ namespace ALSAVEX
 
                          foreach (var i in item.results)
                          {
+                             distance_ = "";
+                             duration_ = "";
                              var list_dist = await server.GetDistance(i.geometry.location.lat, i.geometry.location.lng);
                              foreach (var j in list_dist)
                              {
@@ -129,6 +131,7 @@ namespace ALSAVEX
 
                          }
                      }
+                     textsearch_2 = _textsearch_2;
                      refreshList.IsRefreshing = true;
                      refreshList.ItemsSource = _textsearch_2;
                      refreshList.IsRefreshing = false;
@@ -169,7 +172,7 @@ namespace ALSAVEX
                         listView_data.Add(cat);
                     }
 
-                    var result = listView_data.FindAll(a => a.name.Contains(entry_recherche.Text));
+                    var result = listView_data.FindAll(a => a.name.ToLower().Contains(entry_recherche.Text.ToLower()));
                     refreshList.ItemsSource = result;
                 }
                 refreshList.IsRefreshing = false;
