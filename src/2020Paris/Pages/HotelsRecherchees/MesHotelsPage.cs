@@ -268,6 +268,10 @@ namespace ALSAVEX
 
                             }
                         }
+                        else
+                        {
+                            throw new Exception(forecast.status);
+                        }
                         textsearch_2 = textsearch_;
                         refreshList.IsRefreshing = true;
                         refreshList.ItemsSource = textsearch_;

@@ -227,6 +227,10 @@ namespace ALSAVEX
                                 });
                             }
                         }
+                        else
+                        {
+                            throw new Exception(textsearch.status);
+                        }
                         textsearch_2 = textsearch_;
                         refreshList.IsRefreshing = true;
                         refreshList.ItemsSource = textsearch_;
