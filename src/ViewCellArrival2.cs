@@ -21,9 +21,7 @@ namespace ALSAVEX
 
             };
             var flight = new Image { Source= Device.OnPlatform("ic_flight_land_18pt", "ic_flight_land_black_24dp", "Assets/ic_flight_land_18pt.png"), HeightRequest = 30 };
-            var stackMatin = new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness(8, 5, 8, 5) };
 
-            var h = new StackLayout { Orientation = StackOrientation.Vertical, HorizontalOptions = LayoutOptions.StartAndExpand };
            
             
             var compagnie = new Label
@@ -43,7 +41,7 @@ namespace ALSAVEX
             };
 
 
-                var cle = new Label
+                var slug_label = new Label
                 {
                     TextColor = Color.Red.MultiplyAlpha(0.7f), FontSize = 15,
                     HorizontalOptions = LayoutOptions.Start,
@@ -54,7 +52,7 @@ namespace ALSAVEX
                     FontFamily="avenir-roman"
                 };
 
-            var rot = new Label
+            var ville_label = new Label
             {
                 TextColor = Color.Black.MultiplyAlpha(0.8f),
                 FontSize = 13,
@@ -68,12 +66,12 @@ namespace ALSAVEX
                 LineBreakMode = LineBreakMode.WordWrap,
                 FontAttributes = FontAttributes.Bold
             };
-            rot.SetBinding(Label.TextProperty, new Binding("af_origin_name", converter: new ByteImageConverter()));
+            ville_label.SetBinding(Label.TextProperty, new Binding("af_origin_name", converter: new ByteImageConverter()));
           
 
 
 
-            var origine = new Label
+            var hour_label = new Label
             {
                 FontFamily="avenir-roman",
                 FontSize = 15,
@@ -86,28 +84,28 @@ namespace ALSAVEX
                 
                 FontAttributes=FontAttributes.Bold
                 };
-            var dt = new StackLayout();
+            var vol_stack = new StackLayout();
           
-            dt.VerticalOptions = LayoutOptions.CenterAndExpand;
-            dt.HorizontalOptions = LayoutOptions.Start;
-            dt.BackgroundColor = Color.Transparent;
-            dt.Orientation = StackOrientation.Vertical;
-            dt.Children.Add(cle);
-            dt.Children.Add(rot);
-            var hor = new StackLayout();
+            vol_stack.VerticalOptions = LayoutOptions.CenterAndExpand;
+            vol_stack.HorizontalOptions = LayoutOptions.Start;
+            vol_stack.BackgroundColor = Color.Transparent;
+            vol_stack.Orientation = StackOrientation.Vertical;
+            vol_stack.Children.Add(slug_label);
+            vol_stack.Children.Add(ville_label);
+            var hour_stack = new StackLayout();
          
-            hor.VerticalOptions = LayoutOptions.CenterAndExpand;
-            hor.HorizontalOptions = LayoutOptions.End;
-            hor.BackgroundColor = Color.Transparent;
-            hor.Orientation = StackOrientation.Vertical;
-            hor.Children.Add(timeImage);
-            hor.Children.Add(origine);
+            hour_stack.VerticalOptions = LayoutOptions.CenterAndExpand;
+            hour_stack.HorizontalOptions = LayoutOptions.End;
+            hour_stack.BackgroundColor = Color.Transparent;
+            hour_stack.Orientation = StackOrientation.Vertical;
+            hour_stack.Children.Add(timeImage);
+            hour_stack.Children.Add(hour_label);
 
 
             
             compagnie.SetBinding(Label.TextProperty, new Binding ("af_company"));
-            cle.SetBinding(Label.TextProperty, new Binding("slug"));
-            origine.SetBinding(Label.TextProperty, new Binding("af_flight_date_arrival"));
+            slug_label.SetBinding(Label.TextProperty, new Binding("slug"));
+            hour_label.SetBinding(Label.TextProperty, new Binding("af_flight_date_arrival"));
             timeImage.SetBinding(Image.SourceProperty, new Binding("logo_company", converter: new GetPhotoConverter()));
 
             Grid grid = new Grid()
@@ -120,17 +118,17 @@ namespace ALSAVEX
             grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(10, GridUnitType.Star) });
             grid.ColumnDefinitions.Add(new ColumnDefinition() { Width = new GridLength(100, GridUnitType.Star) });
 
-            dt.SetValue(Grid.ColumnProperty, 0);
-            dt.SetValue(Grid.RowProperty, 0);
-            grid.Children.Add(dt);
+            vol_stack.SetValue(Grid.ColumnProperty, 0);
+            vol_stack.SetValue(Grid.RowProperty, 0);
+            grid.Children.Add(vol_stack);
 
             flight.SetValue(Grid.ColumnProperty, 1);
             flight.SetValue(Grid.RowProperty, 0);
             grid.Children.Add(flight);
 
-            hor.SetValue(Grid.ColumnProperty, 2);
-            hor.SetValue(Grid.RowProperty, 0);
-            grid.Children.Add(hor);
+            hour_stack.SetValue(Grid.ColumnProperty, 2);
+            hour_stack.SetValue(Grid.RowProperty, 0);
+            grid.Children.Add(hour_stack);
 
             var horizontale = new StackLayout
             {
@@ -140,9 +138,9 @@ namespace ALSAVEX
                 Children = { grid }
 
             };
-            var ss = new Frame { Padding = new Thickness(10, 7, 10, 7), Opacity = 1, HasShadow = false, OutlineColor = Color.White, BackgroundColor = Color.White, Content = horizontale };
+            var frame = new Frame { Padding = new Thickness(10, 7, 10, 7), Opacity = 1, HasShadow = false, OutlineColor = Color.White, BackgroundColor = Color.White, Content = horizontale };
 
-            View = ss;
+            View = frame;
         }
 
        
@@ -150,11 +148,10 @@ namespace ALSAVEX
         {
             public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
             {
-                ToDoDatabase tado = new ToDoDatabase();
-                byte[] img = value as byte[];
+                ToDoDatabase database = new ToDoDatabase();
                 string Code_ville = value?.ToString() ?? "";
                 string[] words = Code_ville.Split(' ');
-                String ville = tado.GetVilleName(words[0]);
+                String ville = database.GetVilleName(words[0]);
                 if (String.IsNullOrEmpty(ville))
                 {
                     return words[0];

@@ -16,7 +16,7 @@ namespace ALSAVEX {
 			};
 
             var flight = new Image { Source = Device.OnPlatform("right", "right", "Assets/right.png"), HeightRequest = 20 };
-			var stackMatin = new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness (8, 5, 8, 5) };
+			var stack = new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness (8, 5, 8, 5) };
 
             var compagnie = new Label {
                 FontSize = 13,
@@ -28,7 +28,7 @@ namespace ALSAVEX {
 
             };
 
-            var cle = new Label
+            var slug_label = new Label
             {
                 FontSize = 13,
                 FontFamily = "avenir-roman",
@@ -39,7 +39,7 @@ namespace ALSAVEX {
 
             };
 
-            var rot = new Label
+            var ville_label = new Label
             {
                 FontSize = 13,
                 FontFamily = "avenir-roman",
@@ -50,7 +50,7 @@ namespace ALSAVEX {
 
             };
             
-            var origine = new Label {
+            var hour_label = new Label {
 					FontSize = 13,
                 FontFamily = "avenir-roman",
                 TextColor = Color.Gray.MultiplyAlpha (0.8f),
@@ -60,19 +60,19 @@ namespace ALSAVEX {
 
             };
 
-            var dt = new StackLayout
+            var vol_stack = new StackLayout
             {
                 Orientation = StackOrientation.Vertical,
 				Padding = new Thickness (8, 5, 8, 5),
-                Children = { cle, rot},
+                Children = { slug_label, ville_label},
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
             };
 
-            var hor = new StackLayout {
+            var hour_stack = new StackLayout {
 				Orientation = StackOrientation.Horizontal,
 				Padding = new Thickness (8, 5, 8, 5),
-                Children = { origine },
+                Children = { hour_label },
                 HorizontalOptions = LayoutOptions.EndAndExpand,
             };
 
@@ -82,30 +82,30 @@ namespace ALSAVEX {
                 RowDefinitions = { new RowDefinition { Height = GridLength.Auto } },
                 ColumnDefinitions = { new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) } }
             };
-            grid.Children.Add(cle, 0, 0);
-            grid.Children.Add(rot, 0, 1);
+            grid.Children.Add(slug_label, 0, 0);
+            grid.Children.Add(ville_label, 0, 1);
 
-            var h = new StackLayout
+            var grid_stack = new StackLayout
             {
                 Children = { grid }
             };
-            stackMatin.Children.Add (timeImage);
-            stackMatin.Children.Add(h);
-            stackMatin.Children.Add(hor);
-            stackMatin.Children.Add(flight);
+            stack.Children.Add (timeImage);
+            stack.Children.Add(grid_stack);
+            stack.Children.Add(hour_stack);
+            stack.Children.Add(flight);
             
             
 			
             compagnie.SetBinding(Label.TextProperty, new Binding ("af_company"));
-            cle.SetBinding(Label.TextProperty, new Binding("slug"));
-			rot.SetBinding (Label.TextProperty, new Binding ("af_origin_name"));
-            origine.SetBinding(Label.TextProperty, new Binding("af_flight_date_arrival"));
+            slug_label.SetBinding(Label.TextProperty, new Binding("slug"));
+			ville_label.SetBinding (Label.TextProperty, new Binding ("af_origin_name"));
+            hour_label.SetBinding(Label.TextProperty, new Binding("af_flight_date_arrival"));
            
             timeImage.SetBinding(Image.SourceProperty, new Binding("logo_company", converter: new GetPhotoConverter()));
 
-            var ss = new Frame {  Padding= new Thickness (0, 0, 0, 0),Opacity=1,HasShadow=false,OutlineColor=Color.White, BackgroundColor = Color.White, Content = stackMatin };
+            var frame = new Frame {  Padding= new Thickness (0, 0, 0, 0),Opacity=1,HasShadow=false,OutlineColor=Color.White, BackgroundColor = Color.White, Content = stack };
 
-            View = ss;
+            View = frame;
 		}
         public class GetPhotoConverter : IValueConverter
         {

@@ -39,7 +39,7 @@ namespace ALSAVEX
             l_name_company.SetBinding(Label.TextProperty, "name_company");
 
             image1.SetBinding(Image.SourceProperty, new Binding("logo_company", BindingMode.Default, new GetPhotoConverter()));
-            var gridSocialValues = new Grid
+            var grid = new Grid
             {
                 RowDefinitions =
                     {
@@ -63,8 +63,8 @@ namespace ALSAVEX
             image1.SetValue(Grid.RowProperty, 0);
 
 
-            gridSocialValues.Children.Add(l_name_company);
-            gridSocialValues.Children.Add(image1);
+            grid.Children.Add(l_name_company);
+            grid.Children.Add(image1);
 
 
             layout3.Children.Add(image1);

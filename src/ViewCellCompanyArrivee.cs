@@ -9,7 +9,7 @@ namespace ALSAVEX
     {
         public ViewCellCompanyArrivee()
         {
-            var logodepart = new Image()
+            var logoarrivee = new Image()
             {
                 
                  Source = Device.OnPlatform("ic_flight_land_18pt", "ic_flight_land_black_24dp", $"Assets/ic_flight_land_18pt.png"),
@@ -30,7 +30,7 @@ namespace ALSAVEX
             };
 
 
-            var tongoid_labela = new Label
+            var slug_label = new Label
             {
                 TextColor = Color.Red.MultiplyAlpha(0.7),
                 FontSize = Device.OnPlatform(15, 15, 15),
@@ -41,7 +41,7 @@ namespace ALSAVEX
                 FontFamily = "avenir-roman",
                 FontAttributes = FontAttributes.Bold
             };
-            var tongoid_labela1 = new Label
+            var ville_label = new Label
             {
                 TextColor = Color.Black.MultiplyAlpha(0.8),
                 FontSize = Device.OnPlatform(13, 13, 13),
@@ -52,7 +52,7 @@ namespace ALSAVEX
                 FontFamily = "avenir-roman",
                 FontAttributes = FontAttributes.Bold
             };
-            var tongoid_labela2 = new Label
+            var hour_label = new Label
             {
                 TextColor = Color.Gray.MultiplyAlpha(0.8),
                 FontSize = Device.OnPlatform(15, 15, 15),
@@ -72,7 +72,7 @@ namespace ALSAVEX
                 HorizontalOptions = LayoutOptions.Start,
                 BackgroundColor = Color.Transparent,
                 Orientation = StackOrientation.Vertical,
-                Children = { tongoid_labela, tongoid_labela1 }
+                Children = { slug_label, ville_label }
             };
             //arrivee
             var layout4 = new StackLayout
@@ -82,16 +82,16 @@ namespace ALSAVEX
                 HorizontalOptions = LayoutOptions.End,
                 BackgroundColor = Color.Transparent,
                 Orientation = StackOrientation.Vertical,
-                Children = { flightdate, tongoid_labela2 }
+                Children = { flightdate, hour_label }
             };
 
             flightdate.SetBinding(Label.TextProperty, "af_flight_day");
-            tongoid_labela.SetBinding(Label.TextProperty, "slug");
-            tongoid_labela1.SetBinding(Label.TextProperty, "af_origin_name", BindingMode.Default, new ByteImageConverter());
-            tongoid_labela2.SetBinding(Label.TextProperty, "af_flight_date_arrival");
+            slug_label.SetBinding(Label.TextProperty, "slug");
+            ville_label.SetBinding(Label.TextProperty, "af_origin_name", BindingMode.Default, new ByteImageConverter());
+            hour_label.SetBinding(Label.TextProperty, "af_flight_date_arrival");
 
 
-            var gridSocialValues = new Grid
+            var grid = new Grid
             {
                 ColumnDefinitions =
                     {
@@ -102,28 +102,28 @@ namespace ALSAVEX
                 Padding = new Thickness(10, 10, 10, 10),
 
             };
-            gridSocialValues.HorizontalOptions = LayoutOptions.CenterAndExpand;
+            grid.HorizontalOptions = LayoutOptions.CenterAndExpand;
 
             layout3.SetValue(Grid.ColumnProperty, 0);
             layout3.SetValue(Grid.RowProperty, 0);
 
-            logodepart.SetValue(Grid.ColumnProperty, 1);
-            logodepart.SetValue(Grid.RowProperty, 0);
+            logoarrivee.SetValue(Grid.ColumnProperty, 1);
+            logoarrivee.SetValue(Grid.RowProperty, 0);
 
             layout4.SetValue(Grid.ColumnProperty, 2);
             layout4.SetValue(Grid.RowProperty, 0);
 
 
-            gridSocialValues.Children.Add(layout3);
-            gridSocialValues.Children.Add(logodepart);
-            gridSocialValues.Children.Add(layout4);
+            grid.Children.Add(layout3);
+            grid.Children.Add(logoarrivee);
+            grid.Children.Add(layout4);
 
             var layout = new StackLayout
             {
                 Padding = new Thickness(5, 5, 5, 5),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Orientation = StackOrientation.Vertical,
-                Children = { gridSocialValues }
+                Children = { grid }
             };
 
             var layout2 = new Frame()
@@ -143,20 +143,20 @@ namespace ALSAVEX
         {
             public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
             {
-                ToDoDatabase aab = new ToDoDatabase();
+                ToDoDatabase database = new ToDoDatabase();
 
-                string[] splited = value.ToString().Split(' ');
+                string[] words = value.ToString().Split(' ');
 
-                var teg = aab.GetVilleName(splited[0]);
+                var ville = database.GetVilleName(words[0]);
                 
-                if (String.IsNullOrEmpty(teg))
+                if (String.IsNullOrEmpty(ville))
                 {
-                    return splited[0];
+                    return words[0];
                 }
                 else
                 {
                    
-                    return teg;
+                    return ville;
                 }
 
             }

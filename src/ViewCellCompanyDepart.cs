@@ -29,7 +29,7 @@ namespace ALSAVEX
             };
 
 
-            var tongoid_labela = new Label
+            var slug_label = new Label
             {
                 TextColor = Color.Red.MultiplyAlpha(0.7),
                 FontSize = Device.OnPlatform(15, 15, 15),
@@ -40,7 +40,7 @@ namespace ALSAVEX
                 FontFamily = "avenir-roman",
                 FontAttributes = FontAttributes.Bold
             };
-            var tongoid_labela1 = new Label
+            var ville_label = new Label
             {
                 TextColor = Color.Black.MultiplyAlpha(0.8),
                 FontSize = Device.OnPlatform(13, 13, 13),
@@ -51,7 +51,7 @@ namespace ALSAVEX
                 FontFamily = "avenir-roman",
                 FontAttributes = FontAttributes.Bold
             };
-            var tongoid_labela2 = new Label
+            var hour_label = new Label
             {
                 TextColor = Color.Gray.MultiplyAlpha(0.8),
                 FontSize = Device.OnPlatform(15, 15, 15),
@@ -71,7 +71,7 @@ namespace ALSAVEX
                 HorizontalOptions = LayoutOptions.Start,
                 BackgroundColor = Color.Transparent,
                 Orientation = StackOrientation.Vertical,
-                Children = { tongoid_labela, tongoid_labela1 }
+                Children = { slug_label, ville_label }
             };
             //arrivee
             var layout4 = new StackLayout
@@ -81,16 +81,16 @@ namespace ALSAVEX
                 HorizontalOptions = LayoutOptions.End,
                 BackgroundColor = Color.Transparent,
                 Orientation = StackOrientation.Vertical,
-                Children = { flightdate, tongoid_labela2 }
+                Children = { flightdate, hour_label }
             };
 
             flightdate.SetBinding(Label.TextProperty, "af_flight_day");
-            tongoid_labela.SetBinding(Label.TextProperty, "slug");
-            tongoid_labela1.SetBinding(Label.TextProperty, "af_destination_name", BindingMode.Default, new ByteImageConverter());
-            tongoid_labela2.SetBinding(Label.TextProperty, "af_flight_date_departure");
+            slug_label.SetBinding(Label.TextProperty, "slug");
+            ville_label.SetBinding(Label.TextProperty, "af_destination_name", BindingMode.Default, new ByteImageConverter());
+            hour_label.SetBinding(Label.TextProperty, "af_flight_date_departure");
 
 
-            var gridSocialValues = new Grid
+            var grid = new Grid
             {
                 ColumnDefinitions =
                     {
@@ -101,7 +101,7 @@ namespace ALSAVEX
                 Padding = new Thickness(10, 10, 10, 10),
 
             };
-            gridSocialValues.HorizontalOptions = LayoutOptions.CenterAndExpand;
+            grid.HorizontalOptions = LayoutOptions.CenterAndExpand;
 
             layout3.SetValue(Grid.ColumnProperty, 0);
             layout3.SetValue(Grid.RowProperty, 0);
@@ -113,16 +113,16 @@ namespace ALSAVEX
             layout4.SetValue(Grid.RowProperty, 0);
 
 
-            gridSocialValues.Children.Add(layout3);
-            gridSocialValues.Children.Add(logodepart);
-            gridSocialValues.Children.Add(layout4);
+            grid.Children.Add(layout3);
+            grid.Children.Add(logodepart);
+            grid.Children.Add(layout4);
 
             var layout = new StackLayout
             {
                 Padding = new Thickness(5, 5, 5, 5),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Orientation = StackOrientation.Vertical,
-                Children = { gridSocialValues }
+                Children = { grid }
             };
 
             var layout2 = new Frame()
@@ -142,20 +142,20 @@ namespace ALSAVEX
         {
             public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
             {
-                ToDoDatabase aab = new ToDoDatabase();
+                ToDoDatabase database = new ToDoDatabase();
 
-                string[] splited = value.ToString().Split(' ');
+                string[] words = value.ToString().Split(' ');
 
-                var teg = aab.GetVilleName(splited[0]);
+                var ville = database.GetVilleName(words[0]);
 
-                if (String.IsNullOrEmpty(teg))
+                if (String.IsNullOrEmpty(ville))
                 {
-                    return splited[0];
+                    return words[0];
                 }
                 else
                 {
 
-                    return teg;
+                    return ville;
                 }
 
             }

@@ -54,7 +54,7 @@ namespace ALSAVEX
 
             lbl_Company.SetBinding(Label.TextProperty, "af_company");
 
-            var lbl_Location = new Label
+            var lbl_Slug = new Label
             {
                 TextColor = Color.Red.MultiplyAlpha(0.7),
                 FontAttributes = FontAttributes.Bold,
@@ -65,7 +65,7 @@ namespace ALSAVEX
                 HorizontalTextAlignment = TextAlignment.Start,
                 FontFamily = "avenir-roman"
             };
-            lbl_Location.SetBinding(Label.TextProperty, new Binding("slug"));
+            lbl_Slug.SetBinding(Label.TextProperty, new Binding("slug"));
             var lbl_Destination_city = new Label
             {
                 TextColor = Color.Black.MultiplyAlpha(0.8),
@@ -84,7 +84,7 @@ namespace ALSAVEX
 
 
 
-            var Nb_Destination = new Label
+            var lbl_Hour = new Label
             {
                 TextColor = Color.Gray.MultiplyAlpha(0.8),
                 FontAttributes = FontAttributes.Bold,
@@ -96,7 +96,7 @@ namespace ALSAVEX
                 FontFamily = "avenir-roman"
             };
 
-            Nb_Destination.SetBinding(Label.TextProperty, new Binding("af_flight_date_departure"));
+            lbl_Hour.SetBinding(Label.TextProperty, new Binding("af_flight_date_departure"));
 
 
 
@@ -108,7 +108,7 @@ namespace ALSAVEX
                 Orientation = StackOrientation.Horizontal,
                 Children =
                 {
-                    lbl_Location,
+                    lbl_Slug,
                     lbl_Destination_city
                 }
             };
@@ -121,11 +121,11 @@ namespace ALSAVEX
                 Children =
                 {
                     icon,
-                    Nb_Destination,
+                    lbl_Hour,
                 }
             };
 
-            var stackLayoutDestination = new Grid
+            var grid = new Grid
             {
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 Padding = new Thickness(10,10,10,10),
@@ -138,26 +138,26 @@ namespace ALSAVEX
             };
             stackLayout_afc.SetValue (Grid.ColumnProperty, 0);
             stackLayout_afc.SetValue (Grid.RowProperty, 0);
-            stackLayoutDestination.Children.Add (stackLayout_afc);
+            grid.Children.Add (stackLayout_afc);
 
 
 
             top_image.SetValue (Grid.ColumnProperty, 1);
             top_image.SetValue (Grid.RowProperty, 0);
-            stackLayoutDestination.Children.Add (top_image);
+            grid.Children.Add (top_image);
 
 
 
             stackLayout_airport.SetValue (Grid.ColumnProperty, 2);
             stackLayout_airport.SetValue (Grid.RowProperty, 0);
-            stackLayoutDestination.Children.Add (stackLayout_airport);
+            grid.Children.Add (stackLayout_airport);
 
             var stacklayout3 = new StackLayout()
             {
                 Padding = new Thickness(5, 5, 5, 5),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Orientation = StackOrientation.Horizontal,
-                Children = { stackLayoutDestination }
+                Children = { grid }
             };
 
             var frame = new Frame
@@ -177,13 +177,13 @@ namespace ALSAVEX
         {
             public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
             {
-                ToDoDatabase data = new ToDoDatabase();
+                ToDoDatabase database = new ToDoDatabase();
 
-                string[] mots = (value?.ToString() ?? "").Split(' ');
-                var nameville = data.GetVilleName(mots[0]);
-                if (string.IsNullOrEmpty(nameville))
-                    return mots[0];
-                return nameville;
+                string[] words = (value?.ToString() ?? "").Split(' ');
+                var ville = database.GetVilleName(words[0]);
+                if (string.IsNullOrEmpty(ville))
+                    return words[0];
+                return ville;
             }
 
             public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -44,7 +44,7 @@ namespace ALSAVEX
                 HorizontalOptions = LayoutOptions.StartAndExpand
             };
             lbl_Company.SetBinding(Label.TextProperty, "af_company");
-            var lbl_Location = new Label
+            var lbl_Slug = new Label
             {
                 FontSize = 13,
                 FontFamily = "avenir-roman",
@@ -53,7 +53,7 @@ namespace ALSAVEX
                 HorizontalTextAlignment = TextAlignment.Start,
                 HorizontalOptions= LayoutOptions.StartAndExpand,
             };
-            lbl_Location.SetBinding(Label.TextProperty, new Binding("slug"));
+            lbl_Slug.SetBinding(Label.TextProperty, new Binding("slug"));
             var lbl_Destination_city = new Label
             {
                 TextColor = Color.Black.MultiplyAlpha(0.8),
@@ -69,7 +69,7 @@ FontFamily="avenir-roman",
 
 
 
-            var Nb_Destination = new Label
+            var lbl_Hour = new Label
             {
                TextColor = Color.Gray.MultiplyAlpha(0.8),
                 FontSize = 13,
@@ -79,7 +79,7 @@ HorizontalOptions = LayoutOptions.EndAndExpand,
 FontFamily="avenir-roman"
             };
 
-            Nb_Destination.SetBinding(Label.TextProperty, new Binding("af_flight_date_departure"));
+            lbl_Hour.SetBinding(Label.TextProperty, new Binding("af_flight_date_departure"));
 
 
 
@@ -94,7 +94,7 @@ FontFamily="avenir-roman"
                 
                 Children =
                 {
-                    lbl_Location,
+                    lbl_Slug,
                     lbl_Destination_city
                 }
             };
@@ -105,14 +105,14 @@ FontFamily="avenir-roman"
                     Padding = new Thickness(8,5,8,5),
                 Children =
                 {
-                    Nb_Destination
+                    lbl_Hour
                 },
                 HorizontalOptions=LayoutOptions.EndAndExpand,
 
 
             };
 
-            var stackLayoutDestination = new Grid
+            var grid = new Grid
             {
                RowSpacing = 0,
             };
@@ -121,18 +121,18 @@ FontFamily="avenir-roman"
             var rowDefinition = new RowDefinition { Height = GridLength.Auto };
 
             var columnDefinition = new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) };
-            stackLayoutDestination.RowDefinitions.Add(rowDefinition);
-            stackLayoutDestination.ColumnDefinitions.Add(columnDefinition);
+            grid.RowDefinitions.Add(rowDefinition);
+            grid.ColumnDefinitions.Add(columnDefinition);
 
-            lbl_Location.SetValue(Grid.ColumnProperty, 0);
-            lbl_Location.SetValue(Grid.RowProperty, 0);
-            stackLayoutDestination.Children.Add(lbl_Location);
+            lbl_Slug.SetValue(Grid.ColumnProperty, 0);
+            lbl_Slug.SetValue(Grid.RowProperty, 0);
+            grid.Children.Add(lbl_Slug);
 
             lbl_Destination_city.SetValue(Grid.ColumnProperty, 0);
             lbl_Destination_city.SetValue(Grid.RowProperty, 1);
-            stackLayoutDestination.Children.Add(lbl_Destination_city);
+            grid.Children.Add(lbl_Destination_city);
 
-            stackLayout_Destination.Children.Add(stackLayoutDestination);
+            stackLayout_Destination.Children.Add(grid);
             verticalStackLayout.Children.Add(icon);
             
             verticalStackLayout.Children.Add(stackLayout_Destination);

@@ -33,7 +33,7 @@ namespace ALSAVEX
 
 
 
-            var Nb_Destination = new Label
+            var lbl_ReadMore = new Label
             {
                TextColor = Color.Gray.MultiplyAlpha(0.8),
                 FontSize=9,
@@ -55,7 +55,7 @@ namespace ALSAVEX
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 Orientation = StackOrientation.Horizontal,
                 Children = { label,
-                Nb_Destination},
+                lbl_ReadMore},
                 BackgroundColor=Color.Transparent
             };
 
@@ -70,9 +70,9 @@ namespace ALSAVEX
                 },
             };
 
-            Nb_Destination.SetValue(Grid.ColumnProperty, 3);
-            Nb_Destination.SetValue(Grid.RowProperty, 0);
-            gridDescription.Children.Add(Nb_Destination);
+            lbl_ReadMore.SetValue(Grid.ColumnProperty, 3);
+            lbl_ReadMore.SetValue(Grid.RowProperty, 0);
+            gridDescription.Children.Add(lbl_ReadMore);
 
 
             stackLayoutDestination.Children.Add(label);
