@@ -129,7 +129,7 @@ namespace ALSAVEX
 
             //Get All Items in list
 
-            refreshList = new ListView { ItemsSource = (database.GetArrivalItems2()), ItemTemplate = new DataTemplate(typeof(ViewCellArrival2)) };
+            refreshList = new ListView { ItemsSource = (database.GetArrivalItems()), ItemTemplate = new DataTemplate(typeof(ViewCellArrival2)) };
             refreshList.SeparatorVisibility = SeparatorVisibility.Default;
             refreshList.SeparatorColor = Color.FromHex("#ddd");
             refreshList.BackgroundColor = Color.White;
@@ -161,7 +161,7 @@ namespace ALSAVEX
                 if (string.IsNullOrWhiteSpace(expression))
                 {
 
-                    refreshList.ItemsSource = (database.GetArrivalItems2());
+                    refreshList.ItemsSource = (database.GetArrivalItems());
                 }
                 else
                 {
@@ -180,7 +180,7 @@ namespace ALSAVEX
             try
             {
                 refreshList.IsRefreshing = true;
-                refreshList.ItemsSource = (database.GetArrivalItems2());
+                refreshList.ItemsSource = (database.GetArrivalItems());
                 refreshList.IsRefreshing = false;
             }
             catch (Exception ex)

@@ -113,7 +113,7 @@ namespace ALSAVEX
             //On recupere tout les items de la BD
             refreshList = new ListView
             {
-                ItemsSource = database.GetArrivalItems2(),
+                ItemsSource = database.GetArrivalItems(),
                 ItemTemplate = new DataTemplate(typeof(ViewCellArrival2)),
                 SeparatorVisibility = SeparatorVisibility.Default,
                 SeparatorColor = Color.FromHex("#ddd"),
@@ -146,7 +146,7 @@ namespace ALSAVEX
 
                 if (string.IsNullOrWhiteSpace(expression))
                 {
-                    refreshList.ItemsSource = database.GetArrivalItems2();
+                    refreshList.ItemsSource = database.GetArrivalItems();
                 }
                 else
                 {
@@ -167,7 +167,7 @@ namespace ALSAVEX
             try
             {
                 refreshList.IsRefreshing = true;
-                refreshList.ItemsSource = database.GetArrivalItems2();
+                refreshList.ItemsSource = database.GetArrivalItems();
                 refreshList.IsRefreshing = false;
             }
             catch (Exception ex)

@@ -25,7 +25,7 @@ namespace ALSAVEX
 
             refreshList = new ListView();
 
-            refreshList.ItemsSource = database.GetCompagnies2();
+            refreshList.ItemsSource = database.GetCompagnies();
 
             refreshList.ItemTemplate = new DataTemplate(typeof(ViewCellCompagnies));
 
@@ -112,7 +112,7 @@ namespace ALSAVEX
             try
             {
                 refreshList.IsRefreshing = true;
-                refreshList.ItemsSource = database.GetCompagnies2();
+                refreshList.ItemsSource = database.GetCompagnies();
                 refreshList.IsRefreshing = false;
             }
             catch (Exception ex)

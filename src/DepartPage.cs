@@ -104,7 +104,7 @@ namespace ALSAVEX
             refreshList = new ListView
             {
                 ItemTemplate = new DataTemplate(typeof(ViewCellDeparture2)),
-                ItemsSource = database.GetDepartureItems2(),  
+                ItemsSource = database.GetDepartureItems(),  
                 SeparatorVisibility = SeparatorVisibility.Default,
                 SeparatorColor = Color.FromHex("#ddd"),
                 BackgroundColor =  Color.White,
@@ -134,7 +134,7 @@ namespace ALSAVEX
                 refreshList.IsRefreshing = true;
                 if (string.IsNullOrWhiteSpace(expression))
                 {
-                    refreshList.ItemsSource = database.GetDepartureItems2();
+                    refreshList.ItemsSource = database.GetDepartureItems();
                 }
                 else
                 {
@@ -156,7 +156,7 @@ namespace ALSAVEX
         {
             try {
                 refreshList.IsRefreshing = true;
-                refreshList.ItemsSource = database.GetDepartureItems2();
+                refreshList.ItemsSource = database.GetDepartureItems();
                 refreshList.IsRefreshing = false;
             } catch (Exception ex)
             {

@@ -95,7 +95,7 @@ namespace ALSAVEX
 
             refreshList.ItemTemplate = new DataTemplate(typeof(ViewCellDeparture2));
 
-            refreshList.ItemsSource = database.GetDepartureItems2();
+            refreshList.ItemsSource = database.GetDepartureItems();
 
             refreshList.SeparatorVisibility = SeparatorVisibility.None;
 
@@ -131,7 +131,7 @@ namespace ALSAVEX
                 refreshList.IsRefreshing = true;
 
                 if (string.IsNullOrWhiteSpace(expression))
-                    refreshList.ItemsSource = database.GetDepartureItems2();
+                    refreshList.ItemsSource = database.GetDepartureItems();
                 else
                     refreshList.ItemsSource = database.SearchDepart(expression);
 
@@ -151,7 +151,7 @@ namespace ALSAVEX
             {
                 refreshList.IsRefreshing = true;
 
-                refreshList.ItemsSource = database.GetDepartureItems2();
+                refreshList.ItemsSource = database.GetDepartureItems();
 
                 refreshList.IsRefreshing = false;
             }

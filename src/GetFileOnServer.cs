@@ -79,7 +79,7 @@ namespace ALSAVEX
         {
             var vols = JsonConvert.DeserializeObject<Vols.RootObject>(await Get(url_vols));
             var database = new ToDoDatabase();
-            database.DeleteVol2();
+            database.DeleteVols();
             foreach (var v in vols.vol)
             {
                 database.SaveItemVol3(v.slug, v.af_flight_day, v.af_company, v.af_origin, v.af_flight_date_arrival, v.af_flight_date_departure, v.af_destination, v.arrivee, v.logo_company);
@@ -119,7 +119,7 @@ namespace ALSAVEX
         {
             var posts = JArray.Parse(await Get(url));
             var database = new ToDoDatabase();
-            database.DeleteActualites2();
+            database.DeleteActualites();
             foreach (var post in posts)
             {
                 database.SaveItemActualites(

@@ -244,7 +244,7 @@ namespace ALSAVEX
 
             refreshList = new ListView
             {
-                ItemsSource = database.GetArrivalItems2(),
+                ItemsSource = database.GetArrivalItems(),
                 ItemTemplate = new DataTemplate(typeof(ViewCellArrival_New)),
 
                 SeparatorVisibility = SeparatorVisibility.Default,
@@ -390,7 +390,7 @@ namespace ALSAVEX
             try
             {
                 refreshList.IsRefreshing = true;
-                refreshList.ItemsSource = database.GetDepartureItems2();
+                refreshList.ItemsSource = database.GetDepartureItems();
                 refreshList.IsRefreshing = false;
             }
             catch (Exception ex)
@@ -405,7 +405,7 @@ namespace ALSAVEX
             try
             {
                 refreshList.IsRefreshing = true;
-                refreshList.ItemsSource = database.GetArrivalItems2();
+                refreshList.ItemsSource = database.GetArrivalItems();
                 refreshList.IsRefreshing = false;
             }
             catch (Exception ex)

@@ -19,13 +19,13 @@ namespace ALSAVEX.Database
 
         #region Get Items
 
-        public int CountItem(string ro)
+        public int CountItem(string class_name)
         {
             using (Transaction trans = _realm.BeginWrite())
             {
-                var nb = _realm.All(ro).Count();
+                var count = _realm.All(class_name).Count();
                 trans.Commit();
-                return nb;
+                return count;
             }
         }
 
@@ -33,9 +33,9 @@ namespace ALSAVEX.Database
         {
             using (Transaction trans = _realm.BeginWrite())
             {
-                var nb = _realm.All<VolsByCompagnies>().Where(d => d.af_company.Contains(company_)).Count();
+                var count = _realm.All<VolsByCompagnies>().Where(d => d.af_company.Contains(company_)).Count();
                 trans.Commit();
-                return nb;
+                return count;
             }
         }
 
@@ -44,7 +44,7 @@ namespace ALSAVEX.Database
             code_ville = code_ville.Replace(" ", "");
             if (code_ville.Contains("/"))
             {
-                var pp = "";
+                var name_ville = "";
                 var splitStr = code_ville.Split('/');
                 var code_ville1 = splitStr[0];
                 var code_ville2 = splitStr[1];
@@ -54,37 +54,37 @@ namespace ALSAVEX.Database
                     trans.Commit();
                     foreach (var i in items)
                     {
-                        pp = i.name_ville;
+                        name_ville = i.name_ville;
                     }
                 }
 
-                var pp2 = "";
+                var name_ville2 = "";
                 using (Transaction trans2 = _realm.BeginWrite())
                 {
                     var items = _realm.All<Ville>().Where(d => d.code_ville == code_ville2);
                     trans2.Commit();
                     foreach (var i in items)
                     {
-                        pp2 = i.name_ville;
+                        name_ville2 = i.name_ville;
                     }
                 }
 
-                pp = pp + "-" + pp2;
-                return pp;
+                name_ville = name_ville + "-" + name_ville2;
+                return name_ville;
             }
             else if (!string.IsNullOrEmpty(code_ville))
             {
-                var pp = "";
+                var name_ville = "";
                 using (Transaction trans = _realm.BeginWrite())
                 {
                     var items = _realm.All<Ville>().Where(d => d.code_ville == code_ville);
                     trans.Commit();
                     foreach (var i in items)
                     {
-                        pp = i.name_ville;
+                        name_ville = i.name_ville;
                     }
                 }
-                return pp;
+                return name_ville;
             }
             else
             {
@@ -98,45 +98,44 @@ namespace ALSAVEX.Database
             {
                 var items = _realm.All<Ville>();
                 trans.Commit();
-                List<Ville> vvvvlist = items.ToList();
-                var myIEnumVVVVL = vvvvlist.Where(d => d.name_ville.ToLower() == name_ville.ToLower());
-                var dd = "";
-                foreach (var r in myIEnumVVVVL)
+                List<Ville> villes = items.ToList();
+                var villes_found = villes.Where(d => d.name_ville.ToLower() == name_ville.ToLower());
+                var code_ville = "";
+                foreach (var r in villes_found)
                 {
-                    dd = r.code_ville;
+                    code_ville = r.code_ville;
                 }
-                return dd;
+                return code_ville;
             }
         }
 
         public System.Collections.Generic.IEnumerable<Vols> SearchArrivee(string expression)
         {
-            string expression3 = expression.ToUpper();
+            string expression_upper = expression.ToUpper();
             IQueryable<Vols> volsItems;
             using (Transaction trans = _realm.BeginWrite())
             {
-                volsItems = _realm.All<Vols>().Where(i => i.af_origin != "_" && i.slug.Contains(expression3));
+                volsItems = _realm.All<Vols>().Where(i => i.af_origin != "_" && i.slug.Contains(expression_upper));
                 trans.Commit();
             }
 
-            string expression2 = expression.ToUpper();
             IQueryable<Vols> volsItemsByCompany;
             using (Transaction trans = _realm.BeginWrite())
             {
-                volsItemsByCompany = _realm.All<Vols>().Where(i => i.af_origin != "_" && i.af_company.Contains(expression2));
+                volsItemsByCompany = _realm.All<Vols>().Where(i => i.af_origin != "_" && i.af_company.Contains(expression_upper));
                 trans.Commit();
             }
 
-            string expression_temp = GetVilleCode(expression);
-            if (expression_temp.Contains("/"))
+            string code_ville_searched = GetVilleCode(expression);
+            if (code_ville_searched.Contains("/"))
             {
-                var splitStr = expression_temp.Split('/');
-                expression_temp = splitStr[0];
+                var splitStr = code_ville_searched.Split('/');
+                code_ville_searched = splitStr[0];
             }
             IQueryable<Vols> volsItemsByCity;
             using (Transaction trans = _realm.BeginWrite())
             {
-                volsItemsByCity = _realm.All<Vols>().Where(i => i.af_origin != "_" && i.af_origin == expression_temp);
+                volsItemsByCity = _realm.All<Vols>().Where(i => i.af_origin != "_" && i.af_origin == code_ville_searched);
                 trans.Commit();
             }
 
@@ -188,33 +187,32 @@ namespace ALSAVEX.Database
 
         public System.Collections.Generic.IEnumerable<Vols> SearchDepart(string expression)
         {
-            string expression3 = expression.ToUpper();
+            string expression_upper = expression.ToUpper();
             IQueryable<Vols> volsItems;
             using (Transaction trans = _realm.BeginWrite())
             {
-                volsItems = _realm.All<Vols>().Where(i => i.af_destination != "_" && i.slug.Contains(expression3));
+                volsItems = _realm.All<Vols>().Where(i => i.af_destination != "_" && i.slug.Contains(expression_upper));
                 trans.Commit();
             }
 
-            string expression2 = expression.ToUpper();
             IQueryable<Vols> volsItemsByCompany;
             using (Transaction trans = _realm.BeginWrite())
             {
-                volsItemsByCompany = _realm.All<Vols>().Where(i => i.af_destination != "_" && i.af_company.Contains(expression2));
+                volsItemsByCompany = _realm.All<Vols>().Where(i => i.af_destination != "_" && i.af_company.Contains(expression_upper));
                 trans.Commit();
             }
 
-            string expression_temp = GetVilleCode(expression);
-            if (expression_temp.Contains("/"))
+            string code_ville_searched = GetVilleCode(expression);
+            if (code_ville_searched.Contains("/"))
             {
-                var splitStr = expression_temp.Split('/');
-                expression_temp = splitStr[0];
+                var splitStr = code_ville_searched.Split('/');
+                code_ville_searched = splitStr[0];
             }
 
             IQueryable<Vols> volsItemsByCity;
             using (Transaction trans = _realm.BeginWrite())
             {
-                volsItemsByCity = _realm.All<Vols>().Where(i => i.af_destination != "_" && i.af_destination == expression_temp);
+                volsItemsByCity = _realm.All<Vols>().Where(i => i.af_destination != "_" && i.af_destination == code_ville_searched);
                 trans.Commit();
             }
 
@@ -480,7 +478,7 @@ namespace ALSAVEX.Database
             });
         }
 
-        public void DeleteActualites2()
+        public void DeleteActualites()
         {
             using (Transaction trans = _realm.BeginWrite())
             {
@@ -489,7 +487,7 @@ namespace ALSAVEX.Database
             }
         }
 
-        public void DeleteVol2()
+        public void DeleteVols()
         {
             using (Transaction trans = _realm.BeginWrite())
             {
@@ -509,21 +507,21 @@ namespace ALSAVEX.Database
 
         public DateTimeOffset GetDateSave()
         {
-            var dd = new DateTimeOffset();
+            var date_save = new DateTimeOffset();
             using (Transaction trans = _realm.BeginWrite())
             {
                 var items = _realm.All<Vols>();
                 foreach (var i in items)
                 {
-                    dd = i.date_Save;
+                    date_save = i.date_Save;
                 }
                 trans.Commit();
             }
 
-            return dd;
+            return date_save;
         }
 
-        public IEnumerable<Vols> GetArrivalItems2()
+        public IEnumerable<Vols> GetArrivalItems()
         {
             using (Transaction trans = _realm.BeginWrite())
             {
@@ -534,7 +532,7 @@ namespace ALSAVEX.Database
             }
         }
 
-        public IEnumerable<Compagnies> GetCompagnies2()
+        public IEnumerable<Compagnies> GetCompagnies()
         {
             using (Transaction trans = _realm.BeginWrite())
             {
@@ -545,7 +543,7 @@ namespace ALSAVEX.Database
             }
         }
 
-        public IEnumerable<Vols> GetDepartureItems2()
+        public IEnumerable<Vols> GetDepartureItems()
         {
             using (Transaction trans = _realm.BeginWrite())
             {
@@ -558,7 +556,7 @@ namespace ALSAVEX.Database
 
         public List<VolsClass> GetOldItems()
         {
-            List<VolsClass> volofUser = new List<VolsClass>();
+            List<VolsClass> old_vols = new List<VolsClass>();
             using (Transaction trans = _realm.BeginWrite())
             {
                 var items = _realm.All<Vols>();
@@ -566,9 +564,9 @@ namespace ALSAVEX.Database
 
                 foreach (var item in items)
                 {
-                    volofUser.Add(new VolsClass { af_company = item.af_company, af_destination = item.af_destination, af_flight_date_arrival = item.af_flight_date_arrival, af_flight_date_departure = item.af_flight_date_departure, af_flight_day = item.af_flight_day, af_origin = item.af_origin, slug = item.slug, arrivee="LFW" });
+                    old_vols.Add(new VolsClass { af_company = item.af_company, af_destination = item.af_destination, af_flight_date_arrival = item.af_flight_date_arrival, af_flight_date_departure = item.af_flight_date_departure, af_flight_day = item.af_flight_day, af_origin = item.af_origin, slug = item.slug, arrivee="LFW" });
                 }                                                            
-                return volofUser;
+                return old_vols;
             }
         }
 

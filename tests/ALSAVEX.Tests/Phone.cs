@@ -38,11 +38,11 @@ namespace ALSAVEX.Tests
         public Phone(Action<ToDoDatabase> stored = null)
         {
             var database = new ToDoDatabase();
-            database.DeleteVol2();
+            database.DeleteVols();
             database.DeleteVille();
             database.DeleteCompagnies();
             database.DeleteVolByCompagnie();
-            database.DeleteActualites2();
+            database.DeleteActualites();
             stored?.Invoke(database);
             File.Delete(Path.Combine(Stubs.Phone.DataFolder, "settings.json"));
             NewHorairesPage.type_ = 1;

@@ -32,8 +32,8 @@ namespace ALSAVEX.Tests
             Assert.Equal("Dakar-Abidjan", db.GetVilleName("DKR/ABJ"));
             Assert.Equal("Paris", db.GetVilleName(" CDG"));
             Assert.Equal("", db.GetVilleName(""));
-            Assert.Equal(new[] { "02:10", "06:45", "09:15", "11:30", "13:20", "17:40", "18:05" }, db.GetArrivalItems2().Select(v => v.af_flight_date_arrival));
-            Assert.All(db.GetDepartureItems2(), v => Assert.Equal("_", v.af_origin));
+            Assert.Equal(new[] { "02:10", "06:45", "09:15", "11:30", "13:20", "17:40", "18:05" }, db.GetArrivalItems().Select(v => v.af_flight_date_arrival));
+            Assert.All(db.GetDepartureItems(), v => Assert.Equal("_", v.af_origin));
         }
 
         [Fact]
