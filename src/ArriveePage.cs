@@ -202,12 +202,12 @@ namespace ALSAVEX
         {
             if (type_ == "name")
             {
-                toolbar_sort_name.Icon = (FileImageSource)new_icon_name;
+                toolbar_sort_name.Icon = new_icon_name;
 
             }
             else if (type_ == "hour")
             {
-                toolbar_sort_hour.Icon = (FileImageSource)new_icon_name;
+                toolbar_sort_hour.Icon = new_icon_name;
             }
 
         }

@@ -29,7 +29,7 @@ namespace ALSAVEX
             this.Title = AppRessources.ArriveePageTitle;
             NavigationPage.SetBackButtonTitle(this, AppRessources.ArriveePageTitle);
 
-            this.Icon = (FileImageSource)Device.OnPlatform("ic_flight_land_white_18pt", //iOS
+            this.Icon = Device.OnPlatform("ic_flight_land_white_18pt", //iOS
                                                             "ic_flight_land_white_24dp", //Android
                                                             "Assets/ic_flight_land_white_18pt.png"); //Windows
 

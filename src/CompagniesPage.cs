@@ -19,7 +19,7 @@ namespace ALSAVEX
 
             NavigationPage.SetBackButtonTitle(this, AppRessources.Compagnies_aeriennes);
 
-            Icon = (FileImageSource)Device.OnPlatform<string>("company_new_icon", "company_new_icon", "Assets/company_new_icon.png");
+            Icon = Device.OnPlatform<string>("company_new_icon", "company_new_icon", "Assets/company_new_icon.png");
 
             database = new ToDoDatabase();
 

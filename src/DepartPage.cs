@@ -22,7 +22,7 @@ namespace ALSAVEX
         {
             Title = AppRessources.DepartsPageTitle;
             NavigationPage.SetBackButtonTitle(this, AppRessources.DepartsPageTitle);
-            Icon = (FileImageSource)Device.OnPlatform<string>("ic_flight_takeoff_white_18pt", "ic_flight_takeoff_white_24dp", "");
+            Icon = Device.OnPlatform<string>("ic_flight_takeoff_white_18pt", "ic_flight_takeoff_white_24dp", "");
 
             database = new ToDoDatabase();
 

@@ -27,7 +27,7 @@ namespace ALSAVEX
 
             NavigationPage.SetBackButtonTitle(this, AppRessources.DepartsPageTitle);
 
-            Icon = (FileImageSource)Device.OnPlatform<string>("ic_flight_takeoff_white_18pt", "ic_flight_takeoff_white_24dp", "Assets/ic_flight_takeoff_white_18pt.png");
+            Icon = Device.OnPlatform<string>("ic_flight_takeoff_white_18pt", "ic_flight_takeoff_white_24dp", "Assets/ic_flight_takeoff_white_18pt.png");
 
             database = new ToDoDatabase();
 
@@ -173,13 +173,13 @@ namespace ALSAVEX
         {
             if (type_ == "name")
             {
-                toolbar_sort_name.Icon = (FileImageSource)new_icon_name;
+                toolbar_sort_name.Icon = new_icon_name;
                 toolbar_sort_name.Text = name;
             }
 
             if (type_ == "hour")
             {
-                toolbar_sort_hour.Icon = (FileImageSource)new_icon_name;
+                toolbar_sort_hour.Icon = new_icon_name;
 
                 toolbar_sort_hour.Text = name;
             }

@@ -35,7 +35,7 @@ namespace ALSAVEX
 
             string recherche_service = AppRessources.Embassy;
             Title = recherche_service;
-            Icon = (FileImageSource)icon__;
+            Icon = icon__;
             searchBar1 = new SearchBar {FontFamily= "avenir-roman", PlaceholderColor = Color.Red, Placeholder = recherche_service, TextColor = Color.Red };
             Device.OnPlatform(
                     iOS: () => { },
@@ -58,7 +58,7 @@ namespace ALSAVEX
                     GASConnect.Track_App_Exception(ex.Message, true);
                 }
             };
-            image_temp = new Image { Source = (ImageSource)icon__, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.CenterAndExpand };
+            image_temp = new Image { Source = icon__, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.CenterAndExpand };
             image_temp.IsVisible = false;
             label = new Label
             {
@@ -341,10 +341,10 @@ namespace ALSAVEX
                 distance = r.distance;
                 duration = r.duration;
             }
-            if (string.IsNullOrEmpty(Settings.GeneralSettings3) && textsearch_2.Count > 0)
+            if (string.IsNullOrEmpty(Settings.TrajetHint) && textsearch_2.Count > 0)
             {
                 DisplayAlert(AppRessources.Trajet, distance + " " + AppRessources.Trajet2 + " : " + name + "\n" + duration + " " + AppRessources.Trajet3, AppRessources.ConnectionAlertOkText);
-                Settings.GeneralSettings3 = "OK";
+                Settings.TrajetHint = "OK";
             }
         }
     }

@@ -282,10 +282,10 @@ namespace ALSAVEX
 
 
             // premier lancement de l'application
-            if (string.IsNullOrEmpty(Settings.GeneralSettings2))
+            if (string.IsNullOrEmpty(Settings.SearchCitiesHint))
             {
                 DisplayAlert(AppRessources.Search_cities, AppRessources.Search_cities2+ "\n"+AppRessources.Search_cities3, AppRessources.ConnectionAlertOkText);
-                Settings.GeneralSettings2 = "OK";
+                Settings.SearchCitiesHint = "OK";
             }
 
 

@@ -404,10 +404,10 @@ namespace ALSAVEX
             }
 
 
-            if (String.IsNullOrEmpty(Settings.GeneralSettings3))
+            if (String.IsNullOrEmpty(Settings.TrajetHint))
             {
                 DisplayAlert(AppRessources.Trajet, distance + " " + AppRessources.Trajet2 + " : " + name + "\n" + duration + " " + AppRessources.Trajet3, AppRessources.ConnectionAlertOkText);
-                Settings.GeneralSettings3 = "OK";
+                Settings.TrajetHint = "OK";
             }
         }
     }

@@ -29,7 +29,7 @@ namespace ALSAVEX
 
             var texte_placeholder = AppRessources.Ministry;
             Title = texte_placeholder;
-            Icon = (FileImageSource)icon__;
+            Icon = icon__;
 
             searchBar1 = new SearchBar { FontFamily = "avenir-roman", PlaceholderColor = Color.Red, Placeholder = texte_placeholder, TextColor = Color.Red };
 
@@ -59,7 +59,7 @@ namespace ALSAVEX
             };
             //Empty STATE 
 
-            image_temp = new Image { Source = (ImageSource)icon__, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.CenterAndExpand };
+            image_temp = new Image { Source = icon__, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.CenterAndExpand };
             image_temp.IsVisible = false;
 
             label = new Label { Text = AppRessources.Available, VerticalOptions = LayoutOptions.CenterAndExpand, HorizontalOptions = LayoutOptions.CenterAndExpand, FontAttributes = FontAttributes.Bold, FontSize = 20, TextColor = Color.White };
@@ -338,10 +338,10 @@ namespace ALSAVEX
                 distance_ = item.distance;
                 duration_ = item.duration;
             }
-            if (String.IsNullOrEmpty(Settings.GeneralSettings3))
+            if (String.IsNullOrEmpty(Settings.TrajetHint))
             {
                 DisplayAlert(AppRessources.Trajet, distance_ + " " + AppRessources.Trajet2 + " : " + name + "\n" + duration_ + " " + AppRessources.Trajet3, AppRessources.ConnectionAlertOkText);
-                Settings.GeneralSettings3 = "OK";
+                Settings.TrajetHint = "OK";
             }
         }
     }

@@ -36,7 +36,7 @@ namespace ALSAVEX
         {
             this.Title = AppRessources.others;
 
-            this.Icon = (FileImageSource)Device.OnPlatform("other_new_icon", "other_new_icon", "Assets/other_new_icon.png");
+            this.Icon = Device.OnPlatform("other_new_icon", "other_new_icon", "Assets/other_new_icon.png");
 
 
             this.entry_site = new ImageCell
@@ -102,7 +102,7 @@ namespace ALSAVEX
             {
 
                 Text = AppRessources.Meteo,
-                ImageSource = (ImageSource)Device.OnPlatform("meteo_new", "meteo_new", "Assets/meteo_new.png"),
+                ImageSource = Device.OnPlatform("meteo_new", "meteo_new", "Assets/meteo_new.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -225,7 +225,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             {
 
                 Text = AppRessources.service_plus,
-                ImageSource = (ImageSource)Device.OnPlatform("services_plus.png", "services_plus.png", "Assets/services_plus.png"),
+                ImageSource = Device.OnPlatform("services_plus.png", "services_plus.png", "Assets/services_plus.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -328,7 +328,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             this.image_nous_joindre = new ImageCell
             {
                 Text = AppRessources.Contacts_menu,
-                ImageSource = (ImageSource)Device.OnPlatform("contact_new", "contact_new", "Assets/contact_new.png"),
+                ImageSource = Device.OnPlatform("contact_new", "contact_new", "Assets/contact_new.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -340,7 +340,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             this.image_actu = new ImageCell
             {
                 Text = AppRessources.News,
-                ImageSource = (ImageSource)Device.OnPlatform("news_new", "news_new", "Assets/news_new.png"),
+                ImageSource = Device.OnPlatform("news_new", "news_new", "Assets/news_new.png"),
                 Height = 20,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -357,7 +357,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             this.image_tourisme = new ImageCell
             {
                 Text = AppRessources.tourisme,
-                ImageSource = (ImageSource)Device.OnPlatform("tourisme", "tourisme", "Assets/tourisme.png"),
+                ImageSource = Device.OnPlatform("tourisme", "tourisme", "Assets/tourisme.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -369,7 +369,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             this.image_message = new ImageCell
             {
                 Text = AppRessources.leave_message,
-                ImageSource = (ImageSource)Device.OnPlatform("message", "message", "Assets/message.png"),
+                ImageSource = Device.OnPlatform("message", "message", "Assets/message.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -381,7 +381,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             this.image_espace_pub = new ImageCell
             {
                 Text = AppRessources.espace_pub,
-                ImageSource = (ImageSource)Device.OnPlatform("espace_pub", "espace_pub", "Assets/espace_pub.png"),
+                ImageSource = Device.OnPlatform("espace_pub", "espace_pub", "Assets/espace_pub.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -393,7 +393,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             this.image_services = new ImageCell
             {
                 Text = AppRessources.Passenger_services,
-                ImageSource = (ImageSource)Device.OnPlatform("services_plus.png", "services_plus.png", "Assets/services_plus.png"),
+                ImageSource = Device.OnPlatform("services_plus.png", "services_plus.png", "Assets/services_plus.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -405,7 +405,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             this.image_tweets = new ImageCell
             {
                 Text = "IATA Twitter",
-                ImageSource = (ImageSource)Device.OnPlatform("iata.png", "iata.png", "Assets/iata.png"),
+                ImageSource = Device.OnPlatform("iata.png", "iata.png", "Assets/iata.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };
@@ -417,7 +417,7 @@ UserDialogs.Instance.ActionSheet(cfg);
             this.image_diplomatie = new ImageCell
             {
                 Text = AppRessources.Diplomatie,
-                ImageSource = (ImageSource)Device.OnPlatform("Embassy.png", "Embassy.png", "Assets/Embassy.png"),
+                ImageSource = Device.OnPlatform("Embassy.png", "Embassy.png", "Assets/Embassy.png"),
                 Height = 2,
                 TextColor = Color.FromHex("2F2F2F")
             };

@@ -7,19 +7,19 @@ namespace ALSAVEX.Helpers
     /// </summary>
     public static class Settings
     {
-        public static string GeneralSettings2
+        public static string SearchCitiesHint
         {
             get { return CrossSettings.Current.GetValueOrDefault("settings_key2", string.Empty); }
             set { CrossSettings.Current.AddOrUpdateValue("settings_key2", value); }
         }
 
-        public static string GeneralSettings3
+        public static string TrajetHint
         {
             get { return CrossSettings.Current.GetValueOrDefault("settings_key3", string.Empty); }
             set { CrossSettings.Current.AddOrUpdateValue("settings_key3", value); }
         }
 
-        public static string GeneralSettings4
+        public static string UtcHint
         {
             get { return CrossSettings.Current.GetValueOrDefault("settings_key4", string.Empty); }
             set { CrossSettings.Current.AddOrUpdateValue("settings_key4", value); }

@@ -22,11 +22,11 @@ namespace ALSAVEX.Pages
 
             base.OnAppearing();
 
-            if (string.IsNullOrEmpty(Settings.GeneralSettings4))
+            if (string.IsNullOrEmpty(Settings.UtcHint))
             {
                 // Message UTC
                 DisplayAlert("Info", AppRessources.UTC, AppRessources.ConnectionAlertOkText);
-                Settings.GeneralSettings4 = "OK";
+                Settings.UtcHint = "OK";
             }
 
         }

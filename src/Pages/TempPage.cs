@@ -150,7 +150,7 @@ namespace ALSAVEX.Pages
                             try
                             {
                                 IsBusy = true;
-                                await et();
+                                await LoadHoraires();
                                 IsBusy = false;
                                 await this.Navigation.PushAsync(new MainPage());
                             }
@@ -173,7 +173,7 @@ namespace ALSAVEX.Pages
                                 try
                                 {
                                     IsBusy = true;
-                                    await et();
+                                    await LoadHoraires();
                                     IsBusy = false;
                                     await this.Navigation.PushAsync(new MainPage());
                                 }
@@ -200,7 +200,7 @@ namespace ALSAVEX.Pages
                             try
                             {
                                 IsBusy = true;
-                                await et();
+                                await LoadHoraires();
                                 IsBusy = false;
                                 await this.Navigation.PushAsync(new MainPage());
                             }
@@ -381,11 +381,11 @@ namespace ALSAVEX.Pages
                     {
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
-                        var ab = new GetFileOnServer();
-                        var alertList2 = await ab.GetWeather("Aného");
+                        var getFileOnServer = new GetFileOnServer();
+                        var weathers = await getFileOnServer.GetWeather("Aného");
 
 
-                        await this.Navigation.PushAsync(new WeatherPage("Aného", alertList2, weather.Text));
+                        await this.Navigation.PushAsync(new WeatherPage("Aného", weathers, weather.Text));
 
                         UserDialogs.Instance.HideLoading();
                     }
@@ -404,10 +404,10 @@ namespace ALSAVEX.Pages
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
 
-                        var ab = new GetFileOnServer();
-                        var alertList2 = await ab.GetWeather("Atakpamé");
+                        var getFileOnServer = new GetFileOnServer();
+                        var weathers = await getFileOnServer.GetWeather("Atakpamé");
 
-                        await this.Navigation.PushAsync(new WeatherPage("Atakpamé", alertList2, weather.Text));
+                        await this.Navigation.PushAsync(new WeatherPage("Atakpamé", weathers, weather.Text));
 
                         UserDialogs.Instance.HideLoading();
                     }
@@ -425,10 +425,10 @@ namespace ALSAVEX.Pages
                     {
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
-                        var ab = new GetFileOnServer();
-                        var alertList2 = await ab.GetWeather("Kara");
+                        var getFileOnServer = new GetFileOnServer();
+                        var weathers = await getFileOnServer.GetWeather("Kara");
 
-                        await this.Navigation.PushAsync(new WeatherPage("Kara", alertList2, weather.Text));
+                        await this.Navigation.PushAsync(new WeatherPage("Kara", weathers, weather.Text));
 
                         UserDialogs.Instance.HideLoading();
                     }
@@ -446,10 +446,10 @@ namespace ALSAVEX.Pages
                     {
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
-                        var ab = new GetFileOnServer();
-                        var alertList2 = await ab.GetWeather("Kpalimé");
+                        var getFileOnServer = new GetFileOnServer();
+                        var weathers = await getFileOnServer.GetWeather("Kpalimé");
 
-                        await this.Navigation.PushAsync(new WeatherPage("Kpalimé", alertList2, weather.Text));
+                        await this.Navigation.PushAsync(new WeatherPage("Kpalimé", weathers, weather.Text));
 
                         UserDialogs.Instance.HideLoading();
                     }
@@ -467,10 +467,10 @@ namespace ALSAVEX.Pages
                     {
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
-                        var ab = new GetFileOnServer();
-                        var alertList2 = await ab.GetWeather("Lomé");
+                        var getFileOnServer = new GetFileOnServer();
+                        var weathers = await getFileOnServer.GetWeather("Lomé");
 
-                        await this.Navigation.PushAsync(new WeatherPage("Lomé", alertList2, weather.Text));
+                        await this.Navigation.PushAsync(new WeatherPage("Lomé", weathers, weather.Text));
 
                         UserDialogs.Instance.HideLoading();
                     }
@@ -488,10 +488,10 @@ namespace ALSAVEX.Pages
                     {
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
-                        var ab = new GetFileOnServer();
-                        var alertList2 = await ab.GetWeather("Sokodé");
+                        var getFileOnServer = new GetFileOnServer();
+                        var weathers = await getFileOnServer.GetWeather("Sokodé");
 
-                        await this.Navigation.PushAsync(new WeatherPage("Sokodé", alertList2, weather.Text));
+                        await this.Navigation.PushAsync(new WeatherPage("Sokodé", weathers, weather.Text));
 
                         UserDialogs.Instance.HideLoading();
                     }
@@ -565,8 +565,8 @@ namespace ALSAVEX.Pages
                 try
                 {
                     var database = new ToDoDatabase();
-                    var Countmodels = database.CountItem("Ville");
-                    if (Countmodels <= 0)
+                    var CountVilles = database.CountItem("Ville");
+                    if (CountVilles <= 0)
                     {
                         string urlville = "https://firebasestorage.googleapis.com/v0/b/YOUR_PROJECT_ID.appspot.com/o/villes.json?alt=media&token=YOUR_STORAGE_TOKEN";
                         var data = new GetFileOnServer();
@@ -664,31 +664,31 @@ namespace ALSAVEX.Pages
 
         }
 
-        public async Task et()
+        public async Task LoadHoraires()
         {
-            GetFileOnServer ay = new GetFileOnServer();
+            GetFileOnServer getFileOnServer = new GetFileOnServer();
             string urlville = "https://firebasestorage.googleapis.com/v0/b/YOUR_PROJECT_ID.appspot.com/o/villes.json?alt=media&token=YOUR_STORAGE_TOKEN";
             UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
             ToDoDatabase database = new ToDoDatabase();
-            var Countmodels = database.CountItem("Ville");
-            if (Countmodels <= 0)
+            var CountVilles = database.CountItem("Ville");
+            if (CountVilles <= 0)
             {
-                await ay.GetfileVille(urlville);
+                await getFileOnServer.GetfileVille(urlville);
             }
-            await ay.GetHoraires();
+            await getFileOnServer.GetHoraires();
 
 
             UserDialogs.Instance.HideLoading();
         }
 
-        public async Task et2()
+        public async Task LoadActualites()
         {
-            GetFileOnServer ay = new GetFileOnServer();
+            GetFileOnServer getFileOnServer = new GetFileOnServer();
             string get = "https://flightinfo.example/wp-json/wp/v2/posts?categories=38";
             UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
-            await ay.GetActualites(get);
+            await getFileOnServer.GetActualites(get);
 
             UserDialogs.Instance.HideLoading();
         }
@@ -754,7 +754,7 @@ namespace ALSAVEX.Pages
                         try
                         {
                             IsBusy = true;
-                            await et();
+                            await LoadHoraires();
                             IsBusy = false;
                             await this.Navigation.PushAsync(new MainPage());
                         }
@@ -777,7 +777,7 @@ namespace ALSAVEX.Pages
                             try
                             {
                                 IsBusy = true;
-                                await et();
+                                await LoadHoraires();
                                 IsBusy = false;
                                 await this.Navigation.PushAsync(new MainPage());
                             }
@@ -804,7 +804,7 @@ namespace ALSAVEX.Pages
                         try
                         {
                             IsBusy = true;
-                            await et();
+                            await LoadHoraires();
                             IsBusy = false;
                             await this.Navigation.PushAsync(new MainPage());
                         }
@@ -846,8 +846,8 @@ namespace ALSAVEX.Pages
             try
             {
                 var database = new ToDoDatabase();
-                var Countmodels = database.CountItem("Ville");
-                if (Countmodels <= 0)
+                var CountVilles = database.CountItem("Ville");
+                if (CountVilles <= 0)
                 {
                     string urlville = "https://firebasestorage.googleapis.com/v0/b/YOUR_PROJECT_ID.appspot.com/o/villes.json?alt=media&token=YOUR_STORAGE_TOKEN";
                     var data = new GetFileOnServer();
