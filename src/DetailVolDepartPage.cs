@@ -375,7 +375,7 @@ namespace ALSAVEX
          BackgroundColor = Color.White;
 
         }
-        public async Task Save_Database() {
+        public async Task LoadMeteo() {
             try
             {
                 IsBusy = true;
@@ -384,9 +384,7 @@ namespace ALSAVEX
                 activity_.IsRunning = true;
                 //Get The List<ListWeather2>
                 GetFileOnServer getFile = new GetFileOnServer();
-                var returned = await getFile.GetWeather("Lomé");
-
-                var returnedWeather = returned;
+                var returnedWeather = await getFile.GetWeather("Lomé");
 
                 // Filter The List<ListWeather2>
 
@@ -439,7 +437,7 @@ namespace ALSAVEX
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            await Save_Database();
+            await LoadMeteo();
         }
 
     }

@@ -83,17 +83,16 @@ namespace ALSAVEX
                     UserDialogs.Instance.ShowLoading("Chargement des données ...");
 
                     GetFileOnServer tache = new GetFileOnServer();
-                    List<PlaceIdClass.Location> x = await tache.PlaceIdRequest(data.place_id);
-                    var latlng = x;
-                    TextSearchClass.TextSearch y = await tache.TextSearchRequest(latlng, "bar|food|cafe|restaurant");
+                    List<PlaceIdClass.Location> latlng = await tache.PlaceIdRequest(data.place_id);
+                    TextSearchClass.TextSearch textsearch = await tache.TextSearchRequest(latlng, "bar|food|cafe|restaurant");
 
 
                     var textsearch_ = new List<TextSearchClass.Result>();
-                    if (y.status == "OK")
+                    if (textsearch.status == "OK")
                     {
                         var distance_ = "";
                         var duration_ = "";
-                        foreach (TextSearchClass.Result item in y.results)
+                        foreach (TextSearchClass.Result item in textsearch.results)
                         {
                             distance_ = "";
                             duration_ = "";
@@ -116,7 +115,7 @@ namespace ALSAVEX
                             });
                         }
                     }
-                    await Navigation.PushAsync(new MesFoodPage(textsearch_, y.next_page_token, page_name));
+                    await Navigation.PushAsync(new MesFoodPage(textsearch_, textsearch.next_page_token, page_name));
                     UserDialogs.Instance.HideLoading();
                 }
                 catch (Exception ex)
@@ -126,8 +125,8 @@ namespace ALSAVEX
                     Interfaces.GASConnect.Track_App_Exception(ex.Message, true);
                 }
 
-                var our_ = (ListView)sender;
-                our_.SelectedItem = null;
+                var listView = (ListView)sender;
+                listView.SelectedItem = null;
             };
 
             var stack = new StackLayout
@@ -148,9 +147,7 @@ namespace ALSAVEX
                     try
                     {
                         GetFileOnServer tache = new GetFileOnServer();
-                        List<SearchClass.Prediction> result = new List<SearchClass.Prediction>();
-                        List<SearchClass.Prediction> result_bis = await tache.AutoComplete(e.NewTextValue);
-                        result = result_bis;
+                        List<SearchClass.Prediction> result = await tache.AutoComplete(e.NewTextValue);
                         Device.BeginInvokeOnMainThread(() => {
                             if (e.NewTextValue != entry_recherche.Text) { return; }
                             refreshList.ItemsSource = result;

@@ -58,8 +58,7 @@ namespace ALSAVEX
                     try
                     {
                         GetFileOnServer maRequette = new GetFileOnServer();
-                        List<SearchClass.Prediction> result = new List<SearchClass.Prediction>();
-                        result = await maRequette.AutoComplete(e.NewTextValue);
+                        List<SearchClass.Prediction> result = await maRequette.AutoComplete(e.NewTextValue);
 
                         Device.BeginInvokeOnMainThread(() =>
                         {
@@ -146,16 +145,13 @@ namespace ALSAVEX
 
                 try
                 {
-                    var todoItem = e.SelectedItem as ALSAVEX.SearchClass.Prediction;
+                    var prediction = e.SelectedItem as ALSAVEX.SearchClass.Prediction;
 
                     UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
                     GetFileOnServer maRequette = new GetFileOnServer();
 
-                    List<ALSAVEX.PlaceIdClass.Location> lat_long;
-                    var place_id_result = await maRequette.PlaceIdRequest(todoItem.place_id);// on va chercher la latitude et la longitude grace au place_id
-
-                    lat_long = place_id_result;
+                    List<ALSAVEX.PlaceIdClass.Location> lat_long = await maRequette.PlaceIdRequest(prediction.place_id);// on va chercher la latitude et la longitude grace au place_id
 
                     ALSAVEX.TextSearchClass.TextSearch result = new ALSAVEX.TextSearchClass.TextSearch();
                     if (type_ == 0)
@@ -205,10 +201,10 @@ namespace ALSAVEX
                     }
 
                     string raw_data = "";
-                    if (todoItem.description.Contains(","))
+                    if (prediction.description.Contains(","))
                     {
 
-                        var res_ = todoItem.description.Split(',');//sépare la string en deux grace au caractère ,
+                        var res_ = prediction.description.Split(',');//sépare la string en deux grace au caractère ,
                         raw_data = res_[0];
                     }
 
@@ -252,8 +248,7 @@ namespace ALSAVEX
                     try
                     {
                         GetFileOnServer maRequette = new GetFileOnServer();
-                        List<SearchClass.Prediction> result = new List<SearchClass.Prediction>();
-                        result = await maRequette.AutoComplete( e.NewTextValue);
+                        List<SearchClass.Prediction> result = await maRequette.AutoComplete( e.NewTextValue);
 
                         Device.BeginInvokeOnMainThread(() =>
                         {

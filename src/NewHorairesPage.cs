@@ -638,12 +638,7 @@ namespace ALSAVEX
                 GetFileOnServer Server = new GetFileOnServer();
                 var li_liste = await Server.GetWeather("Lomé");
 
-                var final_result = li_liste;
-
-                List<ListWeather2> filtered;
-                filtered = new List<ListWeather2>();
-
-                filtered = final_result.FindAll(a => a.dt_txt.Day == DateTimeOffset.Now.Day);
+                List<ListWeather2> filtered = li_liste.FindAll(a => a.dt_txt.Day == DateTimeOffset.Now.Day);
 
                 if (filtered.Count > 0)
                 {
