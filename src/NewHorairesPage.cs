@@ -20,12 +20,12 @@ namespace ALSAVEX
     {
         CarouselView cv;
         CarouselView cv2;
-        Image icon_hotel, icon_hotel2, icon_hotel3;
+        Image banner_image, visibilite_image, conseil_image;
         Image icon_search;
 
         public static int type_ = 1;
 
-        Image image2, image3;
+        Image previous_image, next_image;
 
         Label aeroport,date, meteo;
         StackLayout stack, stack2, stack3;
@@ -46,7 +46,7 @@ namespace ALSAVEX
             activity_ = new ActivityIndicator() { HorizontalOptions = LayoutOptions.CenterAndExpand, VerticalOptions = LayoutOptions.Start, Color = Color.FromHex("318EE8"), BackgroundColor = Color.Transparent };
             activity_.IsVisible = false;
 
-            var filterItem = new ToolbarItem
+            var searchItem = new ToolbarItem
             {
                 Text = "",
                 Icon = Device.OnPlatform("search3.png", "search3.png", "Assets/search3.png"),
@@ -54,7 +54,7 @@ namespace ALSAVEX
                 Order = ToolbarItemOrder.Primary,
                 IsDestructive = false
             };
-            filterItem.Clicked += async (s, e) =>
+            searchItem.Clicked += async (s, e) =>
             {
                 
                 try
@@ -70,15 +70,15 @@ namespace ALSAVEX
                 }
                 
             };
-            this.ToolbarItems.Add(filterItem);
+            this.ToolbarItems.Add(searchItem);
 
             List<Iconn> liste = new List<Iconn>
             {
                 new Iconn(){ iconn= Device.OnPlatform("launch_2", "launch_2", "Assets/launch_2.png") }
             };
 
-            icon_hotel = new Image { Aspect = Aspect.AspectFill, VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand };
-            icon_hotel.SetBinding(Image.SourceProperty, "iconn");
+            banner_image = new Image { Aspect = Aspect.AspectFill, VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand };
+            banner_image.SetBinding(Image.SourceProperty, "iconn");
             
             aeroport = new Label { TextColor = Color.White, Text = "CENTRAL SKYPORT", FontSize = 13, HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.CenterAndExpand, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, FontAttributes = FontAttributes.Bold, FontFamily = "avenir-roman" };
             aeroport.Effects.Add(new ShadowEffect
@@ -106,31 +106,31 @@ namespace ALSAVEX
             });
 
             //Previous image gesture
-            image2 = (new Image { HeightRequest = 40, HorizontalOptions = LayoutOptions.StartAndExpand, Source = "prev" });
+            previous_image = (new Image { HeightRequest = 40, HorizontalOptions = LayoutOptions.StartAndExpand, Source = "prev" });
             var previous_img = new TapGestureRecognizer();
             previous_img.Tapped += (sender, e) =>
             {
-                var file_name = (FileImageSource)icon_hotel.Source;
+                var file_name = (FileImageSource)banner_image.Source;
 
-                if (file_name.File == "launch_2") { icon_hotel.Source = "launch_4"; }
-                else if (file_name.File == "launch_3") { icon_hotel.Source = "launch_2"; }
-                else if (file_name.File == "launch_4") { icon_hotel.Source = "launch_3"; }
+                if (file_name.File == "launch_2") { banner_image.Source = "launch_4"; }
+                else if (file_name.File == "launch_3") { banner_image.Source = "launch_2"; }
+                else if (file_name.File == "launch_4") { banner_image.Source = "launch_3"; }
             };
-            image2.GestureRecognizers.Add(previous_img);
+            previous_image.GestureRecognizers.Add(previous_img);
 
 
             //Next image gesture
-            image3 = (new Image { HorizontalOptions = LayoutOptions.EndAndExpand, HeightRequest = 40, Source = "next" }); 
+            next_image = (new Image { HorizontalOptions = LayoutOptions.EndAndExpand, HeightRequest = 40, Source = "next" }); 
             var next_img = new TapGestureRecognizer();
             next_img.Tapped += (sender, e) =>
             {
-                var file_name = (FileImageSource)icon_hotel.Source;
+                var file_name = (FileImageSource)banner_image.Source;
 
-                if (file_name.File == "launch_2") { icon_hotel.Source = "launch_3"; }
-                else if (file_name.File == "launch_3") { icon_hotel.Source = "launch_4"; }
-                else if (file_name.File == "launch_4") { icon_hotel.Source = "launch_2"; }
+                if (file_name.File == "launch_2") { banner_image.Source = "launch_3"; }
+                else if (file_name.File == "launch_3") { banner_image.Source = "launch_4"; }
+                else if (file_name.File == "launch_4") { banner_image.Source = "launch_2"; }
             };
-            image3.GestureRecognizers.Add(next_img);
+            next_image.GestureRecognizers.Add(next_img);
 
             StackLayout layout = new StackLayout()
             {
@@ -138,7 +138,7 @@ namespace ALSAVEX
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 Padding = new Thickness(0, 10, 0, 10),
                 Orientation = StackOrientation.Horizontal,
-                Children = { { image2 }, { image3 } }
+                Children = { { previous_image }, { next_image } }
             };
             cv = new CarouselView
             {
@@ -162,8 +162,8 @@ namespace ALSAVEX
                 }
                     };
 
-                    icon_hotel.SetValue(Grid.RowSpanProperty, 2);
-                    itemGrid.Children.Add(icon_hotel);
+                    banner_image.SetValue(Grid.RowSpanProperty, 2);
+                    itemGrid.Children.Add(banner_image);
 
                     //add your label here
                     stack.SetValue(Grid.RowProperty, 1);
@@ -295,14 +295,14 @@ namespace ALSAVEX
             refreshList.IsVisible = false;
 
 
-            icon_hotel2 = new Image { Aspect= Aspect.AspectFit, VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, Source = Device.OnPlatform("visibilite", "visibilite", "Assets/visibilite.png") };
-            var icon_hotel2Tap = new TapGestureRecognizer();
-            icon_hotel2Tap.Tapped += async (s, e) =>
+            visibilite_image = new Image { Aspect= Aspect.AspectFit, VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, Source = Device.OnPlatform("visibilite", "visibilite", "Assets/visibilite.png") };
+            var visibilite_imageTap = new TapGestureRecognizer();
+            visibilite_imageTap.Tapped += async (s, e) =>
             {
                 await Launcher.TryOpenAsync("https://skyport.example/professionnels/espaces-publicitaires-2/");
             };
 
-            icon_hotel2.GestureRecognizers.Add(icon_hotel2Tap);
+            visibilite_image.GestureRecognizers.Add(visibilite_imageTap);
 
             stack2 = new StackLayout
             {
@@ -313,22 +313,21 @@ namespace ALSAVEX
                 Orientation = StackOrientation.Horizontal,
                 HeightRequest = 80,
                 WidthRequest = 180,
-                Children = { icon_hotel2 }
+                Children = { visibilite_image }
             };
 
-            icon_hotel3 = new Image { Aspect = Aspect.AspectFit, VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, Source = Device.OnPlatform("conseil", "conseil", "Assets/conseil.png") };
-            var icon_hotel3Tap = new TapGestureRecognizer();
-            icon_hotel3Tap.Tapped += async (s, e) =>
+            conseil_image = new Image { Aspect = Aspect.AspectFit, VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, Source = Device.OnPlatform("conseil", "conseil", "Assets/conseil.png") };
+            var conseil_imageTap = new TapGestureRecognizer();
+            conseil_imageTap.Tapped += async (s, e) =>
             {
                 try
                 {
                     UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
-                    GetFileOnServer Server = new GetFileOnServer(); string url;
+                    GetFileOnServer Server = new GetFileOnServer();
 
-                    var li_liste = await Server.GetConseil();
-                    url = li_liste;
+                    var conseil = await Server.GetConseil();
                     UserDialogs.Instance.HideLoading();
-                    await Navigation.PushPopupAsync(new PopupDetail(AppRessources.conseil, url), true);
+                    await Navigation.PushPopupAsync(new PopupDetail(AppRessources.conseil, conseil), true);
                 }
                 catch (Exception ex)
                 {
@@ -339,7 +338,7 @@ namespace ALSAVEX
 
             };
 
-            icon_hotel3.GestureRecognizers.Add(icon_hotel3Tap);
+            conseil_image.GestureRecognizers.Add(conseil_imageTap);
 
             stack3 = new StackLayout
             {
@@ -350,7 +349,7 @@ namespace ALSAVEX
                 Orientation = StackOrientation.Horizontal,
                 HeightRequest = 80,
                 WidthRequest = 180,
-                Children = { icon_hotel3 }
+                Children = { conseil_image }
             };
 
             Grid grid = new Grid()
@@ -471,29 +470,29 @@ namespace ALSAVEX
                  Device.StartTimer(TimeSpan.FromSeconds(8.0), () =>
                  {
                      if (timer != timer_) { return false; }
-                     var file_name = (FileImageSource)icon_hotel.Source;
+                     var file_name = (FileImageSource)banner_image.Source;
 
-                     if (file_name.File == FileName("launch_2")) { icon_hotel.Source = FileName("launch_3");
-                         icon_hotel.ScaleTo(1, 1000, Easing.SpringIn);
-                         icon_hotel.Scale = 1;
+                     if (file_name.File == FileName("launch_2")) { banner_image.Source = FileName("launch_3");
+                         banner_image.ScaleTo(1, 1000, Easing.SpringIn);
+                         banner_image.Scale = 1;
                      }
-                     else if (file_name.File == FileName("launch_3")) { icon_hotel.Source = FileName("launch_4");
-                         icon_hotel.ScaleTo(1, 1000, Easing.SpringIn);
-                         icon_hotel.Scale = 1;
+                     else if (file_name.File == FileName("launch_3")) { banner_image.Source = FileName("launch_4");
+                         banner_image.ScaleTo(1, 1000, Easing.SpringIn);
+                         banner_image.Scale = 1;
                      }
-                     else if (file_name.File == FileName("launch_4")) { icon_hotel.Source = FileName("launch_5");
-                         icon_hotel.ScaleTo(1, 1000, Easing.SpringIn);
-                         icon_hotel.Scale = 1;
+                     else if (file_name.File == FileName("launch_4")) { banner_image.Source = FileName("launch_5");
+                         banner_image.ScaleTo(1, 1000, Easing.SpringIn);
+                         banner_image.Scale = 1;
                      }
-                     else if (file_name.File == FileName("launch_5")) { icon_hotel.Source = FileName("launch_6");
-                         icon_hotel.ScaleTo(1, 1000, Easing.SpringIn);
-                         icon_hotel.Scale = 1;
+                     else if (file_name.File == FileName("launch_5")) { banner_image.Source = FileName("launch_6");
+                         banner_image.ScaleTo(1, 1000, Easing.SpringIn);
+                         banner_image.Scale = 1;
                      }
-                     else if (file_name.File == FileName("launch_6")) { icon_hotel.Source = FileName("launch_2");
-                         icon_hotel.ScaleTo(1, 1000, Easing.SpringIn);
-                         icon_hotel.Scale = 1;
+                     else if (file_name.File == FileName("launch_6")) { banner_image.Source = FileName("launch_2");
+                         banner_image.ScaleTo(1, 1000, Easing.SpringIn);
+                         banner_image.Scale = 1;
                      }
-                     icon_hotel.Scale = 1;
+                     banner_image.Scale = 1;
                      return true;
                  });
 
@@ -683,20 +682,20 @@ namespace ALSAVEX
 
         void previous_img_Tapped(object sender, EventArgs e)
         {
-            var file_name = (FileImageSource)icon_hotel.Source;
+            var file_name = (FileImageSource)banner_image.Source;
 
-            if (file_name.File == "launch_2") { icon_hotel.Source = "launch_4"; }
-            else if (file_name.File == "launch_3") { icon_hotel.Source = "launch_2"; }
-            else if (file_name.File == "launch_4") { icon_hotel.Source = "launch_3"; }
+            if (file_name.File == "launch_2") { banner_image.Source = "launch_4"; }
+            else if (file_name.File == "launch_3") { banner_image.Source = "launch_2"; }
+            else if (file_name.File == "launch_4") { banner_image.Source = "launch_3"; }
         }
 
         void next_img_Tapped(object sender, EventArgs e)
         {
-            var file_name = (FileImageSource)icon_hotel.Source;
+            var file_name = (FileImageSource)banner_image.Source;
 
-            if (file_name.File == "launch_2") { icon_hotel.Source = "launch_3"; }
-            else if (file_name.File == "launch_3") { icon_hotel.Source = "launch_4"; }
-            else if (file_name.File == "launch_4") { icon_hotel.Source = "launch_2"; }
+            if (file_name.File == "launch_2") { banner_image.Source = "launch_3"; }
+            else if (file_name.File == "launch_3") { banner_image.Source = "launch_4"; }
+            else if (file_name.File == "launch_4") { banner_image.Source = "launch_2"; }
         }
 
         private object CreateDataTemplate()
@@ -717,8 +716,8 @@ namespace ALSAVEX
                 }
             };
 
-            icon_hotel.SetValue(Grid.RowSpanProperty, 2);
-            grid.Children.Add(icon_hotel);
+            banner_image.SetValue(Grid.RowSpanProperty, 2);
+            grid.Children.Add(banner_image);
 
             //add your label here
             stack.SetValue(Grid.RowProperty, 1);
@@ -727,7 +726,7 @@ namespace ALSAVEX
             return grid;
         }
 
-        void Handle_Tapped(object sender, System.EventArgs e)
+        void arrivee_Tapped(object sender, System.EventArgs e)
         {
             refreshList.ItemsSource = null;
             refreshList.ItemTemplate = new DataTemplate(typeof(ViewCellArrival_New));
@@ -790,17 +789,16 @@ namespace ALSAVEX
             
         }
 
-        async void icon_hotel3Tap_Tapped(object sender, EventArgs e)
+        async void conseil_image_Tapped(object sender, EventArgs e)
         {
             try
             {
                 UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
-                GetFileOnServer Server = new GetFileOnServer(); string url;
+                GetFileOnServer Server = new GetFileOnServer();
 
-                var li_liste = await Server.GetConseil();
-                url = li_liste;
+                var conseil = await Server.GetConseil();
                 UserDialogs.Instance.HideLoading();
-                await Navigation.PushPopupAsync(new PopupDetail(AppRessources.conseil, url), true);
+                await Navigation.PushPopupAsync(new PopupDetail(AppRessources.conseil, conseil), true);
             }
             catch (Exception ex)
             {
