@@ -172,7 +172,7 @@ namespace ALSAVEX
                 HeightRequest = 30,
             };
 
-            BoxView boxView_meteo = new BoxView()
+            BoxView div_company = new BoxView()
             {
                 Color = Color.White,
                 WidthRequest = 1,
@@ -245,13 +245,13 @@ namespace ALSAVEX
 
             image_temp.IsVisible = false;
 
-            BoxView boxView_meteo1 = new BoxView()
+            BoxView div_meteo = new BoxView()
             {
                 Color = Color.White,
                 WidthRequest = 1,
             };
 
-            StackLayout layout_18 = new StackLayout()
+            StackLayout meteo_label = new StackLayout()
             {
                 Padding = new Thickness(10, 10, 10, 10),
                 VerticalOptions = LayoutOptions.StartAndExpand,
@@ -260,7 +260,7 @@ namespace ALSAVEX
                 Orientation = StackOrientation.Vertical,
                 Children = { meteo_today,meteo_image,image_temp},
             };
-            Grid grid_18 = new Grid()
+            Grid stack_meteo = new Grid()
             {
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 Padding = new Thickness(5, 10, 0, 0),
@@ -270,7 +270,7 @@ namespace ALSAVEX
                     new ColumnDefinition { Width= new GridLength(3,GridUnitType.Star)},
                     new ColumnDefinition { Width= new GridLength(70, GridUnitType.Star)},
                 },
-                Children = { { layout_18, 0, 0} , { boxView_meteo1 ,1, 0},{ stackLayout ,2, 0} },
+                Children = { { meteo_label, 0, 0} , { div_meteo ,1, 0},{ stackLayout ,2, 0} },
             };
 
             StackLayout layout = new StackLayout()
@@ -280,11 +280,11 @@ namespace ALSAVEX
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 BackgroundColor = Color.FromHex("318EE8"),
                 Orientation = StackOrientation.Vertical,
-                Children = { activity_,grid_18 },
+                Children = { activity_,stack_meteo },
 
             };
 
-            StackLayout layout_1 = new StackLayout()
+            StackLayout layout_date_vol = new StackLayout()
             {
                 Padding = new Thickness(10, 10, 10, 10),
                 VerticalOptions = LayoutOptions.StartAndExpand,
@@ -294,7 +294,7 @@ namespace ALSAVEX
                 Children ={ date_vol, slug },
             };
 
-            StackLayout layout_2 = new StackLayout()
+            StackLayout layout_ville_1 = new StackLayout()
             {
                 Padding = new Thickness(10, 10, 10, 10),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
@@ -304,7 +304,7 @@ namespace ALSAVEX
                 Children = { ville_1, code_ville_1 },
             };
 
-            StackLayout layout_3 = new StackLayout()
+            StackLayout layout_ville_2 = new StackLayout()
             {
                 Padding = new Thickness(10, 10, 10, 10),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
@@ -324,20 +324,20 @@ namespace ALSAVEX
                     new ColumnDefinition { Width= new GridLength(10,GridUnitType.Star)},
                     new ColumnDefinition { Width= new GridLength(70, GridUnitType.Star)},
                 },
-                Children = { { layout_2, 2, 0} , { vol, 1, 0} , { layout_3 ,0, 0} },
+                Children = { { layout_ville_1, 2, 0} , { vol, 1, 0} , { layout_ville_2 ,0, 0} },
             };
 
-            StackLayout layout_20 = new StackLayout()
+            StackLayout layoutInfosVol = new StackLayout()
             {
                 Padding = new Thickness(10, 10, 10, 10),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 BackgroundColor = Color.FromHex("318EE8"),
                 Orientation = StackOrientation.Vertical,
-                Children = { layout_1, grid,hour_ },
+                Children = { layout_date_vol, grid,hour_ },
             };
 
-            Grid HomeGrid = new Grid()
+            Grid compagnie_depart_vol = new Grid()
             {
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 Padding = new Thickness(10,10,10,10),
@@ -347,31 +347,31 @@ namespace ALSAVEX
                     new ColumnDefinition { Width= new GridLength(3,GridUnitType.Star)},
                     new ColumnDefinition { Width= new GridLength(70, GridUnitType.Star)},
                 },
-                Children = { { company_, 2, 0} , {boxView_meteo,1,0}, {image_company,0, 0} },
+                Children = { { company_, 2, 0} , {div_company,1,0}, {image_company,0, 0} },
             };
 
-            StackLayout layout_21 = new StackLayout()
+            StackLayout layoutInfoCompagnie = new StackLayout()
             {
                 Padding = new Thickness(10, 10, 10, 10),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 BackgroundColor = Color.FromHex("318EE8"),
                 Orientation = StackOrientation.Vertical,
-                Children ={ HomeGrid },
+                Children ={ compagnie_depart_vol },
             };
 
-            StackLayout layout_22 = new StackLayout()
+            StackLayout layoutMain = new StackLayout()
             {
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
                 VerticalOptions = LayoutOptions.StartAndExpand,
                 Padding = new Thickness(10, 10, 10, 10),
                 Children =
                 {
-                    new ScrollView() {Content = new StackLayout() {Spacing = 15,Children ={ date_mise_à_jour, layout_20, layout_21, meteo_text, layout } } },
+                    new ScrollView() {Content = new StackLayout() {Spacing = 15,Children ={ date_mise_à_jour, layoutInfosVol, layoutInfoCompagnie, meteo_text, layout } } },
                 },
             };
 
-            Content = layout_22;
+            Content = layoutMain;
          BackgroundColor = Color.White;
 
         }

@@ -10,12 +10,12 @@ namespace ALSAVEX
     {
 
 
-        public DiplomatiePage(string icon_embassy, string icon_minsiteres,  List<Result> textsearch_embassy, List<Result> textsearch_minsiteres, string token_embassy, string token_ministere)
+        public DiplomatiePage(string icon_embassy, string icon_ministeres,  List<Result> textsearch_embassy, List<Result> textsearch_ministeres, string token_embassy, string token_ministere)
         {
             Title = AppRessources.Diplomatie;
 
             Children.Add(new EmbassyPage(icon_embassy, textsearch_embassy, token_embassy, false));
-            Children.Add(new MinisteresPage(icon_minsiteres, textsearch_minsiteres, token_ministere, false));
+            Children.Add(new MinisteresPage(icon_ministeres, textsearch_ministeres, token_ministere, false));
 
         }
         protected override void OnAppearing()

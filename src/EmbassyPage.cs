@@ -102,15 +102,15 @@ namespace ALSAVEX
                     GASConnect.Track_App_Exception(ex.Message, true);
                 }
             };
-            var RowDefinition1 = new RowDefinition { Height = GridLength.Auto };
-            var ColumnDefinition1 = new ColumnDefinition { Width = GridLength.Auto };
+            var rowDefinition = new RowDefinition { Height = GridLength.Auto };
+            var columnDefinition = new ColumnDefinition { Width = GridLength.Auto };
             grid = new Grid
             {
                 HorizontalOptions = LayoutOptions.Fill,
                 Padding = new Thickness(16, 6, 16, 6)
             };
-            grid.RowDefinitions.Add(RowDefinition1);
-            grid.ColumnDefinitions.Add(ColumnDefinition1);
+            grid.RowDefinitions.Add(rowDefinition);
+            grid.ColumnDefinitions.Add(columnDefinition);
             grid.Children.Add(label_recherche, column: 0, row: 0);
             grid.Children.Add(entry_recherche, column: 1, row: 0);
             

@@ -195,11 +195,11 @@ namespace ALSAVEX
                             {
                                 distance_ = "";
                                 duration_ = "";
-                                var lat_personne_address = await request1.GetDistance(nouvelle_valeur.geometry.location.lat, nouvelle_valeur.geometry.location.lng);
-                                foreach (var nouvelle_valeur3 in lat_personne_address)
+                                var distances = await request1.GetDistance(nouvelle_valeur.geometry.location.lat, nouvelle_valeur.geometry.location.lng);
+                                foreach (var distance_item in distances)
                                 {
-                                    distance_ = nouvelle_valeur3.distance;
-                                    duration_ = nouvelle_valeur3.duration;
+                                    distance_ = distance_item.distance;
+                                    duration_ = distance_item.duration;
 
                                 }
 
