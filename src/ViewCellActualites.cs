@@ -10,7 +10,7 @@ namespace ALSAVEX
             mainLayout.Padding = new Thickness(8, 5, 8, 5);
 
 
-            var temps = new StackLayout { Orientation = StackOrientation.Horizontal };
+            var content_stack = new StackLayout { Orientation = StackOrientation.Horizontal };
 
             var title = new Label
             {
@@ -33,7 +33,7 @@ namespace ALSAVEX
                 LineBreakMode = LineBreakMode.WordWrap
             };
 
-            var un_dePublication = new Label
+            var date_publication = new Label
             {
                 FontSize = 9,
                 FontFamily = "avenir-roman",
@@ -42,7 +42,7 @@ namespace ALSAVEX
                 HorizontalOptions = LayoutOptions.Start
 
             };
-            var un_deModification = new Label
+            var date_modification = new Label
             {
                 FontSize = 9,
                 FontFamily = "avenir-roman",
@@ -55,8 +55,8 @@ namespace ALSAVEX
 
             title.SetBinding(Label.TextProperty, "title");
             subtitle.SetBinding(Label.TextProperty, "excerpt");
-            un_dePublication.SetBinding(Label.TextProperty, new Binding("date_gmt", stringFormat: "Publié : {0:dd/MM/yyyy HH:mm}"));
-            un_deModification.SetBinding(Label.TextProperty, new Binding("modified_gmt", stringFormat: "Modifié : {0:dd/MM/yyyy HH:mm}"));
+            date_publication.SetBinding(Label.TextProperty, new Binding("date_gmt", stringFormat: "Publié : {0:dd/MM/yyyy HH:mm}"));
+            date_modification.SetBinding(Label.TextProperty, new Binding("modified_gmt", stringFormat: "Modifié : {0:dd/MM/yyyy HH:mm}"));
 
            
                     var grid = new Grid
@@ -71,18 +71,18 @@ namespace ALSAVEX
                     }
             };
 
-            grid.Children.Add(un_dePublication, 0, 0);
-            grid.Children.Add(un_deModification, 3, 0);
+            grid.Children.Add(date_publication, 0, 0);
+            grid.Children.Add(date_modification, 3, 0);
 
 
 
           
-            temps.Children.Add(title);
-            temps.Children.Add(subtitle);
-            temps.Children.Add(grid);
+            content_stack.Children.Add(title);
+            content_stack.Children.Add(subtitle);
+            content_stack.Children.Add(grid);
          
 
-            mainLayout.Children.Add(temps);
+            mainLayout.Children.Add(content_stack);
 
             var frame = new Frame { Padding = new Thickness(10, 7, 10, 7), Opacity = 1, HasShadow = false, OutlineColor = Color.White, BackgroundColor = Color.White, Content = mainLayout, };
             View = frame;

@@ -9,7 +9,7 @@ namespace ALSAVEX
             var mainLayout = new StackLayout { Orientation = StackOrientation.Vertical };
             mainLayout.Padding = new Thickness(8, 5, 8, 5);
 
-            var imageEspacePub = new StackLayout { Orientation = StackOrientation.Horizontal };
+            var espace_pub_stack = new StackLayout { Orientation = StackOrientation.Horizontal };
 
             var libcontains = new Label
             {
@@ -36,23 +36,23 @@ namespace ALSAVEX
             libtitle.SetBinding(Label.TextProperty, "LibTitle");
 
 
-            var temps = new StackLayout { };
-            temps.Padding = new Thickness(0, 0, 0, 0);
-            temps.VerticalOptions = LayoutOptions.StartAndExpand;
-            temps.HorizontalOptions = LayoutOptions.StartAndExpand;
-            temps.Orientation = StackOrientation.Horizontal;
-            temps.BackgroundColor = Color.Transparent;
-            temps.HeightRequest = 45;
-            temps.Children.Add(libtitle);
-            temps.Children.Add(libcontains);
+            var content_stack = new StackLayout { };
+            content_stack.Padding = new Thickness(0, 0, 0, 0);
+            content_stack.VerticalOptions = LayoutOptions.StartAndExpand;
+            content_stack.HorizontalOptions = LayoutOptions.StartAndExpand;
+            content_stack.Orientation = StackOrientation.Horizontal;
+            content_stack.BackgroundColor = Color.Transparent;
+            content_stack.HeightRequest = 45;
+            content_stack.Children.Add(libtitle);
+            content_stack.Children.Add(libcontains);
 
  
-            imageEspacePub.Children.Add(temps);
+            espace_pub_stack.Children.Add(content_stack);
 
             var frame2 = new Frame { Padding = new Thickness(10, 3, 10, 7), HasShadow = false, OutlineColor = Color.White, Content = mainLayout, HeightRequest = 100 };
             frame2.SetBinding(VisualElement.BackgroundColorProperty, "Color");
 
-            mainLayout.Children.Add(imageEspacePub);
+            mainLayout.Children.Add(espace_pub_stack);
 
             View = frame2;
           }

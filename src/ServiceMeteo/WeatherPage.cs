@@ -65,15 +65,15 @@ namespace ALSAVEX
 					{
 						ActionSheetConfig cfg = new ActionSheetConfig()
 						 .SetTitle(AppRessources.Choose_day + " : ");
-						List<string> l = new List<string>();
+						List<string> day_names = new List<string>();
                    CultureInfo ci = new CultureInfo(CultureInfo.CurrentCulture.ToString());
 						for(int i = 1 ; i <= 4;i++)
 						{
 
-							l.Add(ci.DateTimeFormat.GetDayName(DateTime.Now.AddDays(i).DayOfWeek));
+							day_names.Add(ci.DateTimeFormat.GetDayName(DateTime.Now.AddDays(i).DayOfWeek));
 
 						}
-                   string[] list = l.ToArray();
+                   string[] list = day_names.ToArray();
 
 						cfg.Add(AppRessources.Today, () =>
 						{
@@ -595,15 +595,15 @@ namespace ALSAVEX
 			{
 				ActionSheetConfig cfg = new ActionSheetConfig()
 				 .SetTitle(AppRessources.Choose_day + " : ");
-				List<string> l = new List<string>();
+				List<string> day_names = new List<string>();
 				CultureInfo ci = new CultureInfo(CultureInfo.CurrentCulture.ToString());
 				for (int i = 1; i <= 4; i++)
 				{
 
-					l.Add(ci.DateTimeFormat.GetDayName(DateTime.Now.AddDays(i).DayOfWeek));
+					day_names.Add(ci.DateTimeFormat.GetDayName(DateTime.Now.AddDays(i).DayOfWeek));
 
 				}
-				string[] list = l.ToArray();
+				string[] list = day_names.ToArray();
 
 				cfg.Add(AppRessources.Today, () =>
 			{
