@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ALSAVEX.Tests
 {
-    /// <summary>One test a job of JOBS.md, from the start, as the user reaches it.</summary>
+    /// <summary>One test a job of the app, from the start, as the user reaches it.</summary>
     public class JobsTests
     {
         [Fact]
