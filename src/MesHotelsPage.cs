@@ -189,15 +189,15 @@ namespace ALSAVEX
                     UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading);
 
                     var getFile = new GetFileOnServer();
-                    JObject forecast = await getFile.PlaceIdRequestSearch(item.place_id);
+                    JObject place_details = await getFile.PlaceIdRequestSearch(item.place_id);
 
                     if (carroussel == true)
                     {
-                        await Navigation.PushAsync(new CarousselPage(forecast));
+                        await Navigation.PushAsync(new CarousselPage(place_details));
                     }
                     else if (carroussel == false)
                     {
-                        await Navigation.PushAsync(new CarousselPageClone(forecast));
+                        await Navigation.PushAsync(new CarousselPageClone(place_details));
 
                     }
                     UserDialogs.Instance.HideLoading();
@@ -225,29 +225,29 @@ namespace ALSAVEX
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
 
                         var getFile = new GetFileOnServer();
-                        TextSearchClass.TextSearch forecast = await getFile.TextSearchRequestNextPage(token);
+                        TextSearchClass.TextSearch textsearch = await getFile.TextSearchRequestNextPage(token);
 
 
                         List<TextSearchClass.Result> textsearch_ = new List<TextSearchClass.Result>();
 
                         string distance_ = "";
                         string duration_ = "";
-                        if (forecast.status == "OK")
+                        if (textsearch.status == "OK")
                         {
 
 
-                            foreach (TextSearchClass.Result maison in forecast.results)
+                            foreach (TextSearchClass.Result place in textsearch.results)
                             {
                                 distance_ = "";
                                 duration_ = "";
-                                double lat_res2 = maison.geometry.location.lat;
-                                double long_res2 = maison.geometry.location.lng;
+                                double place_lat = place.geometry.location.lat;
+                                double place_lng = place.geometry.location.lng;
 
 
-                                List<DistanceMatrix.Result> posts2 = await getFile.GetDistance(lat_res2, long_res2);
+                                List<DistanceMatrix.Result> distances = await getFile.GetDistance(place_lat, place_lng);
 
 
-                                foreach (DistanceMatrix.Result item in posts2)
+                                foreach (DistanceMatrix.Result item in distances)
                                 {
                                     distance_ = item.distance;
                                     duration_ = item.duration;
@@ -255,14 +255,14 @@ namespace ALSAVEX
 
                                 textsearch_.Add(new TextSearchClass.Result
                                 {
-                                    next_page_token = maison.next_page_token,
+                                    next_page_token = place.next_page_token,
                                     distance = distance_,
                                     duration = duration_,
-                                    formatted_address = maison.formatted_address,
-                                    icon = maison.icon,
-                                    name = maison.name,
-                                    place_id = maison.place_id,
-                                    rating = maison.rating
+                                    formatted_address = place.formatted_address,
+                                    icon = place.icon,
+                                    name = place.name,
+                                    place_id = place.place_id,
+                                    rating = place.rating
 
                                 });
 
@@ -270,16 +270,16 @@ namespace ALSAVEX
                         }
                         else
                         {
-                            throw new Exception(forecast.status);
+                            throw new Exception(textsearch.status);
                         }
                         textsearch_2 = textsearch_;
                         refreshList.IsRefreshing = true;
                         refreshList.ItemsSource = textsearch_;
                         refreshList.IsRefreshing = false;
-                        if (!String.IsNullOrEmpty(forecast.next_page_token))
+                        if (!String.IsNullOrEmpty(textsearch.next_page_token))
                         {
                             button_next.IsVisible = true;
-                            token = forecast.next_page_token;
+                            token = textsearch.next_page_token;
                         }
                         else
                         {
@@ -306,13 +306,13 @@ namespace ALSAVEX
 
             };
 
-            var contentPage1 = new StackLayout();
-            contentPage1.Children.Add(searchBar1);
-            contentPage1.Children.Add(label);
-            contentPage1.Children.Add(image_temp);
-            contentPage1.Children.Add(refreshList);
-            contentPage1.Children.Add(button_next);
-            Content = contentPage1;
+            var stack = new StackLayout();
+            stack.Children.Add(searchBar1);
+            stack.Children.Add(label);
+            stack.Children.Add(image_temp);
+            stack.Children.Add(refreshList);
+            stack.Children.Add(button_next);
+            Content = stack;
             BackgroundColor = Color.Transparent;
            
         }
@@ -395,11 +395,11 @@ namespace ALSAVEX
             string name = "";
             string distance = "";
             string duration = "";
-            foreach (TextSearchClass.Result maison in textsearch_2)
+            foreach (TextSearchClass.Result place in textsearch_2)
             {
-                name = maison.name;
-                distance = maison.distance;
-                duration = maison.duration;
+                name = place.name;
+                distance = place.distance;
+                duration = place.duration;
 
             }
 

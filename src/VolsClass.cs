@@ -125,27 +125,27 @@ namespace ALSAVEX
 		/// <summary>
 		/// Operator ==
 		/// </summary>
-		/// <param name="person1">Person1.</param>
-		/// <param name="person2">Person2.</param>
-		public static bool operator ==(VolsClass person1, VolsClass person2)
+		/// <param name="vols1">Vols1.</param>
+		/// <param name="vols2">Vols2.</param>
+		public static bool operator ==(VolsClass vols1, VolsClass vols2)
 		{
-			if ((object)person1 == null || (object)person2 == null)
-				return Object.Equals(person1, person2);
+			if ((object)vols1 == null || (object)vols2 == null)
+				return Object.Equals(vols1, vols2);
 
-			return person1.Equals(person2);
+			return vols1.Equals(vols2);
 		}
 
 		/// <summary>
 		/// Operator !=
 		/// </summary>
-		/// <param name="person1">Person1.</param>
-		/// <param name="person2">Person2.</param>
-		public static bool operator !=(VolsClass person1, VolsClass person2)
+		/// <param name="vols1">Vols1.</param>
+		/// <param name="vols2">Vols2.</param>
+		public static bool operator !=(VolsClass vols1, VolsClass vols2)
 		{
-			if ((object)person1 == null || (object)person2 == null)
-				return !Object.Equals(person1, person2);
+			if ((object)vols1 == null || (object)vols2 == null)
+				return !Object.Equals(vols1, vols2);
 
-			return !(person1.Equals(person2));
+			return !(vols1.Equals(vols2));
 		}
 		#endregion
 	}
