@@ -26,11 +26,11 @@ namespace ALSAVEX
         public static string token;
         
 
-        List<ALSAVEX.TextSearchClass.Result> textsearch_2 = new List<TextSearchClass.Result>();
+        List<ALSAVEX.TextSearchClass.Result> results_list = new List<TextSearchClass.Result>();
 
         public EmbassyPage(string icon__, List<ALSAVEX.TextSearchClass.Result> textsearch__, string next_token, bool carroussel)
         {
-            textsearch_2 = textsearch__;
+            results_list = textsearch__;
             token = next_token;
 
             string recherche_service = AppRessources.Embassy;
@@ -231,7 +231,7 @@ namespace ALSAVEX
                         {
                             throw new Exception(textsearch.status);
                         }
-                        textsearch_2 = textsearch_;
+                        results_list = textsearch_;
                         refreshList.IsRefreshing = true;
                         refreshList.ItemsSource = textsearch_;
                         refreshList.IsRefreshing = false;
@@ -274,7 +274,7 @@ namespace ALSAVEX
                 refreshList.IsRefreshing = true;
                 if (string.IsNullOrWhiteSpace(expression))
                 {
-                    refreshList.ItemsSource = textsearch_2;
+                    refreshList.ItemsSource = results_list;
                     refreshList.IsVisible = true;
                     label.IsVisible = false;
                     if (!string.IsNullOrEmpty(token))
@@ -290,7 +290,7 @@ namespace ALSAVEX
                 else
                 {
                     List<ALSAVEX.TextSearchClass.Result> embassy_data__ = new List<ALSAVEX.TextSearchClass.Result>();
-                    foreach (var t in textsearch_2)
+                    foreach (var t in results_list)
                     {
                         embassy_data__.Add(t);
                     }
@@ -321,7 +321,7 @@ namespace ALSAVEX
         public void filter(string nbre_etoil)
         {
             List<ALSAVEX.TextSearchClass.Result> embassy_data__ = new List<ALSAVEX.TextSearchClass.Result>();
-            foreach (var t in textsearch_2)
+            foreach (var t in results_list)
             {
                 embassy_data__.Add(t);
             }
@@ -335,13 +335,13 @@ namespace ALSAVEX
             string name = "";
             string distance = "";
             string duration = "";
-            foreach (var r in textsearch_2)
+            foreach (var r in results_list)
             {
                 name = r.name;
                 distance = r.distance;
                 duration = r.duration;
             }
-            if (string.IsNullOrEmpty(Settings.TrajetHint) && textsearch_2.Count > 0)
+            if (string.IsNullOrEmpty(Settings.TrajetHint) && results_list.Count > 0)
             {
                 DisplayAlert(AppRessources.Trajet, distance + " " + AppRessources.Trajet2 + " : " + name + "\n" + duration + " " + AppRessources.Trajet3, AppRessources.ConnectionAlertOkText);
                 Settings.TrajetHint = "OK";

@@ -21,12 +21,12 @@ namespace ALSAVEX
         Entry entry_recherche;
         Button button_next;
 
-        List<TextSearchClass.Result> textsearch_2;
+        List<TextSearchClass.Result> results_list;
         string token;
 
         public MesFoodPage(List<TextSearchClass.Result> textsearch__, string next_token, string page_name)
         {
-            textsearch_2 = textsearch__;
+            results_list = textsearch__;
             token = next_token;
             this.Title = page_name;
             label_recherche = new Label { Text = "🔍", FontFamily = "avenir-roman", FontSize = 16, TextColor = Color.FromHex("#9d9d9f"), HorizontalOptions = LayoutOptions.Center, VerticalOptions = LayoutOptions.Center };
@@ -99,7 +99,7 @@ namespace ALSAVEX
                      GetFileOnServer server = new GetFileOnServer();
                      var item = await server.TextSearchRequestNextPage(token);
 
-                     List<TextSearchClass.Result> _textsearch_2 = new List<TextSearchClass.Result>();
+                     List<TextSearchClass.Result> next_results_list = new List<TextSearchClass.Result>();
 
                      if (item.status == "OK")
                      {
@@ -117,7 +117,7 @@ namespace ALSAVEX
                                  duration_ = j.duration;
                              }
 
-                             _textsearch_2.Add(new TextSearchClass.Result
+                             next_results_list.Add(new TextSearchClass.Result
                              {
                                  next_page_token = i.next_page_token,
                                  distance = distance_,
@@ -131,9 +131,9 @@ namespace ALSAVEX
 
                          }
                      }
-                     textsearch_2 = _textsearch_2;
+                     results_list = next_results_list;
                      refreshList.IsRefreshing = true;
-                     refreshList.ItemsSource = _textsearch_2;
+                     refreshList.ItemsSource = next_results_list;
                      refreshList.IsRefreshing = false;
                      if (!string.IsNullOrEmpty(item.next_page_token))
                      {
@@ -162,12 +162,12 @@ namespace ALSAVEX
                 refreshList.IsRefreshing = true;
                 if (string.IsNullOrWhiteSpace(expression))
                 {
-                    refreshList.ItemsSource = textsearch_2;
+                    refreshList.ItemsSource = results_list;
                 }
                 else
                 {
                     List<TextSearchClass.Result> listView_data = new List<TextSearchClass.Result>();
-                    foreach (var cat in textsearch_2)
+                    foreach (var cat in results_list)
                     {
                         listView_data.Add(cat);
                     }
@@ -183,7 +183,7 @@ namespace ALSAVEX
         public void filter(string nbre_etoil)
         {
             List<TextSearchClass.Result> listView_data = new List<TextSearchClass.Result>();
-            foreach (var cat in textsearch_2)
+            foreach (var cat in results_list)
             {
                 listView_data.Add(cat);
             }
@@ -221,7 +221,7 @@ namespace ALSAVEX
                 GetFileOnServer server = new GetFileOnServer();
                 var item = await server.TextSearchRequestNextPage(token);
 
-                List<TextSearchClass.Result> _textsearch_2 = new List<TextSearchClass.Result>();
+                List<TextSearchClass.Result> next_results_list = new List<TextSearchClass.Result>();
 
                 if (item.status == "OK")
                 {
@@ -238,7 +238,7 @@ namespace ALSAVEX
                             duration_ = j.duration;
                         }
 
-                        _textsearch_2.Add(new TextSearchClass.Result
+                        next_results_list.Add(new TextSearchClass.Result
                         {
                             next_page_token = i.next_page_token,
                             distance = distance_,
@@ -253,7 +253,7 @@ namespace ALSAVEX
                     }
                 }
                 refreshList.IsRefreshing = true;
-                refreshList.ItemsSource = _textsearch_2;
+                refreshList.ItemsSource = next_results_list;
                 refreshList.IsRefreshing = false;
                 if (!string.IsNullOrEmpty(item.next_page_token))
                 {

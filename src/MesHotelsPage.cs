@@ -19,13 +19,13 @@ namespace ALSAVEX
         Image image_temp;
         Label label;
         Grid grid;
-        List<TextSearchClass.Result> textsearch_2;
+        List<TextSearchClass.Result> results_list;
         string token;
 
         public MesHotelsPage(string icon__, List<TextSearchClass.Result> textsearch__, string next_token, string page_name, bool carroussel, string name_ville__)
         {
 
-            textsearch_2 = textsearch__;
+            results_list = textsearch__;
 
             token = next_token;
             Title = page_name + " : " + name_ville__;
@@ -272,7 +272,7 @@ namespace ALSAVEX
                         {
                             throw new Exception(textsearch.status);
                         }
-                        textsearch_2 = textsearch_;
+                        results_list = textsearch_;
                         refreshList.IsRefreshing = true;
                         refreshList.ItemsSource = textsearch_;
                         refreshList.IsRefreshing = false;
@@ -326,7 +326,7 @@ namespace ALSAVEX
 
                 if (string.IsNullOrWhiteSpace(expression))
                 {
-                    refreshList.ItemsSource = textsearch_2;
+                    refreshList.ItemsSource = results_list;
                     refreshList.IsVisible = true;
                     label.IsVisible = false;
                     if (!String.IsNullOrEmpty(token))
@@ -344,7 +344,7 @@ namespace ALSAVEX
                 else
                 {
                     var copy = new List<TextSearchClass.Result>();
-                    foreach (var item in textsearch_2)
+                    foreach (var item in results_list)
                         copy.Add(item);
                     var results = copy.FindAll(x => x.name.ToLower().Contains(expression.ToLower()));
                     if (results.Count > 0)
@@ -381,7 +381,7 @@ namespace ALSAVEX
         {
 
             var copy = new List<TextSearchClass.Result>();
-            foreach (var item in textsearch_2)
+            foreach (var item in results_list)
                 copy.Add(item);
             var results = copy.FindAll(x => x.rating.Contains(nbre_etoil));
             refreshList.ItemsSource = results;
@@ -395,7 +395,7 @@ namespace ALSAVEX
             string name = "";
             string distance = "";
             string duration = "";
-            foreach (TextSearchClass.Result place in textsearch_2)
+            foreach (TextSearchClass.Result place in results_list)
             {
                 name = place.name;
                 distance = place.distance;

@@ -24,7 +24,7 @@ namespace ALSAVEX
 
         public MinisteresPage(string icon__, List<TextSearchClass.Result> textsearch__, string next_token,bool carroussel)
         {
-            textsearch_2 = textsearch__;
+            results_list = textsearch__;
             token = next_token;
 
             var texte_placeholder = AppRessources.Ministry;
@@ -186,7 +186,7 @@ namespace ALSAVEX
                         UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
                         GetFileOnServer request1 = new GetFileOnServer();
                         var textsearch_request = await request1.TextSearchRequestNextPage(token);
-                        var textsearch_request_2 = new List<TextSearchClass.Result>();
+                        var next_results_list = new List<TextSearchClass.Result>();
                         if (textsearch_request.status == "OK")
                         {
                             string distance_ = "";
@@ -204,7 +204,7 @@ namespace ALSAVEX
                                 }
 
 
-                                textsearch_request_2.Add(new TextSearchClass.Result
+                                next_results_list.Add(new TextSearchClass.Result
                                 {
                                     next_page_token = nouvelle_valeur.next_page_token,
                                     distance = distance_,
@@ -222,9 +222,9 @@ namespace ALSAVEX
                         {
                             throw new Exception(textsearch_request.status);
                         }
-                        textsearch_2 = textsearch_request_2;
+                        results_list = next_results_list;
                         refreshList.IsRefreshing = true;
-                        refreshList.ItemsSource = textsearch_request_2;
+                        refreshList.ItemsSource = next_results_list;
                         refreshList.IsRefreshing = false;
 
                         if (!string.IsNullOrEmpty(textsearch_request.next_page_token))
@@ -265,7 +265,7 @@ namespace ALSAVEX
                 refreshList.IsRefreshing = true;
                 if (String.IsNullOrWhiteSpace(expression))
                 {
-                    refreshList.ItemsSource = textsearch_2;
+                    refreshList.ItemsSource = results_list;
                     refreshList.IsVisible = true;
 
                     label.IsVisible = false;
@@ -280,7 +280,7 @@ namespace ALSAVEX
                 else
                 {
                     var other = new List<TextSearchClass.Result>();
-                    foreach (var item in textsearch_2)
+                    foreach (var item in results_list)
                     {
 
                         other.Add(item);
@@ -314,7 +314,7 @@ namespace ALSAVEX
         public void filter(string nbre_etoil)
         {
             var other = new List<TextSearchClass.Result>();
-            foreach (var item in textsearch_2)
+            foreach (var item in results_list)
             {
 
                 other.Add(item);
@@ -324,7 +324,7 @@ namespace ALSAVEX
         }
         static public string token;
 
-        List<TextSearchClass.Result> textsearch_2;
+        List<TextSearchClass.Result> results_list;
         protected override void OnAppearing()
         {
             base.OnAppearing();
@@ -332,7 +332,7 @@ namespace ALSAVEX
             var name = "";
             var distance_ = "";
             var duration_ = "";
-            foreach (var item in textsearch_2)
+            foreach (var item in results_list)
             {
                 name = item.name;
                 distance_ = item.distance;
