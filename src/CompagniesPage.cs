@@ -80,9 +80,9 @@ namespace ALSAVEX
 
                     UserDialogs.Instance.HideLoading();
                 }
-                catch (Exception ws)
+                catch (Exception ex)
                 {
-                    GASConnect.Track_App_Exception(ws.Message, true);
+                    GASConnect.Track_App_Exception(ex.Message, true);
 
                     UserDialogs.Instance.Alert(AppRessources.ConnectionAlertMessage, AppRessources.ConnectionAlertTitle, AppRessources.ConnectionAlertOkText);
 

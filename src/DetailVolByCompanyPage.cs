@@ -20,7 +20,7 @@ namespace ALSAVEX
             Title = title_company;
 
 
-            ToolbarItem share = new ToolbarItem("", Device.OnPlatform<string>("site_web.png", "site_web.png", "Assets/site_web.png"),
+            ToolbarItem site_web = new ToolbarItem("", Device.OnPlatform<string>("site_web.png", "site_web.png", "Assets/site_web.png"),
                     () => {
 
                         try
@@ -37,7 +37,7 @@ namespace ALSAVEX
 
                     }, ToolbarItemOrder.Secondary, 1);
 
-            ToolbarItems.Add(share);
+            ToolbarItems.Add(site_web);
 
             Children.Add(new DetailVolByCompanyPageArrivee(title_company));
             Children.Add(new DetailVolByCompanyPageDepart(title_company));
@@ -46,56 +46,56 @@ namespace ALSAVEX
         }
         public string SiteWeb(string name_company)
         {
-            string icon = "";
+            string url = "";
             if (name_company.ToLower().Contains("burkina"))
             {
-                icon = "http://www.air-burkina.com/";
+                url = "http://www.air-burkina.com/";
             }
             else if (name_company.ToLower().Contains("d'ivoire"))
             {
-                icon = "http://www.aircotedivoire.com/";
+                url = "http://www.aircotedivoire.com/";
             }
             else if (name_company.ToLower().Contains("france"))
             {
-                icon = "http://www.airfrance.tg/";
+                url = "http://www.airfrance.tg/";
             }
             else if (name_company.ToLower().Contains("maroc"))
             {
-                icon = "https://www.royalairmaroc.com/";
+                url = "https://www.royalairmaroc.com/";
             }
             else if (name_company.ToLower().Contains("asky"))
             {
-                icon = "http://www.flyasky.com/";
+                url = "http://www.flyasky.com/";
             }
             else if (name_company.ToLower().Contains("brussels"))
             {
-                icon = "https://www.brusselsairlines.com/";
+                url = "https://www.brusselsairlines.com/";
             }
             else if (name_company.ToLower().Contains("ceiba"))
             {
-                icon = "http://www.fly-ceiba.com/";
+                url = "http://www.fly-ceiba.com/";
             }
             else if (name_company.ToLower().Contains("delta"))
             {
-                icon = "delta.png";
+                url = "delta.png";
             }
             else if (name_company.ToLower().Contains("ethiopian"))
             {
-                icon = "https://www.ethiopianairlines.com/";
+                url = "https://www.ethiopianairlines.com/";
             }
             else if (name_company.ToLower().Contains("kenya"))
             {
-                icon = "https://www.kenya-airways.com/";
+                url = "https://www.kenya-airways.com/";
             }
             else if (name_company.ToLower().Contains("klm"))
             {
-                icon = "klm.png";
+                url = "klm.png";
             }
             else if (name_company.ToLower().Contains("portugal"))
             {
-                icon = "https://www.flytap.com/fr-fr/";
+                url = "https://www.flytap.com/fr-fr/";
             }
-            return icon;
+            return url;
         }
       
             protected async override void OnAppearing()

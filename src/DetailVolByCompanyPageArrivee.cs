@@ -20,16 +20,16 @@ namespace ALSAVEX
 
 		public bool check_recup = false;
 
-		public DetailVolByCompanyPageArrivee(string title_comapny)
+		public DetailVolByCompanyPageArrivee(string title_company)
 		{
-			title_Company_ = title_comapny;
+			title_Company_ = title_company;
 			Title = AppRessources.ArriveePageTitle;
 			if (Device.OS == TargetPlatform.iOS) Icon = "ic_flight_land_white_18pt";
 			database = new ToDoDatabase();
 
 			refreshList = new ListView();
 
-			refreshList.ItemsSource = database.GetVolByCompanyArrivee(title_comapny);
+			refreshList.ItemsSource = database.GetVolByCompanyArrivee(title_company);
 
 			refreshList.ItemTemplate = new DataTemplate(typeof(ViewCellCompanyArrivee));
 

@@ -20,16 +20,16 @@ namespace ALSAVEX
 
 		public bool check_recup = false;
 
-		public DetailVolByCompanyPageDepart(string title_comapny)
+		public DetailVolByCompanyPageDepart(string title_company)
 		{
-			title_Company_ = title_comapny;
+			title_Company_ = title_company;
 			Title = AppRessources.DepartsPageTitle;
 			if (Device.OS == TargetPlatform.iOS) Icon = "ic_flight_takeoff_white_18pt";
 			database = new ToDoDatabase();
 
 			refreshList = new ListView();
 
-			refreshList.ItemsSource = database.GetVolByCompanyDepart(title_comapny);
+			refreshList.ItemsSource = database.GetVolByCompanyDepart(title_company);
 
 			refreshList.ItemTemplate = new DataTemplate(typeof(ViewCellCompanyDepart));
 
