@@ -6,17 +6,17 @@ namespace ALSAVEX.Pages
     {
         public TestPage()
         {
-            var test = new Button
+            var button = new Button
             {
                 Text = "Testt",
             };
-            test.Clicked += async (sender, e) => {
-                var y = new GetFileOnServer();
-                await y.GetHoraires();
+            button.Clicked += async (sender, e) => {
+                var getFileOnServer = new GetFileOnServer();
+                await getFileOnServer.GetHoraires();
             };
-            var s = new StackLayout();
-            s.Children.Add(test);
-            Content = s;
+            var stack = new StackLayout();
+            stack.Children.Add(button);
+            Content = stack;
         }
     }
 }
