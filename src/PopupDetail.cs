@@ -7,7 +7,7 @@ namespace ALSAVEX
 {
     public class PopupDetail : PopupPage
     {
-        HtmlFormattedLabel htmll_label;
+        HtmlFormattedLabel html_label;
         Label label1;
         Button button_ok;
 
@@ -26,7 +26,7 @@ namespace ALSAVEX
                 FontAttributes = FontAttributes.Bold,
                 FontSize=20,
             };
-            htmll_label= new HtmlFormattedLabel
+            html_label= new HtmlFormattedLabel
             {
                 FontSize = 14,
                 TextColor = Color.Black,
@@ -58,7 +58,7 @@ namespace ALSAVEX
                 Children =
                 {
                 label1,
-                htmll_label,
+                html_label,
                 button_ok
                  }
             };
@@ -67,11 +67,11 @@ namespace ALSAVEX
                 BackgroundColor=Color.White,              
                 Content = stacklayout,
             };
-            var _sc = new ScrollView();
-            _sc.HorizontalOptions = LayoutOptions.Center;
-            _sc.VerticalOptions = LayoutOptions.Center;
-            _sc.Content = frame;
-            Content = _sc;
+            var scroll = new ScrollView();
+            scroll.HorizontalOptions = LayoutOptions.Center;
+            scroll.VerticalOptions = LayoutOptions.Center;
+            scroll.Content = frame;
+            Content = scroll;
 
         }
 
