@@ -96,7 +96,7 @@ namespace ALSAVEX.Pages
             #region other elements on timetable
 
             //First grid timetable 
-            var boxviewfirst = new BoxView
+            var horaires_band = new BoxView
             {
                 Color = Color.Black.MultiplyAlpha(0.7),
             };
@@ -115,8 +115,8 @@ namespace ALSAVEX.Pages
                 Aspect = Aspect.AspectFill,
             };
 
-            AbsoluteLayout.SetLayoutFlags(boxviewfirst, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(boxviewfirst, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(horaires_band, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(horaires_band, new Rectangle(0, 1, 1, 0.3));
             AbsoluteLayout.SetLayoutFlags(imagehoraire, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(imagehoraire, new Rectangle(0, .0, 1, 1));
             AbsoluteLayout.SetLayoutFlags(horaire, AbsoluteLayoutFlags.PositionProportional);
@@ -126,12 +126,12 @@ namespace ALSAVEX.Pages
             #region first cell
 
 
-            var abslayout = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            var horaires_tile = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
             ;
 
             #region On timetable click
-            var timetablecell = new TapGestureRecognizer();
-            timetablecell.Tapped += async (sender, e) =>
+            var horaires_tap = new TapGestureRecognizer();
+            horaires_tap.Tapped += async (sender, e) =>
             {
 
                 UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
@@ -236,18 +236,18 @@ namespace ALSAVEX.Pages
                 UserDialogs.Instance.HideLoading();
             };
             #endregion
-            abslayout.GestureRecognizers.Add(timetablecell);
-            abslayout.Children.Add(imagehoraire);
-            abslayout.Children.Add(boxviewfirst);
-            abslayout.Children.Add(horaire);
+            horaires_tile.GestureRecognizers.Add(horaires_tap);
+            horaires_tile.Children.Add(imagehoraire);
+            horaires_tile.Children.Add(horaires_band);
+            horaires_tile.Children.Add(horaire);
             #endregion
 
 
-            var abslayout2 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            var hotels_tile = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
             ;
 
             #region second cell
-            var boxviewsecond = new BoxView
+            var hotels_band = new BoxView
             {
                 Color = Color.Black.MultiplyAlpha(0.7),
             };
@@ -261,37 +261,37 @@ namespace ALSAVEX.Pages
                 HorizontalTextAlignment = TextAlignment.Center,
             };
 
-            var selected1 = new Image
+            var hotels_image = new Image
             {
                 Source = "hotels.png",
                 Aspect = Aspect.AspectFill,
             };
 
-            AbsoluteLayout.SetLayoutFlags(boxviewsecond, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(boxviewsecond, new Rectangle(0, 1, 1, 0.3));
-            AbsoluteLayout.SetLayoutFlags(selected1, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(selected1, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(hotels_band, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(hotels_band, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(hotels_image, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(hotels_image, new Rectangle(0, .0, 1, 1));
             AbsoluteLayout.SetLayoutFlags(hotels, AbsoluteLayoutFlags.PositionProportional);
             AbsoluteLayout.SetLayoutBounds(hotels, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             #endregion
             #region on hotels click
-            var selected1cell = new TapGestureRecognizer();
-            selected1cell.Tapped += async (sender, e) =>
+            var hotels_tap = new TapGestureRecognizer();
+            hotels_tap.Tapped += async (sender, e) =>
             {
                 
                 await this.Navigation.PushAsync(new HotelsPage(hotels.Text, 0, "bed.png"));
             };
             #endregion
-            abslayout2.GestureRecognizers.Add(selected1cell);
-            abslayout2.Children.Add(selected1);
-            abslayout2.Children.Add(boxviewsecond);
-            abslayout2.Children.Add(hotels);
+            hotels_tile.GestureRecognizers.Add(hotels_tap);
+            hotels_tile.Children.Add(hotels_image);
+            hotels_tile.Children.Add(hotels_band);
+            hotels_tile.Children.Add(hotels);
 
-            var abslayout3 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            var restaurants_tile = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
             ;
 
             #region third cell
-            var boxviewthird = new BoxView
+            var restaurants_band = new BoxView
             {
                 Color = Color.Black.MultiplyAlpha(0.7),
             };
@@ -304,40 +304,40 @@ namespace ALSAVEX.Pages
                 VerticalTextAlignment = TextAlignment.Center,
                 HorizontalTextAlignment = TextAlignment.Center,
             };
-            var selected3 = new Image
+            var restaurants_image = new Image
             {
                 Source = "restaurants.png",
                 Aspect = Aspect.AspectFill,
             };
 
-            AbsoluteLayout.SetLayoutFlags(boxviewthird, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(boxviewthird, new Rectangle(0, 1, 1, 0.3));
-            AbsoluteLayout.SetLayoutFlags(selected3, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(selected3, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(restaurants_band, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(restaurants_band, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(restaurants_image, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(restaurants_image, new Rectangle(0, .0, 1, 1));
             AbsoluteLayout.SetLayoutFlags(restaurants, AbsoluteLayoutFlags.PositionProportional);
             AbsoluteLayout.SetLayoutBounds(restaurants, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
            
 
 
-            abslayout3.Children.Add(selected3);
-            abslayout3.Children.Add(boxviewthird);
-            abslayout3.Children.Add(restaurants);
+            restaurants_tile.Children.Add(restaurants_image);
+            restaurants_tile.Children.Add(restaurants_band);
+            restaurants_tile.Children.Add(restaurants);
 
-            var selected3cell = new TapGestureRecognizer();
-            selected3cell.Tapped += async (sender, e) =>
+            var restaurants_tap = new TapGestureRecognizer();
+            restaurants_tap.Tapped += async (sender, e) =>
             {
 
                
                 await this.Navigation.PushAsync(new HotelsPage(restaurants.Text, 1, "bar.png"));
             };
-            abslayout3.GestureRecognizers.Add(selected3cell);
+            restaurants_tile.GestureRecognizers.Add(restaurants_tap);
             #endregion
 
             #region fourth cell
-            var abslayout4 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            var weather_tile = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
             ;
 
-            var boxviewfourth = new BoxView
+            var weather_band = new BoxView
             {
                 Color = Color.Black.MultiplyAlpha(0.7),
             };
@@ -350,26 +350,26 @@ namespace ALSAVEX.Pages
                 VerticalTextAlignment = TextAlignment.Center,
                 HorizontalTextAlignment = TextAlignment.Center,
             };
-            var selected4 = new Image
+            var weather_image = new Image
             {
                 Source = "weather.png",
                 Aspect = Aspect.AspectFill,
             };
 
-            AbsoluteLayout.SetLayoutFlags(boxviewfourth, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(boxviewfourth, new Rectangle(0, 1, 1, 0.3));
-            AbsoluteLayout.SetLayoutFlags(selected4, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(selected4, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(weather_band, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(weather_band, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(weather_image, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(weather_image, new Rectangle(0, .0, 1, 1));
             AbsoluteLayout.SetLayoutFlags(weather, AbsoluteLayoutFlags.PositionProportional);
             AbsoluteLayout.SetLayoutBounds(weather, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
-            abslayout4.Children.Add(selected4);
-            abslayout4.Children.Add(boxviewfourth);
-            abslayout4.Children.Add(weather);
+            weather_tile.Children.Add(weather_image);
+            weather_tile.Children.Add(weather_band);
+            weather_tile.Children.Add(weather);
 
             #region On weather click
-            var selected4cell = new TapGestureRecognizer();
-            selected4cell.Tapped += (sender, e) =>
+            var weather_tap = new TapGestureRecognizer();
+            weather_tap.Tapped += (sender, e) =>
             {
                 var cfg = new ActionSheetConfig()
                    .SetTitle(AppRessources.Choose_city)
@@ -520,18 +520,18 @@ namespace ALSAVEX.Pages
                 UserDialogs.Instance.ActionSheet(cfg);
             };
             #endregion
-            abslayout4.GestureRecognizers.Add(selected4cell);
+            weather_tile.GestureRecognizers.Add(weather_tap);
             #endregion
 
-            #region fivth cell
-            var abslayout5 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            #region fifth cell
+            var compagnies_tile = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
             ;
 
-            var boxviewfivth = new BoxView
+            var compagnies_band = new BoxView
             {
                 Color = Color.Black.MultiplyAlpha(0.7),
             };
-            Label partners = new Label
+            Label compagnies = new Label
             {
                 Text = AppRessources.Compagnies_aeriennes,
                 FontSize = 15,
@@ -540,26 +540,26 @@ namespace ALSAVEX.Pages
                 VerticalTextAlignment = TextAlignment.Center,
                 HorizontalTextAlignment = TextAlignment.Center,
             };
-            var selected5 = new Image
+            var compagnies_image = new Image
             {
                 Source = "company_aerienne.png",
                 Aspect = Aspect.AspectFill,
             };
-            AbsoluteLayout.SetLayoutFlags(boxviewfivth, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(boxviewfivth, new Rectangle(0, 1, 1, 0.3));
-            AbsoluteLayout.SetLayoutFlags(selected5, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(selected5, new Rectangle(0, .0, 1, 1));
-            AbsoluteLayout.SetLayoutFlags(partners, AbsoluteLayoutFlags.PositionProportional);
-            AbsoluteLayout.SetLayoutBounds(partners, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+            AbsoluteLayout.SetLayoutFlags(compagnies_band, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(compagnies_band, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(compagnies_image, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(compagnies_image, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(compagnies, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(compagnies, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
            
-            abslayout5.Children.Add(selected5);
-            abslayout5.Children.Add(boxviewfivth);
-            abslayout5.Children.Add(partners);
+            compagnies_tile.Children.Add(compagnies_image);
+            compagnies_tile.Children.Add(compagnies_band);
+            compagnies_tile.Children.Add(compagnies);
 
 
             #region On Companies click
-            var selected5cell = new TapGestureRecognizer();
-            selected5cell.Tapped += async (sender, e) =>
+            var compagnies_tap = new TapGestureRecognizer();
+            compagnies_tap.Tapped += async (sender, e) =>
             {
                 UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
                 try
@@ -592,16 +592,16 @@ namespace ALSAVEX.Pages
                     UserDialogs.Instance.HideLoading();
                 }
             };
-            abslayout5.GestureRecognizers.Add(selected5cell);
+            compagnies_tile.GestureRecognizers.Add(compagnies_tap);
             #endregion
             #endregion
 
 
             #region sixth cell
-            var abslayout6 = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
+            var news_tile = new AbsoluteLayout { HeightRequest = 250, BackgroundColor = Color.White }
            ;
 
-            var boxviewsixth = new BoxView
+            var news_band = new BoxView
             {
                 Color = Color.Black.MultiplyAlpha(0.7),
             };
@@ -614,25 +614,25 @@ namespace ALSAVEX.Pages
                 VerticalTextAlignment = TextAlignment.Center,
                 HorizontalTextAlignment = TextAlignment.Center,
             };
-            var selected6 = new Image
+            var news_image = new Image
             {
                 Source = "news_events.png",
                 Aspect = Aspect.AspectFill,
             };
-            AbsoluteLayout.SetLayoutFlags(boxviewsixth, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(boxviewsixth, new Rectangle(0, 1, 1, 0.3));
-            AbsoluteLayout.SetLayoutFlags(selected6, AbsoluteLayoutFlags.All);
-            AbsoluteLayout.SetLayoutBounds(selected6, new Rectangle(0, .0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(news_band, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(news_band, new Rectangle(0, 1, 1, 0.3));
+            AbsoluteLayout.SetLayoutFlags(news_image, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(news_image, new Rectangle(0, .0, 1, 1));
             AbsoluteLayout.SetLayoutFlags(news, AbsoluteLayoutFlags.PositionProportional);
             AbsoluteLayout.SetLayoutBounds(news, new Rectangle(.1, .85, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
           
-            abslayout6.Children.Add(selected6);
-            abslayout6.Children.Add(boxviewsixth);
-            abslayout6.Children.Add(news);
+            news_tile.Children.Add(news_image);
+            news_tile.Children.Add(news_band);
+            news_tile.Children.Add(news);
 
             #region On news click
-            var selected6cell = new TapGestureRecognizer();
-            selected6cell.Tapped += async (sender, e) =>
+            var news_tap = new TapGestureRecognizer();
+            news_tap.Tapped += async (sender, e) =>
             {
                 UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
                
@@ -641,16 +641,16 @@ namespace ALSAVEX.Pages
                 UserDialogs.Instance.HideLoading();
 
             };
-            abslayout6.GestureRecognizers.Add(selected6cell);
+            news_tile.GestureRecognizers.Add(news_tap);
             #endregion
             #endregion
 
-            grid.Children.Add(abslayout, 0, 0);
-            grid.Children.Add(abslayout5, 1, 0);
-            grid.Children.Add(abslayout2, 1, 1);
-            grid.Children.Add(abslayout3, 0, 1);
-            grid.Children.Add(abslayout4, 0, 2);
-            grid.Children.Add(abslayout6, 1, 2);
+            grid.Children.Add(horaires_tile, 0, 0);
+            grid.Children.Add(compagnies_tile, 1, 0);
+            grid.Children.Add(hotels_tile, 1, 1);
+            grid.Children.Add(restaurants_tile, 0, 1);
+            grid.Children.Add(weather_tile, 0, 2);
+            grid.Children.Add(news_tile, 1, 2);
             #endregion
 
             var scrolllayout = new ScrollView();
@@ -840,7 +840,7 @@ namespace ALSAVEX.Pages
             UserDialogs.Instance.HideLoading();
         }
 
-        private async void selected5cellclick(object sender, EventArgs e)
+        private async void CompagniesCellCommand(object sender, EventArgs e)
         {
             UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
             try
@@ -874,7 +874,7 @@ namespace ALSAVEX.Pages
             }
         }
 
-        private async void selected6cellclick(object sender, EventArgs e)
+        private async void NewsCellCommand(object sender, EventArgs e)
         {
             UserDialogs.Instance.ShowLoading(AppRessources.MessageLoading2);
 
