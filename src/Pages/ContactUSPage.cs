@@ -5,18 +5,18 @@ namespace ALSAVEX.Pages
 {
     public class ContactUSPage : ContentPage
     {
-        AwesomeHyperLinkLabel titre_description;
-        AwesomeHyperLinkLabel contenu_description;
-        AwesomeHyperLinkLabel titre_reclamation;
-        AwesomeHyperLinkLabel contenu_reclamation;
-        AwesomeHyperLinkLabel titre_annulation;
-        AwesomeHyperLinkLabel contenu_annulation;
+        AwesomeHyperLinkLabel titre_publicites;
+        AwesomeHyperLinkLabel contenu_publicites;
+        AwesomeHyperLinkLabel titre_contacts;
+        AwesomeHyperLinkLabel contenu_contacts;
+        AwesomeHyperLinkLabel titre_credits;
+        AwesomeHyperLinkLabel contenu_credits;
 
         public ContactUSPage()
         {
             Title = AppRessources.Contacts_menu;
 
-            titre_description = new AwesomeHyperLinkLabel
+            titre_publicites = new AwesomeHyperLinkLabel
             {
                 Text = AppRessources.Publicites_menu,
                 TextColor = Color.White,
@@ -29,7 +29,7 @@ namespace ALSAVEX.Pages
                 BackgroundColor = Color.FromHex("146C53")
             };          
 
-            contenu_description = new AwesomeHyperLinkLabel
+            contenu_publicites = new AwesomeHyperLinkLabel
             {
                 Text = AppRessources.Directed_By + "Editeur Informatique\ninfo@editor.example\nTel: (00000) 00 00 00 02\nwww.editor.example",
                 TextColor = Color.Black,
@@ -41,7 +41,7 @@ namespace ALSAVEX.Pages
                 HorizontalTextAlignment = TextAlignment.Center
             };
 
-            titre_reclamation = new AwesomeHyperLinkLabel
+            titre_contacts = new AwesomeHyperLinkLabel
             {
                 Text = AppRessources.Contacts_menu,
                 TextColor = Color.White,
@@ -53,7 +53,7 @@ namespace ALSAVEX.Pages
                 FontAttributes = FontAttributes.Bold,
                 BackgroundColor = Color.FromHex("146C53")
             };
-            contenu_reclamation = new AwesomeHyperLinkLabel
+            contenu_contacts = new AwesomeHyperLinkLabel
             {
                 Text = "Société Aéroportuaire Exemple (SAX)\nBP: 00000 Ville-Pays\nTél: (00000) 00 00 00 00 / (00000) 00 00 00 01\nE-mail: contact@airport.example\nwww.airport.example \n",
                 TextColor = Color.Black,
@@ -65,7 +65,7 @@ namespace ALSAVEX.Pages
                 HorizontalTextAlignment = TextAlignment.Center
             };
 
-            titre_annulation = new AwesomeHyperLinkLabel
+            titre_credits = new AwesomeHyperLinkLabel
             {
                 Text = AppRessources.Credits_menu,
                 TextColor = Color.White,
@@ -77,7 +77,7 @@ namespace ALSAVEX.Pages
                 FontAttributes = FontAttributes.Bold,
                 BackgroundColor = Color.FromHex("146C53")
             };
-            contenu_annulation = new AwesomeHyperLinkLabel
+            contenu_credits = new AwesomeHyperLinkLabel
             {
                 Text = "Copyright: SAX @ www.editor.example",
                 TextColor = Color.Black,
@@ -89,15 +89,15 @@ namespace ALSAVEX.Pages
                 HorizontalTextAlignment = TextAlignment.Center
             };
 
-            var rowDefinition1 = new RowDefinition { Height = GridLength.Auto };
-            var colDefinition1 = new ColumnDefinition { Width = new GridLength(0, GridUnitType.Auto) };
+            var rowDefinition = new RowDefinition { Height = GridLength.Auto };
+            var colDefinition = new ColumnDefinition { Width = new GridLength(0, GridUnitType.Auto) };
 
             var grid = new Grid
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 Padding = new Thickness(0, 0, 0, 0),
-                RowDefinitions = { rowDefinition1 },
-                ColumnDefinitions = { colDefinition1 }
+                RowDefinitions = { rowDefinition },
+                ColumnDefinitions = { colDefinition }
             };
 
             if (Device.RuntimePlatform == Device.iOS)
@@ -105,12 +105,12 @@ namespace ALSAVEX.Pages
                 grid.RowSpacing = 3;
             }
 
-            grid.Children.Add(titre_description, 0, 0);
-            grid.Children.Add(contenu_description, 0, 1);
-            grid.Children.Add(titre_reclamation, 0, 2);
-            grid.Children.Add(contenu_reclamation, 0, 3);
-            grid.Children.Add(titre_annulation, 0, 4);
-            grid.Children.Add(contenu_annulation, 0, 5);
+            grid.Children.Add(titre_publicites, 0, 0);
+            grid.Children.Add(contenu_publicites, 0, 1);
+            grid.Children.Add(titre_contacts, 0, 2);
+            grid.Children.Add(contenu_contacts, 0, 3);
+            grid.Children.Add(titre_credits, 0, 4);
+            grid.Children.Add(contenu_credits, 0, 5);
 
 
             Content = new StackLayout
@@ -125,7 +125,7 @@ namespace ALSAVEX.Pages
                         {
                             Children =
                             {
-                                titre_description,contenu_description, titre_reclamation,contenu_reclamation,titre_annulation,contenu_annulation
+                                titre_publicites,contenu_publicites, titre_contacts,contenu_contacts,titre_credits,contenu_credits
                             }
                         }
                     }

@@ -2,47 +2,47 @@ using Xamarin.Forms;
 
 namespace ALSAVEX
 {
-    public class ViewCellTemp : Xamarin.Forms.ContentPage
+    public class ViewCellTemp : ContentPage
     {
-        Xamarin.Forms.Grid grid1;
-        Xamarin.Forms.Grid grid2;
-        Xamarin.Forms.Image image1;
-        Xamarin.Forms.Image image2;
-        Xamarin.Forms.Label label1;
-        Xamarin.Forms.Label label2;
-        Xamarin.Forms.Grid grid3;
+        Grid grid1;
+        Grid grid2;
+        Image image1;
+        Image image2;
+        Label label1;
+        Label label2;
+        Grid grid3;
         public ViewCellTemp()
         {
-            label1 = new Xamarin.Forms.Label { Text = "un test" };
-            label2 = new Xamarin.Forms.Label { Text = "deux test" };
-            image1 = new Xamarin.Forms.Image { Source = "ic_launcher" };
-            image2 = new Xamarin.Forms.Image { Source = "ic_launcher" };
+            label1 = new Label { Text = "un test" };
+            label2 = new Label { Text = "deux test" };
+            image1 = new Image { Source = "ic_launcher" };
+            image2 = new Image { Source = "ic_launcher" };
 
-            this.grid1 = new Xamarin.Forms.Grid
+            this.grid1 = new Grid
             {
                 Padding = new Thickness(8.0, 0, 8.0, 10.0),
                 RowSpacing = 0,
 
             };
-            this.grid2 = new Xamarin.Forms.Grid
+            this.grid2 = new Grid
             {
                 Padding = new Thickness(1),
                 BackgroundColor = Color.FromHex("e1e1e3"),
                 RowSpacing = 0,
             };
-            var rowdef2 = new Xamarin.Forms.RowDefinition() { Height = Xamarin.Forms.GridLength.Auto };
-            var coldef2 = new Xamarin.Forms.ColumnDefinition() { Width = new Xamarin.Forms.GridLength(1, Xamarin.Forms.GridUnitType.Star) };
+            var rowdef2 = new RowDefinition() { Height = GridLength.Auto };
+            var coldef2 = new ColumnDefinition() { Width = new GridLength(1, GridUnitType.Star) };
 
             this.grid2.RowDefinitions.Add(rowdef2);
             this.grid2.ColumnDefinitions.Add(coldef2);
 
-            this.grid3 = new Xamarin.Forms.Grid
+            this.grid3 = new Grid
             {
                 Padding = new Thickness(1),
                 BackgroundColor = Color.FromHex("e1e1e3"),
                 RowSpacing = 0,
             };
-            var rowdef3 = new Xamarin.Forms.RowDefinition() { Height = Xamarin.Forms.GridLength.Auto };
+            var rowdef3 = new RowDefinition() { Height = GridLength.Auto };
 
             this.grid3.RowDefinitions.Add(rowdef3);
 
